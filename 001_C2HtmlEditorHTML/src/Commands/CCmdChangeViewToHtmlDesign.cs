@@ -1,0 +1,10 @@
+using C2Common;
+
+namespace C2HtmlEditor.HTML.Commands
+{
+    /// <summary>
+    /// Request to switch to the HTML design view; it carries no data.
+    /// </summary>
+    public class CCmdChangeViewToHtmlDesign : ICmd
+    {}
+}

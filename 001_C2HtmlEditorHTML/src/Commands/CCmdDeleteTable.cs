@@ -1,0 +1,17 @@
+using C2Common;
+using C2HtmlEditor.Common.Commands;
+
+namespace C2HtmlEditor.HTML.Commands
+{
+    /// <summary>
+    /// Request to delete the table identified by ID.
+    /// </summary>
+    public class CCmdDeleteTable : ICmdValue, C2Common.ICmd
+    {
+        #region ICmdValue Members
+
+        public int ID { get; set; }
+
+        #endregion
+    }
+}

@@ -1,0 +1,18 @@
+using C2Common;
+using C2HtmlEditor.Common.Commands;
+
+
+namespace C2HtmlEditor.HTML.Commands
+{
+    /// <summary>
+    /// Request to divide the table cell identified by ID.
+    /// </summary>
+    public class CCmdModifyTableDivideCell:ICmdValue, ICmd
+    {
+        #region ICmdValue Members
+
+        public int ID { get; set; }
+
+        #endregion
+    }
+}

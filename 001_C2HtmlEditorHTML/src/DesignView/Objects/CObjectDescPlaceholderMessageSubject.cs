@@ -1,0 +1,45 @@
+using System.ComponentModel;
+using C2Common;
+using ER.Shared.Placeholders;
+using mshtml;
+
+namespace C2HtmlEditor.HTML.DesignView.Objects
+{
+	/// <summary>
+	/// Property-grid view of a message subject placeholder with a case option.
+	/// </summary>
+	class CObjectDescPlaceholderMessageSubject : CObjectDescPlaceholderTextual
+	{
+		private CPlaceholderMessageSubject m_placeholderMessageSubject;
+
+		public CObjectDescPlaceholderMessageSubject(IHTMLElement element, CPlaceholderMessageSubject placeholder)
+			: base(element, placeholder)
+		{
+            m_placeholderMessageSubject = placeholder;
+		}
+
+		[Description("Message subject")]
+		[DisplayName("Field Name")]
+		[Category("Content")]
+		[ReadOnly(false)]
+		public override string DisplayName
+		{
+            get { return k.DisplayName; }
+		}
+		[TypeConverter(typeof(CEnumPropertyGridConverter))]
+		[Category("Content")]
+		[ReadOnly(false)]
+		[Browsable(true)]
+		[DisplayName("Change case")]
+		[Description("Change text to UPPERCASE, lowercase or other common capitalizations.")]
+		public EnumTextualPlaceholderFormatting Formatting
+		{
+			get { return m_placeholderMessageSubject.Formatting; }
+			set
+			{
+				m_placeholderMessageSubject.Formatting = value;
+				SavePlaceholderDataInHtmlElement();
+			}
+		}
+    }
+}

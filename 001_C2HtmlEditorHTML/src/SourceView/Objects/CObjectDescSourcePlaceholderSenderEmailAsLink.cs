@@ -1,0 +1,52 @@
+using ER.Shared.Placeholders;
+using TXTextControl;
+using System.ComponentModel;
+using C2Common;
+using System.Drawing.Design;
+using Common;
+
+namespace C2HtmlEditor.HTML.SourceView.Objects {
+    /// <summary>
+    /// Property-grid description for the sender email link. Only the text casing can be edited.
+    /// </summary>
+    class CObjectDescSourcePlaceholderSenderEmailAsLink : 
+        CObjectDescSourcePlaceholderTextual {
+
+        /// <summary>
+        /// Refers to the sender email placeholder despite the field's name. Both the base class and
+        /// this class share the same instance.
+        /// </summary>
+        ER.Shared.Placeholders.CPlaceholderSenderEmailAsLink m_placeholderMessageID;
+        public CObjectDescSourcePlaceholderSenderEmailAsLink(TextField field, ER.Shared.Placeholders.CPlaceholderSenderEmailAsLink  placeholder)
+            : base(field, placeholder) {
+            m_placeholderMessageID = placeholder;
+        }
+
+        [Category("Content")]
+        [ReadOnly(true)]
+        [Description("Sender’s email displayed as link")]
+        [DisplayName("Field Name")]
+        public override string DisplayName {
+
+            get {
+                return m_placeholderMessageID.DisplayName;
+            }
+        }
+
+        [Description("Change text to UPPERCASE, lowercase or other common capitalizations.")]
+        [ReadOnly(false)]
+        [DisplayName("Change case")]
+        [TypeConverter(typeof(C2Common.CEnumPropertyGridConverter))]
+        [Category("Content")]
+        public  EnumTextualPlaceholderFormatting Formatting {
+            get {
+                return m_placeholderMessageID.Formatting;
+            }
+            set {
+                m_placeholderMessageID.Formatting = value;
+                // Reserialize so the new casing survives reloading the field from its Name.
+                this.UpdateRtfFieldAfterPlaceholderPropertyChange();
+            }
+        }
+    }
+}

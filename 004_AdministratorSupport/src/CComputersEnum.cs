@@ -1,0 +1,12 @@
+namespace Administrator.Support
+{
+    /// <summary>
+    /// Holds no state; the constructor does nothing.
+    /// </summary>
+    public class CComputersEnum
+    {
+        public CComputersEnum()
+        {
+        }
+    }
+}

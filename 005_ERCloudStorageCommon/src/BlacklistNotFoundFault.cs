@@ -1,0 +1,22 @@
+using System.Runtime.Serialization;
+
+namespace ER.CloudStorage.Common
+{
+    [DataContract]
+    public class BlacklistNotFoundFault
+    {
+        public BlacklistNotFoundFault(string strMessage)
+        {
+            this.Message = strMessage;
+        }
+
+        #region Public properties
+        [DataMember]
+        public string Message
+        {
+            get;
+            set;
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Runtime.Serialization;
+using Common;
+using System.ComponentModel;
+
+namespace ER.Shared.Placeholders
+{
+    /// <summary>
+    /// Formatting is its only setting.
+    /// </summary>
+    [Serializable]
+    [DataContract(Namespace = "http://www.calnelia.com")]
+    public class PlaceholderSenderEmailAsLink : PlaceholderBase
+    {
+        public override string DisplayName
+        {
+            get
+            {
+                return "E-mail as link";
+            }
+        }
+
+        /// <summary>
+        /// Formatting and ID are not copied, so the clone has default formatting and an unnumbered
+        /// tag.
+        /// </summary>
+        public override IPlaceholderDesc Clone()
+        {
+           return new PlaceholderSenderEmailAsLink();
+        }
+
+
+
+        /// <summary>
+        /// Any format beyond these three returns false.
+        /// </summary>
+        public override bool ExistInFormat(EnumMailFormat format)
+        {
+            switch (format)
+            {
+                case EnumMailFormat.HighlyFormatted:
+                case EnumMailFormat.PlainText:
+                case EnumMailFormat.RichText:
+                    return true;
+                default:
+                    return false;
+            }
+        }
+
+
+        [Browsable(false)]
+        public override bool IsComplex
+        {
+            get
+            {
+                return false;
+            }
+        }
+
+        [DataMember]
+        public EnumTextualPlaceholderFormatting Formatting { get; set; }
+
+
+    }
+}

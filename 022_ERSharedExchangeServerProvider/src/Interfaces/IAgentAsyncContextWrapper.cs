@@ -1,0 +1,11 @@
+namespace ER.Shared.ExchangeServerProvider.Interfaces
+{
+    /// <summary>
+    /// Implemented in the loaded type library and created through TypeActivator.
+    /// </summary>
+    public interface IAgentAsyncContextWrapper
+    {
+        void Complete();
+        void Resume();
+    }
+}

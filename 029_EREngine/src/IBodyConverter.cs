@@ -1,0 +1,9 @@
+using Common;
+
+namespace ER.Engine
+{
+    internal interface IBodyConverter
+    {
+        IMessageBody Proceed(IMessageBody messageBody);
+    }
+}

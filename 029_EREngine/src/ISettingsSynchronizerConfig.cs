@@ -1,0 +1,13 @@
+using System;
+
+
+namespace ER.Engine
+{
+	public interface ISettingsSynchronizerConfig
+	{
+		Uri SettingsSynchronizerUrl
+		{
+			get;
+		}
+	}
+}

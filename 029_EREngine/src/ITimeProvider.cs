@@ -1,0 +1,9 @@
+using System;
+
+namespace ER.Engine
+{
+    internal interface ITimeProvider
+    {
+        DateTime Now { get; }
+    }
+}

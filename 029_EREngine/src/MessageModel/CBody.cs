@@ -1,0 +1,107 @@
+using System.IO;
+using System.Text;
+using Common;
+using ER.Engine.Common;
+
+namespace ER.Engine.MessageModel
+{
+	/// <summary>
+	/// Message body held as raw bytes together with their encoding and format; text is decoded on
+	/// demand.
+	/// </summary>
+	internal class CBody : IMessageBody
+	{
+		private Encoding m_encoding;
+		private EnumMailFormat m_format;
+		private byte[] m_payload;
+
+		internal CBody(EmailBody body)
+		{
+			// A null body becomes an empty HTML body in UTF-8, so callers never get a null payload
+			// through this path.
+			if (body == null)
+			{
+				m_encoding = Encoding.UTF8; //default ok.
+				m_format = EnumMailFormat.Html;
+				m_payload = new byte[0];
+				return;
+			}
+			// Throws if the code page is unknown or unsupported on this machine.
+			m_encoding = Encoding.GetEncoding(body.CodePage);
+			m_format = body.Format;
+			m_payload = body.Payload;
+
+			// Text is used only when no payload bytes were given; when both exist, the payload
+			// wins.
+			if (m_payload == null && string.IsNullOrEmpty(body.Text) == false)
+				m_payload = m_encoding.GetBytes(body.Text);
+
+		}
+
+        public CBody(string strText, EnumMailFormat format, Encoding encoding)
+        {
+            m_encoding = encoding;
+            m_format = format;
+            m_payload = encoding.GetBytes(strText);
+        }
+
+        public CBody(byte[] payload, EnumMailFormat format, Encoding encoding)
+        {
+            m_encoding = encoding;
+            m_format = format;
+            m_payload = payload;
+        }
+
+        internal CBody(Stream stream, Encoding encoding,  EnumMailFormat format)
+		{
+            m_encoding = encoding;
+            m_format = format;
+
+			// Reads from the start whatever the current position is; the stream must be seekable,
+			// and lengths beyond int range overflow the cast.
+			stream.Seek(0, SeekOrigin.Begin);
+			long structLen = stream.Length;
+			m_payload = new byte[structLen];
+
+			// A single Read may return fewer bytes than asked for, which would leave the tail of
+			// the buffer as zeros.
+			stream.Read(m_payload, 0, (int)structLen);
+		}
+        public override string ToString()
+		{
+			if (m_payload == null || m_payload.Length < 1)
+				return "";
+
+			string s = m_encoding.GetString(m_payload);
+			return s;
+		}
+
+        public byte[] Payload
+        {
+            get { return m_payload; }
+        }
+
+        public Encoding EncodingFormat
+        {
+            get { return m_encoding; }
+        }
+
+        public EnumMailFormat Format
+        {
+            get { return m_format; }
+        }
+
+        public string Text
+        {
+            // Unlike ToString, this has no null check and throws when the payload is null, which
+            // can happen through the byte-array constructor.
+            get { return m_encoding.GetString(m_payload); }
+        }
+
+        internal Stream GetContentReadStream()
+        {
+            MemoryStream stream = new MemoryStream(m_payload);
+            return stream;
+        }
+	}
+}

@@ -1,0 +1,7 @@
+namespace ER.Engine.Processor.Preprocessor
+{
+    internal interface IPreprocessorAction
+    {
+        string ID { get; }
+    }
+}

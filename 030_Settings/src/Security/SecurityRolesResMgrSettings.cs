@@ -1,0 +1,6 @@
+using System.Net.Mail;
+using C2Common;
+
+namespace Settings.Security
+{
+}
