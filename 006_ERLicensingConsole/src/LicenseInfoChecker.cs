@@ -126,7 +126,7 @@ namespace ER.Licensing.Console
         {
             switch (licInfo.LicenseType)
             {
-                case LicenseType.DEMO:
+                case LicenseType.LICENSE_TYPE_DEMO:
                     {
                         if (licInfo.IsExpired())
                         {
@@ -135,11 +135,11 @@ namespace ER.Licensing.Console
 
                         return String.Format(Resources.IDS_LIC_TRIAL_NOT_EXPIRED, licInfo.DemoDaysLeft());
                     }
-                case LicenseType.RETAIL:
+                case LicenseType.LICENSE_TYPE_RETAIL:
                     {
                         return String.Format(Resources.IDS_LIC_RETAIL_ACTIVATED, licInfo.SeatsCount);
                     }
-                case LicenseType.TEMPORARY:
+                case LicenseType.LICENSE_TYPE_TEMPORARY:
                     {
                         if (licInfo.IsExpired())
                         {

@@ -1,6 +1,7 @@
 using System;
 using C2Common.ErrorInfo;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace ER.Native.Lib.Interop.Licensing
 {
@@ -33,6 +34,27 @@ namespace ER.Native.Lib.Interop.Licensing
 
         [DllImport("Er.Native.Lib.x64.dll", EntryPoint = "RegisterUsageInDemoMode", CharSet = CharSet.Unicode)]
         static extern void RegisterUsageInDemoMode_x64(ref ErrorInfo result);
+
+
+        [DllImport("Er.Native.Lib.x86.dll", EntryPoint = "ActivateLicenseOnline", CharSet = CharSet.Unicode)]
+        static extern void ActivateLicenseOnline_x86(string strLicenseKey, ref ErrorInfo result);
+
+        [DllImport("Er.Native.Lib.x64.dll", EntryPoint = "ActivateLicenseOnline", CharSet = CharSet.Unicode)]
+        static extern void ActivateLicenseOnline_x64(string strLicenseKey, ref ErrorInfo result);
+
+
+        [DllImport("Er.Native.Lib.x86.dll", EntryPoint = "ActivateLicenseManually", CharSet = CharSet.Unicode)]
+        static extern void ActivateLicenseManually_x86(string strLicenseKey, string strActivationCode, int nSeatsCount, ref ErrorInfo result);
+
+        [DllImport("Er.Native.Lib.x64.dll", EntryPoint = "ActivateLicenseManually", CharSet = CharSet.Unicode)]
+        static extern void ActivateLicenseManually_x64(string strLicenseKey, string strActivationCode, int nSeatsCount, ref ErrorInfo result);
+
+
+        [DllImport("Er.Native.Lib.x86.dll", EntryPoint = "AcquireRegistrationKey", CharSet = CharSet.Unicode)]
+        static extern void AcquireRegistrationKey_x86(StringBuilder strRegistrationKey, int nBufferSize, ref ErrorInfo result);
+
+        [DllImport("Er.Native.Lib.x64.dll", EntryPoint = "AcquireRegistrationKey", CharSet = CharSet.Unicode)]
+        static extern void AcquireRegistrationKey_x64(StringBuilder strRegistrationKey, int nBufferSize, ref ErrorInfo result);
 
         // This method queries current license information (with no validation):
         public static LicenseInfo QueryLicenseInfo(string strSettingsFilePath)
@@ -123,6 +145,84 @@ namespace ER.Native.Lib.Interop.Licensing
                 // error occured:
                 throw new Exception(lcInfo.m_strErrorInfoMessage);
             }
+        }
+
+        // This method activates the license over the Internet:
+        public static void ActivateLicenseOnline(string strLicenseKey)
+        {
+            ErrorInfo errInfo = new ErrorInfo(1024);
+
+            if (8 == IntPtr.Size)
+            {
+                // 64-bit application:
+                // invoke the x64 native method
+                ActivateLicenseOnline_x64(strLicenseKey, ref errInfo);
+            }
+            else
+            {
+                // 32-bit application:
+                // invoke the x86 native method
+                ActivateLicenseOnline_x86(strLicenseKey, ref errInfo);
+            }
+
+            if (errInfo.m_nErrorInfoMessageLength > 0)
+            {
+                // error occured:
+                throw new Exception(errInfo.m_strErrorInfoMessage);
+            }
+        }
+
+        // This method activates the license with the activation code issued for the registration code:
+        public static void ActivateLicenseManually(string strLicenseKey, string strActivationCode, int nSeatsCount)
+        {
+            ErrorInfo errInfo = new ErrorInfo(1024);
+
+            if (8 == IntPtr.Size)
+            {
+                // 64-bit application:
+                // invoke the x64 native method
+                ActivateLicenseManually_x64(strLicenseKey, strActivationCode, nSeatsCount, ref errInfo);
+            }
+            else
+            {
+                // 32-bit application:
+                // invoke the x86 native method
+                ActivateLicenseManually_x86(strLicenseKey, strActivationCode, nSeatsCount, ref errInfo);
+            }
+
+            if (errInfo.m_nErrorInfoMessageLength > 0)
+            {
+                // error occured:
+                throw new Exception(errInfo.m_strErrorInfoMessage);
+            }
+        }
+
+        // This method returns the registration code of this machine, for manual activation:
+        public static string AcquireRegistrationKey()
+        {
+            ErrorInfo errInfo = new ErrorInfo(1024);
+            StringBuilder strRegistrationKey = new StringBuilder(1024);
+
+            if (8 == IntPtr.Size)
+            {
+                // 64-bit application:
+                // invoke the x64 native method
+                AcquireRegistrationKey_x64(strRegistrationKey, strRegistrationKey.Capacity, ref errInfo);
+            }
+            else
+            {
+                // 32-bit application:
+                // invoke the x86 native method
+                AcquireRegistrationKey_x86(strRegistrationKey, strRegistrationKey.Capacity, ref errInfo);
+            }
+
+            if (errInfo.m_nErrorInfoMessageLength > 0)
+            {
+                // error occured:
+                throw new Exception(errInfo.m_strErrorInfoMessage);
+            }
+
+            return strRegistrationKey.ToString();
         }
 
     }

@@ -3,13 +3,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 //
-using my = ER.Engine.Properties ;
 //
-using ER.Shared.Settings.BusinessObjects;
-using ER.Engine.Foundation;
-using Common;
-using ER.Native.Lib.Interop.Activation;
-using ER.Engine.Activation;
 using ER.Native.Lib.Interop;
 
 

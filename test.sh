@@ -1,0 +1,19 @@
+#!/bin/bash
+# Builds everything and runs every test assembly; ends with one line "N passed, N failed".
+set -o pipefail
+cd "$(dirname "$0")"
+dotnet build ER.sln -nologo -v quiet || exit 1
+RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
+rm -f bin/TestResults.xml
+xvfb-run -a mono "$RUNNER" bin/*.Tests.dll -noshadow -parallel none -xml bin/TestResults.xml
+python3 - <<'PY'
+import sys, xml.etree.ElementTree as ET
+try:
+    runs = ET.parse('bin/TestResults.xml').getroot().findall('assembly')
+except (OSError, ET.ParseError):
+    print('0 passed, 1 failed'); sys.exit(1)
+passed = sum(int(a.get('passed', 0)) for a in runs)
+failed = sum(int(a.get('failed', 0)) + int(a.get('errors', 0)) for a in runs)
+print(f'{passed} passed, {failed} failed')
+sys.exit(1 if failed or not passed else 0)
+PY
