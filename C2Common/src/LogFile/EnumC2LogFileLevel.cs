@@ -10,7 +10,7 @@ namespace C2Common.LogFile
         Detailed = 2,
         HighDetails = 3,
         Verbose = 4,
-        Debug = 5,
+        eDebug = 5,
         All = 6
     }
 }
