@@ -5,7 +5,8 @@ cd "$(dirname "$0")"
 dotnet build ER.sln -nologo -v quiet || exit 1
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f bin/TestResults.xml
-xvfb-run -a mono "$RUNNER" bin/*.Tests.dll -noshadow -parallel none -xml bin/TestResults.xml
+# -appdomains denied: Mono 6.8 aborts when it makes the app domain of a second test assembly in bin/.
+xvfb-run -a mono "$RUNNER" bin/*.Tests.dll -noshadow -parallel none -appdomains denied -xml bin/TestResults.xml
 python3 - <<'PY'
 import sys, xml.etree.ElementTree as ET
 try:

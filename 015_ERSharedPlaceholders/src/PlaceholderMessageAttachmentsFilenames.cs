@@ -41,12 +41,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// Returns a new instance with defaults: Mode resets to NameAndPath, and Formatting and ID
-        /// are not copied.
+        /// Copies Mode and Formatting; ID is not copied.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageAttachmentsFilenames();
+            return new PlaceholderMessageAttachmentsFilenames { Mode = Mode, Formatting = Formatting };
         }
 
         [DataMember]

@@ -19,11 +19,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// Formatting and ID are not copied; the clone starts with defaults.
+        /// Copies Formatting; ID is not copied.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageAttachmentsFilenamesAsLinks();
+            return new PlaceholderMessageAttachmentsFilenamesAsLinks { Formatting = Formatting };
         }
 
 

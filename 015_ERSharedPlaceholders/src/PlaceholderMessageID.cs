@@ -20,12 +20,12 @@ namespace ER.Shared.Placeholders
         
 
         /// <summary>
-        /// Formatting and ID are not copied, so the clone has default formatting and an unnumbered
-        /// tag.
+        /// Copies Formatting; ID is not copied, so the clone's tag has no number.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
             PlaceholderMessageID cln = new PlaceholderMessageID();
+            cln.Formatting = Formatting;
 
             return cln;
         }

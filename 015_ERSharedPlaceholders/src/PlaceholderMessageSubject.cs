@@ -20,11 +20,11 @@ namespace ER.Shared.Placeholders
         }
         
         /// <summary>
-        /// Formatting and ID are not copied, so the clone has defaults and an unnumbered tag.
+        /// Copies Formatting; ID is not copied, so the clone's tag has no number.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderMessageSubject();
+            return new PlaceholderMessageSubject { Formatting = Formatting };
         }
 
         public override string DisplayName

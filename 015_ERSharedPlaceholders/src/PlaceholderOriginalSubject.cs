@@ -21,11 +21,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// Formatting and ID are not copied, so the clone has defaults.
+        /// Copies Formatting; ID is not copied.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderOriginalSubject();
+            return new PlaceholderOriginalSubject { Formatting = Formatting };
         }
 
       /// <summary>

@@ -95,8 +95,7 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// Copies folder, mask, mode, subfolder flag and ID; Formatting is not copied and resets to
-        /// default.
+        /// Copies folder, mask, mode, subfolder flag, Formatting and ID.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
@@ -106,6 +105,7 @@ namespace ER.Shared.Placeholders
             cln.WorkingMode = m_workingMode;
             cln.SearchInSubfolders = m_bSearchInSubfolders;
             cln.ID = ID;
+            cln.Formatting = Formatting;
             return cln;
         }
 

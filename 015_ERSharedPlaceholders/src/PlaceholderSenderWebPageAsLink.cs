@@ -21,12 +21,11 @@ namespace ER.Shared.Placeholders
         }
 
         /// <summary>
-        /// Formatting and ID are not copied, so the clone has default formatting and an unnumbered
-        /// tag.
+        /// Copies Formatting; ID is not copied, so the clone's tag has no number.
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
-            return new PlaceholderSenderWebPageAsLink();
+            return new PlaceholderSenderWebPageAsLink { Formatting = Formatting };
         }
 
 

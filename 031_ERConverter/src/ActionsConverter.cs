@@ -1,13 +1,14 @@
 using System;
 using System.Linq;
 using ER.Shared.Settings;
-using Legacy = ER.Shared.Settings.Legacy.Actions;
-using LegacyPre27 = ER.Shared.Settings.Legacy.ForwardMessagePre27.Actions;
-using Settings = ER.Shared.Settings.Actions;
-using ER.Shared.Settings.Actions;
+using Settings.Actions;
 
 namespace ER.Converter
 {
+    using Legacy = global::Legacy.Actions;
+    using LegacyPre27 = global::Legacy.ForwardMessagePre27.Actions;
+    using Settings = global::Settings.Actions;
+
 	/// <summary>
 	/// Converter class used for converting legacy Actions objects to their current versions
 	/// </summary>
@@ -57,14 +58,14 @@ namespace ER.Converter
             newAction.UseDefaultAddress = oldAction.UseDefaultAddress;
             // The old single default address becomes a mapped rewrite that leaves the display name
             // unchanged and has an empty extra value.
-            newAction.DefaultRewrite = new RewriteMapped(oldAction.DefaultAddress, EnumDisplayNameChange.DontChange, string.Empty);
+            newAction.DefaultRewrite = new RewriteMapped(oldAction.DefaultAddress, EnumDisplayNameChange.original, string.Empty);
             newAction.Addresses = new RewriteAddresses2();
             RewriteMapped mapped;
             // Each key keeps its old target address and gets the same display-name behaviour as
             // the default rewrite.
             foreach (var pair in oldAction.Addresses)
             {
-                mapped = new RewriteMapped(pair.Value, EnumDisplayNameChange.DontChange, string.Empty);
+                mapped = new RewriteMapped(pair.Value, EnumDisplayNameChange.original, string.Empty);
                 newAction.Addresses[pair.Key] = mapped;
             }
             return newAction;

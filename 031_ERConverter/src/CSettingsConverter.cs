@@ -5,7 +5,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml;
 using ER.Engine.Settings;
-using Settings = ER.Shared.Settings;
 
 namespace ER.Converter
 {

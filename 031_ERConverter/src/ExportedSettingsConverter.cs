@@ -4,8 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml;
-using Legacy = ER.Shared.Settings.Legacy;
-using Settings = ER.Shared.Settings;
 
 namespace ER.Converter
 {

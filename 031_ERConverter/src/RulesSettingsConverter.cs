@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
-using Settings = ER.Shared.Settings;
-using Legacy = ER.Shared.Settings.Legacy.Actions;
-using LegacyPre27 = ER.Shared.Settings.Legacy.ForwardMessagePre27.Actions;
 
 namespace ER.Converter
 {
+    using Legacy = global::Legacy.Actions;
+    using LegacyPre27 = global::Legacy.ForwardMessagePre27.Actions;
+
 	/// <summary>
 	/// Enum holds versions from which settings are converted
 	/// </summary>
@@ -73,7 +73,7 @@ namespace ER.Converter
 			{
 				// A new container is built per rule so actions keep their original order with
 				// converted ones in place.
-				var actContainer=new Settings.CRuleActionsContainer();
+				var actContainer=new ER.Shared.Settings.CRuleActionsContainer();
 				foreach (var action in rule.Actions)
 				{
 					if (action is LegacyPre27.ActionForwardMessage)
@@ -107,7 +107,7 @@ namespace ER.Converter
             // instance.
             foreach (var rule in settings.Rules)
             {
-                var actContainer = new Settings.CRuleActionsContainer();
+                var actContainer = new ER.Shared.Settings.CRuleActionsContainer();
                 foreach (var action in rule.Actions)
                 {
                     if (action is Legacy.ActionForwardMessage)

@@ -200,7 +200,7 @@ namespace Settings.Actions
 		private TemplateTextHtml m_templateHtml = new TemplateTextHtml();
 		private TemplateText m_templatePureText = new TemplateText();
 		private TemplateText m_templateSubject = new TemplateText();
-		private EnumMailFormat m_format = EnumMailFormat.HTML;
+		private EnumMailFormat m_format = EnumMailFormat.HighlyFormatted;
 		private EnumOriginalMessageAction m_enumOriginalMsgAction;
 		private CRuleActionAutoRespondOptions m_options = new CRuleActionAutoRespondOptions();
 		private string m_strID = Guid.NewGuid().ToString();

@@ -31,12 +31,12 @@ namespace Settings.Security
 
             // The group name takes priority over the base display name, with the common name as
             // fallback.
-            DisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesGroupName);
+            DisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.name);
             if (String.IsNullOrEmpty(DisplayName))
             {
-                DisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesCommonName);
+                DisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.cn);
             }
-            CDistinguishedName dn = new CDistinguishedName(m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesDistinguishedName));
+            CDistinguishedName dn = new CDistinguishedName(m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.distinguishedName));
             // For example, "CN=Sales,OU=Groups,DC=corp,DC=local" becomes
             // "corp.local/Groups/Sales".
             Description = dn.ToCanonicalName();

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
-using ER.Shared.Settings.Agent;
 
 namespace Settings.Security
 {

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using ER.Shared.Settings.Agent;
 
 namespace Settings.Security
 {

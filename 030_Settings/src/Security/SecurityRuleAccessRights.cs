@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using ER.Shared.Settings.Agent;
 using Common;
 
 namespace Settings.Security

@@ -25,7 +25,7 @@ namespace Settings.Security
         {
             m_entryWrapper = new CDirectoryEntry(entry);
 
-            ADValueBinary sidProperty = m_entryWrapper.GetPropertyValueEx<ADValueBinary>(EnumLdapPropertyNames.LdapPropertyNamesObjectSID);
+            ADValueBinary sidProperty = m_entryWrapper.GetPropertyValueEx<ADValueBinary>(EnumLdapPropertyNames.objectSid);
             if (sidProperty == null)
             {
                 throw new InvalidOperationException("Failed to get sid property from ActiveDirectory object.");
@@ -34,20 +34,20 @@ namespace Settings.Security
             m_strSid = objSid.Value;
 
             // The display name falls back to the common name when it is empty.
-            m_strDisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesDisplayName);
+            m_strDisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.displayName);
             if (String.IsNullOrEmpty(m_strDisplayName))
             {
-                m_strDisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesCommonName);
+                m_strDisplayName = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.cn);
             }
             // The description falls back first to the common name and then to the display name.
-            m_strDescription = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesDescription);
+            m_strDescription = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.description);
             if (String.IsNullOrEmpty(m_strDescription))
             {
-                m_strDescription = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesCommonName);
+                m_strDescription = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.cn);
             }
             if (String.IsNullOrEmpty(m_strDescription))
             {
-                m_strDescription = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.LdapPropertyNamesDisplayName);
+                m_strDescription = m_entryWrapper.GetPropertyValueSimple<String>(EnumLdapPropertyNames.displayName);
             }
         }
 

@@ -21,6 +21,9 @@ namespace C2Common.LogFile
 
         void LogInfoMessage(string strInfo, EnumC2LogFileLevel level);
 
-        void LogInfoMulitiline(string strInfo, EnumC2LogFileLevel level);
+        /// <summary>
+        /// Writes a text of several lines; without a level it is written at every file level.
+        /// </summary>
+        void LogInfoMulitiline(string strInfo, EnumC2LogFileLevel level = EnumC2LogFileLevel.Min);
     }
 }
