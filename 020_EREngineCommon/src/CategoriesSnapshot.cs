@@ -1,6 +1,5 @@
 using ER.Engine.Common;
 
-using Settings = ER.Settings;
 using Common;
 
 namespace ER.Engine.Common
@@ -9,7 +8,7 @@ namespace ER.Engine.Common
  /// Typed snapshot of category settings; all behaviour comes from the base snapshot class, this
  /// only fixes the item type to Category.
  /// </summary>
- public class CategoriesSnapshot : ER.Settings.ItemsSnapshotT<Settings.Category>
+ public class CategoriesSnapshot : Settings.ItemsSnapshotT<Settings.Category>
  {
   public CategoriesSnapshot(string[] allCategoriesIds, string[] deletedCategoriesIds, Settings.Category[] newCategories, Settings.Category[] changedCategories)
    : base(allCategoriesIds, deletedCategoriesIds, newCategories, changedCategories)

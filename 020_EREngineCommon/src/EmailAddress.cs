@@ -5,7 +5,7 @@ namespace ER.Engine.Common
 	using C2Common.AD;
 	using Common;
 	using Settings;
-	using Actions = ER.Settings.Actions;
+	using Actions = global::Settings.Actions;
 	using AD = global::Common.AD;
 
 	/// <summary>
@@ -57,7 +57,7 @@ namespace ER.Engine.Common
 			AddressType = addressType;
 			Location = AD.UserAddress.EnumUserLocation.Internal;
 			IsExternalEmailAddress = false;
-			DisplayNameChange = Actions.EnumDisplayNameChange.None;
+			DisplayNameChange = Actions.EnumDisplayNameChange.original;
 			DisplayName = null;
 		}
 
@@ -71,7 +71,7 @@ namespace ER.Engine.Common
 			AddressType = userAddress.AddressType;
 			Location = userAddress.UserLocation;
 			IsExternalEmailAddress = userAddress.IsExternalEmailAddress;
-			DisplayNameChange = Actions.EnumDisplayNameChange.None;
+			DisplayNameChange = Actions.EnumDisplayNameChange.original;
 			DisplayName = null;
 		}
 		
@@ -82,7 +82,7 @@ namespace ER.Engine.Common
 			AddressType = addressType;
 			Location = location;
 			IsExternalEmailAddress = bIsExternalEmailAddress;
-			DisplayNameChange = Actions.EnumDisplayNameChange.None;
+			DisplayNameChange = Actions.EnumDisplayNameChange.original;
 			DisplayName = null;
 		}
 

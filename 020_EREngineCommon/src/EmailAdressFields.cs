@@ -15,24 +15,24 @@ namespace ER.Engine.Common
 		/// list of addresses in message "cc" field
 		/// </summary>
 		[DataMember]
-		public IEnumerable<MessageAddressField> Cc { get; set; }
+		public string Cc { get; set; }
 
 		/// <summary>
 		/// address of the sender from the message "from" field
 		/// </summary>
 		[DataMember]
-		public MessageAddressField From { get; set; }
+		public string From { get; set; }
 
 		/// <summary>
 		/// list of addresses from the "to" email field
 		/// </summary>
 		[DataMember]
-		public IEnumerable<MessageAddressField> To { get; set; }
+		public string To { get; set; }
 
 		/// <summary>
 		/// The only constructor; there is no parameterless one.
 		/// </summary>
-		public EmailAdressFields(MessageAddressField from, IEnumerable<MessageAddressField> to, IEnumerable<MessageAddressField> cc)
+		public EmailAdressFields(string from, string to, string cc)
 		{
 			this.From = from;
 			this.To = to;

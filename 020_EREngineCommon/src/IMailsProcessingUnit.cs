@@ -1,4 +1,3 @@
-using ER.Shared.Common.Types;
 using System.ServiceModel;
 
 namespace ER.Engine.Common

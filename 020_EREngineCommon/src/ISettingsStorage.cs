@@ -1,13 +1,10 @@
-using ER.Shared.Common.Types;
 using System.Collections.Generic;
 using System.ServiceModel;
-using ER.Converter.ConversionTrace;
 
 namespace ER.Engine.Common
 {
 	using Settings;
 	using Settings.Advanced;
-	using Settings.Autoresponder;
 	using Settings.Agent;
 	using Settings.Phrases;
 	using Settings.Security;
@@ -39,12 +36,6 @@ namespace ER.Engine.Common
 
 		[OperationContract]
 		AdvancedSettings DownloadAdvancedSettings();
-
-		/// <summary>
-		/// Gets the list of changesets that contain "What's new" information
-		/// </summary>
-		[OperationContract]
-		ConversionChangesets GetWhatsNewChangesets(string strTenant);
 
 		[OperationContract]
 		void UploadAdvancedSettings(AdvancedSettings settings);
@@ -140,25 +131,5 @@ namespace ER.Engine.Common
 		/// </summary>
 		[OperationContract]
 		void UploadCategories(ItemsSnapshotT<Category> categories, string strTenantName);
-
-		/// <summary>
-		/// Added items come as a list, edited items are keyed by string, and deleted items are
-		/// given by key alone.
-		/// </summary>
-		[OperationContract]
-		SyncRulesResult UploadConditionalPlaceholders(string strTenantName, IEnumerable<ConditionalPlaceholderLibraryItemER> addedItems,
-		    Dictionary<string, ConditionalPlaceholderLibraryItemER> editedItems, IEnumerable<string> deletedItems);
-
-		[OperationContract]
-		void UploadAutoresponderLoopProtectorStateChanges(AutoresponderLoopProtectorStateChangeBuffer alpsChangesBuffer);
-
-		[OperationContract]
-		ConditionalPlaceholderLibraryItemER[] DownloadConditionalPlaceholders(string strTenantName);
-
-		/// <summary>
-		/// Returns a sequence, which WCF sends as a collection.
-		/// </summary>
-		[OperationContract]
-		IEnumerable<string> GetListOfServers();
 	}
 }

@@ -26,7 +26,7 @@ namespace ER.Engine.Common
 		public MailActionsList Actions { get; set; }
 
 		[DataMember]
-		public ER.Shared.RulesProcessor.Trace.CProcessingTrace Trace { get; set; }
+		public global::Common.Trace.CProcessingTrace Trace { get; set; }
 
 		/// <summary>
 		/// Actions starts empty rather than null, while Trace stays null unless tracing fills it.
