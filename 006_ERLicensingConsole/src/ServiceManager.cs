@@ -1,6 +1,7 @@
 using System;
 using System.ServiceProcess;
 using System.Threading;
+using ServiceController = ServiceControlManager.ServiceController;
 
 namespace ER.Licensing.Console
 {

@@ -7,6 +7,7 @@ using System.ServiceProcess;
 using System.Reflection;
 using System.ComponentModel;
 using System.IO;
+using ServiceController = ServiceControlManager.ServiceController;
 
 namespace ER.Attendant.Service
 {

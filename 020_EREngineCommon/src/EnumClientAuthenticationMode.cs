@@ -12,6 +12,7 @@ namespace ER.Engine.Common
 
 		Windows,
 
-		External
+		External,
+		Certificate
 	};
 }

@@ -3,15 +3,14 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Security.Principal;
 using ER.Engine.Common;
-using CalneLia.ER.Configuration.Protocols.Client.ConfigurationService;
 using System.ServiceModel.Security;
 
 
 namespace ER.Engine
 {
     /// <summary>
-    /// WCF client for the settings synchronizer service; every connection setting comes from the
-    /// base class.
+    /// WCF client for the settings synchronizer service: servers call each other without
+    /// authentication, the one mode the base class offers on every binding.
     /// </summary>
     public class CEngineCallerSettingsSynchronizer : CEngineCallerT<ISettingsSynchronizer>
     {
@@ -21,10 +20,14 @@ namespace ER.Engine
 
         public CEngineCallerSettingsSynchronizer(string strUrl)
             : base(strUrl)
-        { }
+        {
+            AuthenticationMode = EnumClientAuthenticationMode.None;
+        }
 
         public CEngineCallerSettingsSynchronizer(string strUrl, EnumClientBindingType bindigType)
             : base(strUrl, bindigType)
-        { }
+        {
+            AuthenticationMode = EnumClientAuthenticationMode.None;
+        }
     }
 }

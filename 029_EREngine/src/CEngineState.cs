@@ -1,5 +1,4 @@
 using ER.CloudStorage.Common;
-using ER.Common;
 using ER.Engine.Licensing;
 using ER.Engine.Processor;
 using ER.Engine.Processor.Notifs;
@@ -8,15 +7,11 @@ using ER.Shared.RulesProcessor;
 using ER.Shared.RulesProcessor.Cache;
 using Settings.Advanced;
 using Settings.Phrases;
-using Settings.RulesUtils;
 using System.Collections.Generic;
 using System.Linq;
-using C2Common.XmlSettings;
-using CalneLia.ER.Settings;
 using Common.AD;
 using Settings;
 using Settings.Filters;
-using ER.Engine.Licensing.Db;
 
 namespace ER.Engine
 {
@@ -49,7 +44,7 @@ namespace ER.Engine
 		private ITimeProvider m_timeProvider = new CTimeProvider();
 		private global::Common.IAgentLogFile m_logFile = new CLogFileFake();
 		private CStatsCalculator m_statsCalculator = new CStatsCalculator();
-		private COrganizationInfo m_organizationInfo;
+		private global::Engine.Common.OrganizationInfo m_organizationInfo;
 		private object m_syncRoot = new object();
 
 		/// <summary>
@@ -134,6 +129,10 @@ namespace ER.Engine
 				RefreshGroupsCache();
 
 				LoadAdvancedSettings();
+
+				// The workers built in the constructor hold the start-up logger; these log to the real one.
+				m_threadBlacklistUpdater = CThreadBlacklistsUpdaterFactory.Create(m_logFile);
+				m_threadOrganizationInfoLoader = new CThreadOrganizationInfoLoader(m_logFile);
 
 				m_threadLicenseChecker.Start();
 
@@ -491,11 +490,11 @@ namespace ER.Engine
 		/// <summary>
 		/// Locked, so a worker thread replacing the value is never read half-published.
 		/// </summary>
-		internal COrganizationInfo OrganizationInfo
+		internal global::Engine.Common.OrganizationInfo OrganizationInfo
 		{
 			get
 			{
-				COrganizationInfo tmp;
+				global::Engine.Common.OrganizationInfo tmp;
 				lock (m_syncRoot)
 				{
 					tmp = m_organizationInfo;

@@ -1,7 +1,6 @@
 using System;
 //
 using ER.Engine.Common;
-using ER.Engine.Foundation;
 using Common;
 using C2Common.LogFile;
 

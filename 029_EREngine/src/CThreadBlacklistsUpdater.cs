@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ER.CloudStorage.Common;
-using ER.Native.Lib.Interop.Filters;
 
 using C2Common;
 using C2Common.Patterns;
@@ -11,7 +10,6 @@ using C2Common.LogFile;
 
 
 using Common.Blacklists;
-using ER.Configuration.Patterns;
 using ER.CloudStorage;
 using C2Rsync;
 
@@ -95,7 +93,7 @@ namespace ER.Engine
                 var bNeedUpdate = false;
                 foreach (var rules in allRules)
                 {
-                    if (CRulesUtils.IsUnsubscribeMechanismUsed(rules.Rules.ToList()))
+                    if (CRulesUtils.IsUnsubscribeMechanismUsed(rules.Rules.ToList<ER.Shared.Settings.IRule>()))
                     {
                         bNeedUpdate = true;
                         break;

@@ -4,7 +4,6 @@ using C2Common;
 using C2Common.Patterns;
 
 using ER.Configuration;
-using ER.Configuration.Patterns;
 
 using Common.AD;
 
@@ -29,7 +28,7 @@ namespace ER.Engine
         protected override bool OnThreadLoop()
         {
          
-            COrganizationInfo info = null;
+            global::Engine.Common.OrganizationInfo info = null;
             
             try
             {
@@ -38,12 +37,12 @@ namespace ER.Engine
                 // is skipped.
                 if (!string.IsNullOrEmpty(networkConfig.OrganizationGuid))
                 {
-                    CSingletonT<CEngineState>.Instance.OrganizationInfo = new COrganizationInfo();
+                    CSingletonT<CEngineState>.Instance.OrganizationInfo = new global::Engine.Common.OrganizationInfo();
                     CSingletonT<CEngineState>.Instance.OrganizationInfo.Guid = networkConfig.OrganizationGuid;
                     return false;
                 }
 
-                COrganizationInfoLoader loader = new COrganizationInfoLoader(m_log);
+                global::Engine.Common.OrganizationInfoLoader loader = new global::Engine.Common.OrganizationInfoLoader(m_log);
                 
                 info = loader.Proceed();
 

@@ -9,6 +9,7 @@ using System.ServiceModel.Channels;
 using System.Threading;
 
 using C2Common;
+using Patterns = C2Common.Patterns;
 using ER.Engine.Settings;
 using Settings.Advanced;
 using Settings.Actions;

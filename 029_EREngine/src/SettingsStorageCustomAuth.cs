@@ -4,6 +4,7 @@ using System.Security;
 using System.Security.Principal;
 using System.ServiceModel;
 using C2Common;
+using Patterns = C2Common.Patterns;
 using ER.Engine.Settings;
 using Settings.Security;
 

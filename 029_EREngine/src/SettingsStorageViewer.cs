@@ -5,7 +5,7 @@ using C2Common.Patterns;
 using C2Common.LogFile;
 using C2Common;
 using ER.Native.Lib.Interop;
-using ER.Shared.Settings.Advanced;
+using Settings.Advanced;
 using ER.Configuration;
 using ER.Native.Lib.Interop.Licensing;
 using ER.Engine.Common;
@@ -61,7 +61,7 @@ namespace ER.Engine
             {
                 var serverInfo = licenceHolder.LicenseInfo;
 
-                info.DemoVersion = serverInfo.LicenseType == LicenseType.Demo;
+                info.DemoVersion = serverInfo.LicenseType == LicenseType.LICENSE_TYPE_DEMO;
 
                 if (info.DemoVersion)
                 {

@@ -66,7 +66,7 @@ namespace SentItemsUpdater.Service
                 if (tmp.AddressesList.Count == 0)
                 {
                     m_addressesData.Remove(value);
-                    break;
+                    continue;
                 }
 
                 // With TimeStayItem = 5, an entry added at 10:00:00 is removed by the first purge

@@ -48,9 +48,11 @@ namespace SentItemsUpdater.Service
         {
             get
             {
-                // Same parsing rules as TimeWait: 5 when the key is missing or empty, 0 when it is
-                // not an integer. Both the queue purge and the address cache purge use this value.
-                int timeStay = 5;
+                // Same parsing rules as TimeWait: 60 when the key is missing or empty, 0 when it is
+                // not an integer. The default outlasts the first three retries of a mail not yet in
+                // Sent Items, due 7.5, 17.5 and 40 s after queueing with the default TimeWait.
+                // Both the queue purge and the address cache purge use this value.
+                int timeStay = 60;
                 if (System.Configuration.ConfigurationManager.AppSettings["SentItemsUpdaterTimeItemStay"] != null
                     && !String.IsNullOrEmpty(System.Configuration.ConfigurationManager.AppSettings["SentItemsUpdaterTimeItemStay"])
                     && Int32.TryParse(System.Configuration.ConfigurationManager.AppSettings["SentItemsUpdaterTimeItemStay"], out timeStay))

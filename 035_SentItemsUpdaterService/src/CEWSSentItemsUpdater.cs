@@ -60,7 +60,7 @@ namespace SentItemsUpdater.Service
                 // No outlook copy replacement && Creates a copy for all
                 else if (email.UpdaterSettings.ReplaceOutlookCopy == false && email.UpdaterSettings.CreateAllCopies == true)
                 {
-                    // Always adds a new copy marked CopyOutlook, whatever the found message's
+                    // Always adds a new copy marked CreateNew, whatever the found message's
                     // status.
                     changed = CreateNewItem(email,emailsUpdate[0], service);
 
@@ -184,7 +184,7 @@ namespace SentItemsUpdater.Service
         {
             bool updated = false;
             List<C2EWS.CExtendedProperty> extendedPropertiesOriginal = new List<C2EWS.CExtendedProperty>();
-            extendedPropertiesOriginal.Add(new C2EWS.CExtendedProperty(new Guid(CDefs.MailUpdateExtendedPropertyGuid), CDefs.MailUpdateExtendedPropertyName, "Integer", ((int)EEmailStatus.CopyOutlook).ToString()));
+            extendedPropertiesOriginal.Add(new C2EWS.CExtendedProperty(new Guid(CDefs.MailUpdateExtendedPropertyGuid), CDefs.MailUpdateExtendedPropertyName, "Integer", ((int)EEmailStatus.CreateNew).ToString()));
             GlobalObjects.Instance.LogFile.LogInfo(String.Format("Preapre to copy email status: from: {0}, subject: {1}", email.EmailFrom, email.Subject));
             // The copy is a new item, so the cache key is the new id, but the address data is read
             // from the found message.

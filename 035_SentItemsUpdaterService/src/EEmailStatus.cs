@@ -1,5 +1,5 @@
 namespace SentItemsUpdater.Service
 {
-  using SentItemsUpdater.Support;
+  using SentItemsUpdaterSupport;
   public enum EEmailStatus : int { Unknown=0, UpdateOutlook, CreateNew };
 }

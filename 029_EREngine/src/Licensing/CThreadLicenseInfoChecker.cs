@@ -8,7 +8,6 @@ using C2Common.Patterns;
 using ER.Native.Lib.Interop.Licensing;
 
 using ER.Engine.Properties;
-using ER.Configuration.Patterns;
 
 #endregion
 
@@ -112,7 +111,7 @@ namespace ER.Engine.Licensing
 				
 				// regular license or unknown 
 				bool bVerifyLicense = false;
-				if (LicenseType.Regular == licenseInfo.LicenseType)
+				if (LicenseType.LICENSE_TYPE_RETAIL == licenseInfo.LicenseType)
 				{
                     // Only regular licences are revalidated; demo, trial and unknown types use the
                     // queried info as it is.
@@ -132,13 +131,13 @@ namespace ER.Engine.Licensing
 
 				switch (licenseInfo.LicenseType)
 				{
-					case LicenseType.Demo:
+					case LicenseType.LICENSE_TYPE_DEMO:
 						CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Demo mode - Validation period: {0} days ", licenseInfo.DemoDaysLeft()));
 						break;
-					case LicenseType.Trial:
+					case LicenseType.LICENSE_TYPE_TEMPORARY:
 						CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Program is licensed using time limited key - Validation period: {0} days", licenseInfo.DemoDaysLeft()));
 						break;
-					case LicenseType.Regular:
+					case LicenseType.LICENSE_TYPE_RETAIL:
 						CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Program is licensed using regular key - Available seats: {0}", licenseInfo.SeatsCount));
 						break;
 				}

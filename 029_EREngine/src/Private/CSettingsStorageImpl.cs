@@ -405,7 +405,7 @@ namespace ER.Engine.Private
         {
             try
             {
-                COrganizationInfo info = CEngineState.Instance.OrganizationInfo;
+                global::Engine.Common.OrganizationInfo info = CEngineState.Instance.OrganizationInfo;
 
                 if ( null == info )
                 {
@@ -765,7 +765,7 @@ namespace ER.Engine.Private
                             try
                             {
                                 CEngineState.Instance.LogFile.LogInfoMessage(string.Format("Starting propagation to '{0}'.", strUrl));
-                                using (CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(strUrl, EnumClientBindingType.NetTcpBinding))
+                                using (CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(strUrl, EnumClientBindingType.bidingNetTcp))
                                 {
                                     if (settingsRules != null)
                                     {

@@ -5,7 +5,6 @@ using C2Common.Patterns;
 using ER.Engine.Common;
 using Common;
 using Common.AD;
-using ER.Engine.Foundation;
 using ER.Engine.Processor.Services;
 using ER.Engine.Processor.Notifs;
 using ER.Native.Lib.Interop.Licensing;
@@ -57,9 +56,9 @@ namespace ER.Engine.Processor
                     }
 
                     LicenseType licenseType = CSingletonT<CEngineState>.Instance.LicenseHolder.LicenseInfo.LicenseType;
-                    // A limit applies only for licence types other than LicenseType.License; for
+                    // A limit applies only for licence types other than LicenseType.LICENSE_TYPE_DEMO; for
                     // that type users are added without any count check.
-                    if (licenseType != LicenseType.License)
+                    if (licenseType != LicenseType.LICENSE_TYPE_DEMO)
                     {
                         iLicensesLimit = (int)CSingletonT<CEngineState>.Instance.LicenseHolder.LicenseInfo.SeatsCount;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ER.Engine.MessageModel;
 using Common;
 using Common.AD;
-using ER.Engine.Advanced;
 using C2Common.AD;
 using C2Common.Patterns;
 namespace ER.Engine.Processor

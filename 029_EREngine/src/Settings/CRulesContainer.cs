@@ -3,7 +3,6 @@ using System.Linq;
 using Common;
 using ER.Shared.Settings;
 using Settings;
-using Settings.Common;
 using System.Runtime.Serialization;
 
 namespace ER.Engine.Settings
@@ -11,7 +10,7 @@ namespace ER.Engine.Settings
 	/// <summary>
 	/// Rule list kept unique by ID; a null list given to the constructor yields an empty container.
 	/// </summary>
-	[CollectionDataContract( Namespace = CSettingsCommon.XML_NAMESPACE )]
+	[CollectionDataContract( Namespace = global::Settings.CSettingsGeneral.strDataContractNamespace )]
 	internal class CRulesContainer : IEnumerable<RuleDesc>
 	{
 		#region Конструкторы

@@ -63,7 +63,7 @@ namespace ER.Engine.Settings
                 {
                     string strTenant = tenantDir.Name;
 
-                    CSettingsLoaderT<T> loader = new CSettingsLoaderT<T>(m_strSettingsFileName, strTenant);
+                    CSettingsLoaderT<T> loader = new CSettingsLoaderT<T>(Path.Combine(tenantDir.FullName, m_strSettingsFileName));
 
                     // Tenants whose settings fail to load as null are skipped rather than stored.
                     T settings = loader.Load();

@@ -1,19 +1,18 @@
 namespace ER.Engine.Settings
 {
 	/// <summary>
-	/// Notice that transport agent settings changed; the source URL is exposed under the property
-	/// name as spelled below.
+	/// Notice that transport agent settings changed, with the URL of the server the change came from.
 	/// </summary>
 	class CSettingsUpdaterCommandTransportAgentSettingsChanged : ISettingsUpdaterCommand
 	{
 		public CSettingsUpdaterCommandTransportAgentSettingsChanged(string strSourceServerUrl)
 		{
-			SoruceServerUrl = strSourceServerUrl;
+			SourceServerUrl = strSourceServerUrl;
 		}
 
 		#region ISettingsUpdaterCommand Members
 
-		public string SoruceServerUrl { get; private set; }
+		public string SourceServerUrl { get; private set; }
 
 		#endregion
 	}

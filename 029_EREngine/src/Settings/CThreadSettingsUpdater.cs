@@ -1,7 +1,6 @@
 #region Imports
 
 using System;
-using ER.Engine.Configuration;
 using ER.Engine.Processor;
 using C2Common.Patterns;
 using ER.Engine.Common;
@@ -69,7 +68,7 @@ namespace ER.Engine.Settings
                 CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("CThreadSettingsUpdater. Processing command CSettingsUpdaterCommandRulesChanged.");
 
                 // A new caller per command, so each command may target a different server.
-                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.SynchronizationWithoutCertificate);
+                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.bidingNetTcp);
                 CSettingsLoaderT<global::Settings.RulesSettings> loader = new CSettingsLoaderT<global::Settings.RulesSettings>(m_config.SettingsFileNameRules, command.TenantName);
 
                 global::Settings.RulesSettings localSettings = loader.Load();
@@ -108,7 +107,7 @@ namespace ER.Engine.Settings
             {
                 CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("CThreadSettingsUpdater. Processing command CSettingsUpdaterCommandAdvancedSettingsChanged.");
 
-                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.SynchronizationWithoutCertificate);
+                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.bidingNetTcp);
                 CSettingsLoaderT<global::Settings.Advanced.AdvancedSettings> loader = new CSettingsLoaderT<global::Settings.Advanced.AdvancedSettings>(m_config.SettingsFileNameAdvanced);
 
                 global::Settings.Advanced.AdvancedSettings localSettings = loader.Load();
@@ -138,7 +137,7 @@ namespace ER.Engine.Settings
             {
                 CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("CThreadSettingsUpdater. Processing command CSettingsUpdaterCommandTransportAgentSettingsChanged.");
 
-                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SoruceServerUrl, EnumClientBindingType.SynchronizationWithoutCertificate);
+                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.bidingNetTcp);
                 CSettingsLoaderT<global::Settings.Agent.TransportAgentSettings> loader = new CSettingsLoaderT<global::Settings.Agent.TransportAgentSettings>(m_config.SettingsFileNameTransportAgent);
 
                 global::Settings.Agent.TransportAgentSettings localSettings = loader.Load();
@@ -156,7 +155,7 @@ namespace ER.Engine.Settings
             }
             catch (Exception ex)
             {
-                CSingletonT<CEngineState>.Instance.LogFile.LogException(ex, string.Format("Failed to download transport agent settings from {0}", command.SoruceServerUrl));
+                CSingletonT<CEngineState>.Instance.LogFile.LogException(ex, string.Format("Failed to download transport agent settings from {0}", command.SourceServerUrl));
             }
         }
 
@@ -174,7 +173,7 @@ namespace ER.Engine.Settings
             {
                 CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("CThreadSettingsUpdater. Processing command CSettingsUpdaterCommandSecurityChanged.");
 
-                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.SynchronizationWithoutCertificate);
+                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.bidingNetTcp);
                 CSettingsLoaderT<global::Settings.Security.SecuritySettings> loader = new CSettingsLoaderT<global::Settings.Security.SecuritySettings>(m_config.SettingsFileNameSecurity, command.TenantName);
 
                 global::Settings.Security.SecuritySettings localSettings = loader.Load();
@@ -202,7 +201,7 @@ namespace ER.Engine.Settings
             {
                 CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("CThreadSettingsUpdater. Processing command CSettingsUpdaterCommandPhrasesChanged.");
 
-                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.SynchronizationWithoutCertificate);
+                CEngineCallerSettingsSynchronizer caller = new CEngineCallerSettingsSynchronizer(command.SourceServerUrl, EnumClientBindingType.bidingNetTcp);
                 CSettingsLoaderT<global::Settings.Phrases.PhrasesSettings> loader = new CSettingsLoaderT<global::Settings.Phrases.PhrasesSettings>(m_config.SettingsFileNamePhrases);
 
                 global::Settings.Phrases.PhrasesSettings localSettings = loader.Load();

@@ -23,6 +23,11 @@ namespace C2Common.AD
             m_strDn = strDn ?? string.Empty;
         }
 
+        public string Value
+        {
+            get { return m_strDn; }
+        }
+
         /// <summary>
         /// The canonical name: the DC parts joined by dots, then the other parts from the root
         /// down, e.g. "corp.com/Sales/John".

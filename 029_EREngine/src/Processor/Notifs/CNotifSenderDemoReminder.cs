@@ -5,7 +5,6 @@ using C2Common;
 using C2Common.Patterns;
 using ER.Configuration;
 using ER.Engine.Common;
-using ER.Engine.MessageModel;
 using ER.Engine.Properties;
 using Settings.Advanced;
 
@@ -17,7 +16,7 @@ namespace ER.Engine.Processor.Notifs
 	/// </summary>
 	internal class CNotifSenderDemoReminder
 	{
-		[System.Runtime.Serialization.DataContractAttribute( Namespace = global::Settings.Common.CSettingsCommon.XML_NAMESPACE )]
+		[System.Runtime.Serialization.DataContractAttribute( Namespace = global::Settings.CSettingsGeneral.strDataContractNamespace )]
 		public class Reminder
 		{
 			[System.Runtime.Serialization.DataMemberAttribute]
@@ -36,7 +35,7 @@ namespace ER.Engine.Processor.Notifs
 			}
 		}
 
-		[System.Runtime.Serialization.DataContractAttribute( Namespace = global::Settings.Common.CSettingsCommon.XML_NAMESPACE )]
+		[System.Runtime.Serialization.DataContractAttribute( Namespace = global::Settings.CSettingsGeneral.strDataContractNamespace )]
 		public class RemindersCollection
 		{
 			[System.Runtime.Serialization.DataMemberAttribute]
@@ -100,7 +99,7 @@ namespace ER.Engine.Processor.Notifs
 
 			ER.Native.Lib.Interop.Licensing.LicenseInfo licenseInfo = CSingletonT<CEngineState>.Instance.LicenseHolder.LicenseInfo;
 			// Only demo licences get reminders.
-			if( licenseInfo.LicenseType != ER.Native.Lib.Interop.Licensing.LicenseType.Demo )
+			if( licenseInfo.LicenseType != ER.Native.Lib.Interop.Licensing.LicenseType.LICENSE_TYPE_DEMO )
 			{
 				return;
 			}
@@ -176,7 +175,7 @@ namespace ER.Engine.Processor.Notifs
 			strBodyText.Replace( "{PRODUCT_NAME}", CProductConfig.ProductName );
 
 			string strBody = strBodyText.ToString();
-			mail.Body = new EmailBody( strBody, global::Common.EnumMailFormat.Html, System.Text.Encoding.UTF8 );
+			mail.Body = new EmailBody( strBody, global::Common.EnumMailFormat.HighlyFormatted, System.Text.Encoding.UTF8 );
 			m_queue.AddNotif( mail );
 		}
 	}

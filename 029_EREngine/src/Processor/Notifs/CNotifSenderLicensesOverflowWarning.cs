@@ -3,7 +3,6 @@ using System.Linq;
 using C2Common.Patterns;
 using ER.Configuration;
 using ER.Engine.Common;
-using ER.Engine.MessageModel;
 using ER.Engine.Properties;
 using Settings.Advanced;
 using System.Text;
@@ -44,7 +43,7 @@ namespace ER.Engine.Processor.Notifs
 			}
 
 			// Throttled separately from the overflow sender because the key is this type.
-			if( !m_stateReminders.CanProceed( GetType(), Properties.Settings.Default.NotifSenderSpanLicenseOverflow ) )
+			if( !m_stateReminders.CanProceed( GetType(), Properties.Settings.Default.NotifSenderSpanLicenseOverflowWarning ) )
 			{
 				return;
 			}
@@ -79,7 +78,7 @@ namespace ER.Engine.Processor.Notifs
 			strBodyText.Replace( "{PRODUCT_NAME}", CProductConfig.ProductName );
 
 			strBody = strBodyText.ToString();
-			mail.Body = new EmailBody( strBody, global::Common.EnumMailFormat.Html, System.Text.Encoding.UTF8 );
+			mail.Body = new EmailBody( strBody, global::Common.EnumMailFormat.HighlyFormatted, System.Text.Encoding.UTF8 );
 
 			m_queue.AddNotif( mail );
 		}

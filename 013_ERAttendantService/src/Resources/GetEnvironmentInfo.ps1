@@ -1,0 +1,3 @@
+# Environment info of the Exchange organization: its servers and its transport agents.
+Get-ExchangeServer
+Get-TransportAgent

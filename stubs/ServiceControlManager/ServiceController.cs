@@ -1,0 +1,111 @@
+// Stands in for Windows' service control manager as System.ServiceProcess.ServiceController reaches
+// it (on Mono that class throws): it acts on services as mono-service runs them.
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.ServiceProcess;
+using System.Threading;
+
+namespace ServiceControlManager
+{
+    /// <summary>
+    /// One service in the folder $SERVICE_MANAGER_DIR (default /var/lib/mono-services), keyed by its
+    /// name with spaces as '_' (the mono-service script splits its arguments on spaces). The service
+    /// is installed when &lt;key&gt;.service holds the path of its exe, and running while &lt;key&gt;.lock,
+    /// mono-service's lock file, holds a live pid.
+    /// </summary>
+    public class ServiceController : IDisposable
+    {
+        private const int SIGTERM = 15;
+
+        public ServiceController()
+        {
+        }
+
+        public ServiceController(string name)
+        {
+            ServiceName = name;
+        }
+
+        public string ServiceName { get; set; }
+
+        /// <summary>
+        /// Throws InvalidOperationException when the service is not installed, as on Windows.
+        /// </summary>
+        public ServiceControllerStatus Status
+        {
+            get
+            {
+                GetExePath();
+                int pid = ReadPid();
+                return (pid > 0 && Directory.Exists("/proc/" + pid))
+                    ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+            }
+        }
+
+        public void Refresh()
+        {
+        }
+
+        public void Start()
+        {
+            string strExe = GetExePath();
+            var info = new ProcessStartInfo("mono-service",
+                String.Format("-l:{0}.lock -d:{1} {2}", GetFileBase(), Path.GetDirectoryName(strExe), strExe));
+            info.UseShellExecute = false;
+            // The script sends mono-service to the background and returns at once.
+            using (Process script = Process.Start(info))
+            {
+                script.WaitForExit();
+            }
+        }
+
+        public void Stop()
+        {
+            GetExePath();
+            int pid = ReadPid();
+            if (pid > 0)
+                kill(pid, SIGTERM);
+        }
+
+        public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)
+        {
+            DateTime end = DateTime.UtcNow + timeout;
+            while (Status != desiredStatus)
+            {
+                if (DateTime.UtcNow > end)
+                    throw new System.ServiceProcess.TimeoutException("Time out has expired and the operation has not been completed.");
+                Thread.Sleep(100);
+            }
+        }
+
+        public void Dispose()
+        {
+        }
+
+        private string GetFileBase()
+        {
+            string folder = Environment.GetEnvironmentVariable("SERVICE_MANAGER_DIR") ?? "/var/lib/mono-services";
+            return Path.Combine(folder, ServiceName.Replace(' ', '_'));
+        }
+
+        private string GetExePath()
+        {
+            string file = GetFileBase() + ".service";
+            if (!File.Exists(file))
+                throw new InvalidOperationException(String.Format("Service {0} was not found on computer '.'.", ServiceName));
+            return File.ReadAllText(file).Trim();
+        }
+
+        private int ReadPid()
+        {
+            int pid;
+            string file = GetFileBase() + ".lock";
+            return (File.Exists(file) && Int32.TryParse(File.ReadAllText(file).Trim(), out pid)) ? pid : 0;
+        }
+
+        [DllImport("libc")]
+        private static extern int kill(int pid, int sig);
+    }
+}
