@@ -3,9 +3,7 @@ using System.IO;
 using System.Text;
 using Common;
 using Common.AD;
-using C2Common.Streams;
 //
-using ER.Engine.Foundation;
 using ER.Engine.Common;
 using ER.Engine.MessageModel;
 

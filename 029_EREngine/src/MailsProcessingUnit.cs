@@ -5,8 +5,6 @@ using Common;
 using Common.Trace;
 using C2Common.Patterns;
 using ER.Engine.Common;
-using ER.Engine.Corporate;
-using ER.Engine.Corporate.Licensing;
 using System.ServiceModel;
 using ER.Engine.MessageModel;
 using ER.Engine.Processor;
@@ -15,16 +13,13 @@ using ER.Engine.Processor.Preprocessor;
 using ER.Engine.Processor.Notifs;
 using SMTP.Notification;
 using System.Linq.Expressions;
-using ER.Engine.Processor.Executors.Rules;
 using ER.Shared.RulesProcessor.Filters;
 using Settings;
 using Settings.Advanced;
 using Settings.Filters;
-using ER.Engine.Processor.Notifs.Licensing;
 using ER.Native.Lib.Interop.Licensing;
 using ER.Shared.Settings;
 using ER.Shared.Settings.Filters;
-using ER.Shared.Settings.SenderAddressType;
 using EnumPersonType = ER.Shared.Settings.Filters.EnumPersonType;
 
 namespace ER.Engine

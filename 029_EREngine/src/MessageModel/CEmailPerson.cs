@@ -1,4 +1,3 @@
-using ER.Common;
 using ER.Engine.Common;
 using Common.AD;
 

@@ -12,7 +12,6 @@ using Settings.Filters.Attachments;
 using ER.Shared.RulesProcessor.Cache;
 using ER.Shared.RulesProcessor.Parser;
 using System.IO;
-using Settings.Filters.ReplyFromTargetField;
 using ER.Shared.Settings.Disclaimers;
 using ER.Shared.MessageComposition.Processor;
 using C2Common.LogFile;

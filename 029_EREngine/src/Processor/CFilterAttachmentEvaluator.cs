@@ -3,7 +3,7 @@ using Settings.Filters.Attachments;
 namespace ER.Engine.Processor
 {
 	using ER.Shared.RulesProcessor;
-	using Settings.Filters;
+	using global::Settings.Filters;
 	using System.Text;
 	using System.Text.RegularExpressions;
 

@@ -12,7 +12,6 @@ using ER.Shared.Text;
 using System.Text.RegularExpressions;
 
 
-using ER.Shared.RulesProcessor.Attachments.FileName;
 using ER.Engine.Processor.Text;
 using ER.Engine.Processor.Preprocessor;
 using ER.Engine.Processor.Services;

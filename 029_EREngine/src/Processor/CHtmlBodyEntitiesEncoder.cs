@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 //
-using C2Common.Streams;
 using Common;
 
 using ER.Shared.Html;

@@ -4,7 +4,7 @@ using ER.Shared.RulesProcessor.Filters;
 using ER.Shared.RulesProcessor.Cache;
 using ER.CloudStorage.Common;
 using ER.Shared.Settings;
-using ER.Shared.Settings.Advanced;
+using Settings.Advanced;
 using C2Common.LogFile;
 using C2Common;
 using C2Common.Patterns;

@@ -1,5 +1,4 @@
 using ER.Engine.Common;
-using ER.Spam;
 using Settings.Filters;
 using C2Common.Patterns;
 

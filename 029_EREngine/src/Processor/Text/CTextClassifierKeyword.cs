@@ -8,7 +8,6 @@ using Settings.Filters;
 using ER.Shared.Text.Rtf;
 using ER.Shared.Html;
 using Settings.Phrases;
-using ER.Engine.Model;
 using Common;
 
 

@@ -8,7 +8,6 @@ using Common;
 using ER.Shared.Text.Rtf;
 using ER.Shared.Html;
 using ER.Engine.Common;
-using ER.Engine.Model;
 
 namespace ER.Engine.Processor.Text
 {

@@ -1,6 +1,4 @@
-using ER.Engine.ConfigurationModel;
 using ER.Engine.MessageModel;
-using ER.Engine.Processor.RulesProcessor.Rules;
 using ER.Shared.Html;
 using ER.Shared.Text;
 using ER.Shared.Text.Rtf;
@@ -37,7 +35,7 @@ namespace ER.Engine.Processor.Text
 
       #region Constructor
 
-      public CTextRemoverSensitiveContent( Settings.Phrases.PhrasesDatabase phrasesDatabase)
+      public CTextRemoverSensitiveContent( global::Settings.Phrases.PhrasesDatabase phrasesDatabase)
       {
          m_searcher = new CTextSearcherCategory(phrasesDatabase);
       }
@@ -64,7 +62,7 @@ namespace ER.Engine.Processor.Text
          return strText;
       }
 
-      public void Proceed(Settings.Actions.ActionRemoveContent action, CMessage message, Common.IAgentLogFile logFile)
+      public void Proceed(global::Settings.Actions.ActionRemoveContent action, CMessage message, global::Common.IAgentLogFile logFile)
       {
          // Reset so results from a previous message never leak into this one; a format not listed
          // below leaves both unchanged.
@@ -79,7 +77,7 @@ namespace ER.Engine.Processor.Text
          }
       }
 
-      private void ProceedHtml(Settings.Actions.ActionRemoveContent action, CMessage message, Common.IAgentLogFile logFile)
+      private void ProceedHtml(global::Settings.Actions.ActionRemoveContent action, CMessage message, global::Common.IAgentLogFile logFile)
       {
          // The subject is plain text, so its match indexes refer directly to message.Subject.
          CTextSearcherCategoryResult subjectSearcherResult = m_searcher.Proceed(message.Subject);
@@ -211,7 +209,7 @@ namespace ER.Engine.Processor.Text
          }
       }
 
-      private void ProceedRtf(Settings.Actions.ActionRemoveContent action, CMessage message, Common.IAgentLogFile logFile)
+      private void ProceedRtf(global::Settings.Actions.ActionRemoveContent action, CMessage message, global::Common.IAgentLogFile logFile)
       {
          // Text is extracted from the RTF payload, and match indexes refer to that extracted text,
          // which the processor maps back onto the RTF when editing.
@@ -282,11 +280,11 @@ namespace ER.Engine.Processor.Text
 
                switch (action.Options.RemovalMode)
                {
-                  case Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.Censor:
+                  case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.Censor:
                      p.ReplaceWithAsteriks(iStart, iLength);
                      break;
 
-                  case Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.Replace: 
+                  case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.Replace: 
                      p.ReplaceWithText(iStart, iLength, action.Options.ReplacementPhrase);
                      break;
 
@@ -305,7 +303,7 @@ namespace ER.Engine.Processor.Text
          }
       }
 
-      private void ProceedText(Settings.Actions.ActionRemoveContent action, CMessage message, Common.IAgentLogFile logFile)
+      private void ProceedText(global::Settings.Actions.ActionRemoveContent action, CMessage message, global::Common.IAgentLogFile logFile)
       {
          CTextSearcherCategoryResult subjectSearcherResult = m_searcher.Proceed(message.Subject);
          CTextSearcherCategoryResult bodySearcherResult = m_searcher.Proceed(message.Body.Text);

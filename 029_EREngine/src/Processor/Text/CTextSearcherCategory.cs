@@ -28,27 +28,27 @@ namespace ER.Engine.Processor.Text
 
       #region Constructor
 
-      public CTextSearcherCategory(Settings.Phrases.PhrasesDatabase settings)
+      public CTextSearcherCategory(global::Settings.Phrases.PhrasesDatabase settings)
       {
-         foreach (Settings.Phrases.PhrasesContainer container in settings)
+         foreach (global::Settings.Phrases.PhrasesContainer container in settings)
          {
             string strContainerName = container.Name;
-            foreach (Settings.Phrases.Phrase phrase in container.Phrases)
+            foreach (global::Settings.Phrases.Phrase phrase in container.Phrases)
             {
                switch (phrase.Type)
                {
-                  case Settings.Phrases.EnumPhraseType.SimpleCaseInsensitive:
+                  case global::Settings.Phrases.EnumPhraseType.SimpleCaseInsensitive:
                      // Both simple phrase types share one container; the last argument separates
                      // case-insensitive from case-sensitive.
                      m_keywordsFa.Add(phrase, true, true);
                      break;
-                  case Settings.Phrases.EnumPhraseType.Regex:
+                  case global::Settings.Phrases.EnumPhraseType.Regex:
                      m_keywordsRegex.Add(phrase, false, false);
                      break;
-                  case Settings.Phrases.EnumPhraseType.SimpleCaseSensitive:
+                  case global::Settings.Phrases.EnumPhraseType.SimpleCaseSensitive:
                      m_keywordsFa.Add(phrase, true, false);
                      break;
-                  case Settings.Phrases.EnumPhraseType.Algorithm:
+                  case global::Settings.Phrases.EnumPhraseType.Algorithm:
                      m_keywordsAlgorithms.Add(phrase, false, false);
                      break;
                }
