@@ -2,6 +2,8 @@
 # Builds everything and runs every test assembly; ends with one line "N passed, N failed".
 set -o pipefail
 cd "$(dirname "$0")"
+# Paths the programs write with backslashes (Windows style) resolve under Mono with MONO_IOMAP.
+export MONO_IOMAP=all
 dotnet build ER.sln -nologo -v quiet || exit 1
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rm -f bin/TestResults.xml

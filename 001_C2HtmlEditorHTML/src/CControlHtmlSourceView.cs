@@ -341,11 +341,11 @@ namespace C2HtmlEditor.HTML
                     IPlaceholderDesc pl = CPlaceholderHelper.PlaceholderFromBlob(strBlob);
                     // Rich-text open and close tags produce their own markup; every other
                     // placeholder becomes placeholder markup built from its display name and blob.
-                    if (pl is CPlaceholderRtOpenTag)
+                    if (pl is PlaceholderRtOpenTag)
                     {
                         htmlCode = m_support.GenerateRtOpenTagHtmlCode(strBlob);
                     }
-                    else if (pl is CPlaceholderRtCloseTag)
+                    else if (pl is PlaceholderRtCloseTag)
                     {
                         htmlCode = m_support.GenerateRtCloseTagHtmlCode(strBlob);
                     }
@@ -764,8 +764,8 @@ namespace C2HtmlEditor.HTML
         private void ProcessCommand(CCmdInsertRemoveTextTag command)
         {
             m_undoManager.PushOnUndoStack();
-            CPlaceholderRtOpenTag open_tag = new CPlaceholderRtOpenTag();
-            CPlaceholderRtCloseTag close_tag = new CPlaceholderRtCloseTag();
+            PlaceholderRtOpenTag open_tag = new PlaceholderRtOpenTag();
+            PlaceholderRtCloseTag close_tag = new PlaceholderRtCloseTag();
             TextField activeTxField = null;
             foreach (TextField txField in TextFields)
             {

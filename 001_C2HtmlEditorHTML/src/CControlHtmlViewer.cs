@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using C2Common;
-using C2HTMLEditor.Common;
+using C2HtmlEditor.Common;
 using C2HtmlEditorSupport;
 using mshtml;
 

@@ -62,7 +62,7 @@ namespace C2HtmlEditor.HTML
 		public CRibbonAutoresponderHtmlTab(IEditorStartupConfig startupConfig)
 		{
 			m_startupConfig = startupConfig;
-			this.Text = CDynamicTexts.IDS_HTML_TAB_CAPTION;
+			this.Text = CEditorConfig.IDS_HTML_TAB_CAPTION;
 			this.ActiveChanged += this.OnActiveChanged;
 			// Each state command type needs its own entry here to reach the matching
 			// UpdateCommandState overload; an overload that is not registered is never called.
@@ -376,7 +376,7 @@ namespace C2HtmlEditor.HTML
 			}
 
 			CCmdInsertPlaceholder c = cmd as CCmdInsertPlaceholder;
-			if (!(c.PlaceholderDescPrototype is ER.Shared.Placeholders.CPlaceholderQRCode))
+			if (!(c.PlaceholderDescPrototype is ER.Shared.Placeholders.PlaceholderQRCode))
 			{
 				return true;
 			}
@@ -392,10 +392,10 @@ namespace C2HtmlEditor.HTML
 					return false;
 				}
 
-				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.CPlaceholderQRCode).QRCodeMarkup = dlg.Data.QRCodeMarkup;
-				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.CPlaceholderQRCode).QRCodeTemplate = dlg.Data.QRCodeTemplate;
-				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.CPlaceholderQRCode).Version = dlg.Data.Version;
-				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.CPlaceholderQRCode).Scale = dlg.Data.Scale;
+				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).QRCodeMarkup = dlg.Data.QRCodeMarkup;
+				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).QRCodeTemplate = dlg.Data.QRCodeTemplate;
+				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).Version = dlg.Data.Version;
+				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).Scale = dlg.Data.Scale;
 
 				return true;
 			}

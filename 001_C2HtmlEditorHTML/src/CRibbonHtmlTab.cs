@@ -119,7 +119,7 @@ namespace C2HtmlEditor.HTML
             CCommandDispatchers.Instance.Editor.OnCommandReceived += new C2Common.Action<object, ICmd>(ProcessCommand);
             this.m_startupConfig = startupConfig;
 
-            this.Text = CDynamicTexts.IDS_HTML_TAB_CAPTION;
+            this.Text = CEditorConfig.IDS_HTML_TAB_CAPTION;
             this.ActiveChanged += new EventHandler(OnActiveChanged);
 
             // Each registration routes one state command type to its matching private overload. A
@@ -443,7 +443,7 @@ namespace C2HtmlEditor.HTML
                 return;
 
             CCmdInsertPlaceholder insCmd = cmd as CCmdInsertPlaceholder;
-            if(!(insCmd.PlaceholderDescPrototype is CPlaceholderSenderPhoto)) 
+            if(!(insCmd.PlaceholderDescPrototype is PlaceholderSenderPhoto)) 
                 return;
             using(CDlgADPhotosAdvert dlg = new CDlgADPhotosAdvert(m_startupConfig.Urls))
             {
@@ -464,7 +464,7 @@ namespace C2HtmlEditor.HTML
                 return true;
 
             CCmdInsertPlaceholder insCmd = cmd as CCmdInsertPlaceholder;
-            if (!(insCmd.PlaceholderDescPrototype is CPlaceholderQRCode))
+            if (!(insCmd.PlaceholderDescPrototype is PlaceholderQRCode))
                 return true;
 
             using (CDlgInsertQRCode dlg = new CDlgInsertQRCode(this.m_startupConfig.Urls))
@@ -473,11 +473,11 @@ namespace C2HtmlEditor.HTML
 
                 if (DialogResult.Cancel == dlg.DialogResult) return false;
 
-                (insCmd.PlaceholderDescPrototype as CPlaceholderQRCode).QRCodeMarkup = dlg.Data.QRCodeMarkup;
-                (insCmd.PlaceholderDescPrototype as CPlaceholderQRCode).QRCodeTemplate = dlg.Data.QRCodeTemplate;
-                (insCmd.PlaceholderDescPrototype as CPlaceholderQRCode).Version = dlg.Data.Version;
-                (insCmd.PlaceholderDescPrototype as CPlaceholderQRCode).Scale = dlg.Data.Scale;
-                (insCmd.PlaceholderDescPrototype as CPlaceholderQRCode).PhisicalSize = dlg.Data.Size;
+                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).QRCodeMarkup = dlg.Data.QRCodeMarkup;
+                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).QRCodeTemplate = dlg.Data.QRCodeTemplate;
+                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).Version = dlg.Data.Version;
+                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).Scale = dlg.Data.Scale;
+                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).PhisicalSize = dlg.Data.Size;
             }
             return true;
         }
@@ -1134,7 +1134,7 @@ namespace C2HtmlEditor.HTML
 				            CCommandDispatchers.Instance.Editor.SendCommand(
 				                this, new CCmdConvertSignatureTo(CCmdConvertSignatureTo.ConversionType.RTF));
 				            CCommandDispatchers.Instance.Editor.SendCommand(
-				                this, new CCmdSwitchToTab(CDynamicTexts.IDS_RTF_TAB_CAPTION));
+				                this, new CCmdSwitchToTab(CEditorConfig.IDS_RTF_TAB_CAPTION));
 				        });
 
                 }
@@ -1149,7 +1149,7 @@ namespace C2HtmlEditor.HTML
                         CCommandDispatchers.Instance.Editor.SendCommand(
                             this, new CCmdConvertSignatureTo(CCmdConvertSignatureTo.ConversionType.PlainText));
                         CCommandDispatchers.Instance.Editor.SendCommand(
-                            this, new CCmdSwitchToTab(CDynamicTexts.IDS_PLAIN_TEXT_TAB_CAPTION));
+                            this, new CCmdSwitchToTab(CEditorConfig.IDS_PLAIN_TEXT_TAB_CAPTION));
                     });
                 }
             }

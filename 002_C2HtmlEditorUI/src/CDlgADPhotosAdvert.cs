@@ -26,7 +26,7 @@ namespace C2HtmlEditor.UI
 		private System.ComponentModel.IContainer components;
 		private C2WinControls.Controls.C2Button m_wndButtonClose;
 		private C2WinControls.Controls.C2CheckBox m_wndCheckBoxDoNotShow;
-		private System.Windows.Forms.WebBrowser m_wndAdvert;
+		private IEWebBrowser.WebBrowser m_wndAdvert;
 
 		private string m_strRegistryKey = "DontShowAdPhotosAdvert";
 		private string m_strRegistryPath = @"Software\CalneLia\CalneLia Template Editor";
@@ -119,7 +119,7 @@ namespace C2HtmlEditor.UI
 		{
 			this.m_wndButtonClose = new C2WinControls.Controls.C2Button();
 			this.m_wndCheckBoxDoNotShow = new C2WinControls.Controls.C2CheckBox();
-			this.m_wndAdvert = new System.Windows.Forms.WebBrowser();
+			this.m_wndAdvert = new IEWebBrowser.WebBrowser();
 			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
 			this.SuspendLayout();
 			//
@@ -151,7 +151,7 @@ namespace C2HtmlEditor.UI
 			this.m_wndCheckBoxDoNotShow.Location = new System.Drawing.Point(13, 387);
 			this.m_wndCheckBoxDoNotShow.Name = "m_wndCheckBoxDoNotShow";
 			this.m_wndCheckBoxDoNotShow.Size = new System.Drawing.Size(192, 17);
-			this.m_wndCheckBoxDoNotShow.State = C2WinControls.Controls.EnumProCheckState.Normal;
+			this.m_wndCheckBoxDoNotShow.State = C2WinControls.Controls.EnumProCheckState.Unchecked;
 			this.m_wndCheckBoxDoNotShow.TabIndex = 1;
 			this.m_wndCheckBoxDoNotShow.Text = "Do not show this window again";
 			this.m_wndCheckBoxDoNotShow.UseVisualStyleBackColor = true;

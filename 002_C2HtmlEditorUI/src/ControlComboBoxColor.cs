@@ -47,6 +47,11 @@ namespace C2HtmlEditor.UI
 
 				return m_selectedColor;
 			}
+			set
+			{
+				m_selectedColor = value;
+				Invalidate();
+			}
 		}
 
 		private DialogResult radItem_ColorPaletteSelected(ref Color color)

@@ -22,10 +22,10 @@ namespace PhrasesEditor
 
             m_types = new List<CComboBoxItemType>
             {
-                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_EXACT, IDS.exact_phrase_16x16, EnumPhraseType.Exact),
-                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_WILDCARD, IDS.masked_txt_62x26, EnumPhraseType.Wildcard),
-                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_REGEX, IDS.reg_exp_62x26, EnumPhraseType.RegularExpression),
-                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_ALGORITHM, IDS.algorithm, EnumPhraseType.Algorithm)
+                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_EXACT, IDS.exact_phrase_16x16, EnumPhraseType.phraseExact),
+                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_WILDCARD, IDS.masked_txt_62x26, EnumPhraseType.phraseWildcard),
+                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_REGEX, IDS.reg_exp_62x26, EnumPhraseType.phraseRegex),
+                new CComboBoxItemType(IDS.IDS_PHRASE_TYPE_ALGORITHM, IDS.algorithm, EnumPhraseType.phraseAlgorithm)
             };
             m_wndType.Items.AddRange(m_types.ToArray());
 
@@ -46,7 +46,7 @@ namespace PhrasesEditor
             m_wndComboBoxAlgorithm.SelectedIndex = 0;
             // Setting the type raises SelectedIndexChanged, which shows or hides the phrase and
             // algorithm panels.
-            SelectedPhraseType = EnumPhraseType.Exact;
+            SelectedPhraseType = EnumPhraseType.phraseExact;
 
             m_wndButtonHelp.NavigationUrl = CHelpConfigLoader.Load().PhrasesEditorAddPhraseHelp;
             Phrase = new Phrase();
@@ -76,7 +76,7 @@ namespace PhrasesEditor
             get
             {
                 var result = m_wndType.SelectedItem as CComboBoxItemType;
-                return result?.Type ?? EnumPhraseType.Exact;
+                return result?.Type ?? EnumPhraseType.phraseExact;
             }
             set
             {
@@ -93,7 +93,7 @@ namespace PhrasesEditor
         {
             get
             {
-                if (EnumPhraseType.Algorithm == SelectedPhraseType)
+                if (EnumPhraseType.phraseAlgorithm == SelectedPhraseType)
                 {
                     EnumPhraseAlgorithm algorithmType = 0;
 
@@ -109,7 +109,7 @@ namespace PhrasesEditor
             }
             set
             {
-                if (EnumPhraseType.Algorithm == SelectedPhraseType)
+                if (EnumPhraseType.phraseAlgorithm == SelectedPhraseType)
                 {
                     if (null == value)
                     {
@@ -137,7 +137,7 @@ namespace PhrasesEditor
                 string result = null;
 
                 // Algorithm phrases skip the empty check, so their stored value is null.
-                if (EnumPhraseType.Algorithm != SelectedPhraseType)
+                if (EnumPhraseType.phraseAlgorithm != SelectedPhraseType)
                 {
                     result = m_wndValue.Text.Trim();
 
@@ -156,7 +156,7 @@ namespace PhrasesEditor
                 
                 // The result is never null here, because exact and wildcard phrases have passed
                 // the empty check.
-                if(EnumPhraseType.Exact == SelectedPhraseType || EnumPhraseType.Wildcard == SelectedPhraseType)
+                if(EnumPhraseType.phraseExact == SelectedPhraseType || EnumPhraseType.phraseWildcard == SelectedPhraseType)
                     Phrase.Value = result.ToLower();
                 else
                     Phrase.Value = result;
@@ -175,7 +175,7 @@ namespace PhrasesEditor
             {
                 EnumPhraseType typeEx = SelectedPhraseType;
 
-                if (EnumPhraseType.Algorithm == typeEx)
+                if (EnumPhraseType.phraseAlgorithm == typeEx)
                 {
                     // The algorithm panel takes the phrase panel's place, so only one of them
                     // shows in that spot.
@@ -183,8 +183,8 @@ namespace PhrasesEditor
                     m_wndPanelAlgorithm.Top = m_wndPanelPhrase.Top;
                 }
 
-                m_wndPanelAlgorithm.Visible = (EnumPhraseType.Algorithm == typeEx);
-                m_wndPanelPhrase.Visible = !(EnumPhraseType.Algorithm == typeEx);
+                m_wndPanelAlgorithm.Visible = (EnumPhraseType.phraseAlgorithm == typeEx);
+                m_wndPanelPhrase.Visible = !(EnumPhraseType.phraseAlgorithm == typeEx);
             }
             catch (Exception ex)
             {
@@ -211,7 +211,7 @@ namespace PhrasesEditor
             this.m_wndLabelWeight = new System.Windows.Forms.Label();
             this.m_wndLabelType = new System.Windows.Forms.Label();
             this.m_wndLabelHeader = new System.Windows.Forms.Label();
-            this.m_wndHeaderBar = new C2WinUI.Controls.CCltrDialogHeaderBar();
+            this.m_wndHeaderBar = new C2WinControls.Theme2007.CCltrDialogHeaderBar();
             this.m_wndSeparatorHorizontal = new C2WinUI.Controls.C2SeparatorHorizontal();
             this.m_wndButtonHelp = new C2WinUI.Controls.C2ButtonHelp();
             this.m_wndPanelAlgorithm = new System.Windows.Forms.Panel();
@@ -386,7 +386,7 @@ namespace PhrasesEditor
             this.m_wndButtonHelp.NavigationUrl = null;
             this.m_wndButtonHelp.Size = new System.Drawing.Size(50, 23);
             this.m_wndButtonHelp.State = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
-            this.m_wndButtonHelp.Style = C2WinUI.Controls.EnumButtonStyle.ImageAndText;
+            this.m_wndButtonHelp.Style = C2WinControls.Controls.EnumButtonStyle.Normal;
             this.m_wndButtonHelp.SystemPainting = false;
             this.m_wndButtonHelp.TabIndex = 4;
             this.m_wndButtonHelp.Text = "Help";
@@ -461,7 +461,7 @@ namespace PhrasesEditor
         private System.Windows.Forms.Label m_wndLabelValue;
         private C2WinUI.Controls.C2ButtonHelp m_wndButtonHelp;
         private System.Windows.Forms.Label m_wndLabelHeader;
-        private C2WinUI.Controls.CCltrDialogHeaderBar m_wndHeaderBar;
+        private C2WinControls.Theme2007.CCltrDialogHeaderBar m_wndHeaderBar;
         private C2WinUI.Controls.C2SeparatorHorizontal m_wndSeparatorHorizontal;
         private C2WinUI.Controls.C2NumericTextBox m_wndNumericScore;
         private System.Windows.Forms.Panel m_wndPanelAlgorithm;

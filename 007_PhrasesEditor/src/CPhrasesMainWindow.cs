@@ -12,7 +12,6 @@ namespace PhrasesEditor
     using C2;
     using C2Common;
     using C2WinUI;
-    using C2.Serializers;
 
     public class CPhrasesMainWindow : Form, IPersistWindow
     {
@@ -42,6 +41,10 @@ namespace PhrasesEditor
             m_categoryName = categoryName;
 
             InitializeComponent();
+            // Mono's grid raises no RowContextMenuStripNeeded; there the grid's own menu, with the
+            // same items, is shown instead.
+            if (null != System.Type.GetType("Mono.Runtime"))
+                m_wndGridViewPhrases.ContextMenuStrip = prepareContextMenuStrip();
             m_wndButtonHelp.NavigationUrl = ER.Configuration.CHelpConfigLoader.Load().PhrasesEditorMainWindowHelp;            
 
             m_persistWindowState = new CPersistWindowState(this);
@@ -182,28 +185,28 @@ namespace PhrasesEditor
         {
             DataRow row = m_tabelPhrase.NewRow();
 
-            row["Phrase"] = phrase.Type == Settings.Phrases.EnumPhraseType.Algorithm ? phrase.Data.ToString().Trim() : phrase.Value.Trim();
+            row["Phrase"] = phrase.Type == Settings.Phrases.EnumPhraseType.phraseAlgorithm ? phrase.Data.ToString().Trim() : phrase.Value.Trim();
 
             // A type outside these four cases leaves TypeName and the icon empty, but the row is
             // still added.
             switch (phrase.Type)
             {
-                case Settings.Phrases.EnumPhraseType.Wildcard:
+                case Settings.Phrases.EnumPhraseType.phraseWildcard:
                     row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_WILDCARD;
                     row["Type"] = Properties.Resources.masked_txt_62x26;
                     break;
 
-                case Settings.Phrases.EnumPhraseType.RegularExpression:
+                case Settings.Phrases.EnumPhraseType.phraseRegex:
                     row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_REGEX;
                     row["Type"] = Properties.Resources.reg_exp_62x26;
                     break;
 
-                case Settings.Phrases.EnumPhraseType.ExactPhrase:
+                case Settings.Phrases.EnumPhraseType.phraseExact:
                     row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_EXACT;
                     row["Type"] = Properties.Resources.exact_phrase_16x16;
                     break;
 
-                case Settings.Phrases.EnumPhraseType.Algorithm:
+                case Settings.Phrases.EnumPhraseType.phraseAlgorithm:
                     row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_ALGORITHM;
                     row["Type"] = Properties.Resources.algorithm;
                     break;
@@ -523,7 +526,7 @@ namespace PhrasesEditor
 
                 int temp = 0;
 
-                if (int.TryParse((string)newFormatedValue, out temp))
+                if (int.TryParse(Convert.ToString(newFormatedValue), out temp))
                 {
                     if ((0 <= temp) && (100 >= temp))
                     {
@@ -556,7 +559,7 @@ namespace PhrasesEditor
                 Object newCellValue = rowInfo.Cells[e.ColumnIndex].Value;
 
                 if ((2 == e.ColumnIndex) &&
-                    (phrase.Type != Settings.Phrases.EnumPhraseType.Algorithm))
+                    (phrase.Type != Settings.Phrases.EnumPhraseType.phraseAlgorithm))
                 {
                     if (newCellValue is string)
                     {
@@ -816,7 +819,7 @@ namespace PhrasesEditor
                 m_wndButtonRemovePhrase.Enabled = true;
                 m_wndButtonEditPhrase.Enabled = true;
 
-                if (m_wndGridViewPhrases.Rows.Count > indexSelectElement)
+                if (indexSelectElement >= 0 && m_wndGridViewPhrases.Rows.Count > indexSelectElement)
                 {
                     m_wndGridViewPhrases.Rows[indexSelectElement].Selected = true;
                 }
@@ -832,7 +835,7 @@ namespace PhrasesEditor
             }
 
             // After a multi-row delete, the grid scrolls so the newly selected row is at the top.
-            if (isMultiSelect && m_wndGridViewPhrases.SelectedRows[0] != null)
+            if (isMultiSelect && m_wndGridViewPhrases.SelectedRows.Count > 0)
             {
                 m_wndGridViewPhrases.FirstDisplayedScrollingRowIndex = m_wndGridViewPhrases.SelectedRows[0].Index;
             }
@@ -981,36 +984,32 @@ namespace PhrasesEditor
 
                     phrase = dlg.Phrase;
 
-                    string newValue = phrase.Type == Settings.Phrases.EnumPhraseType.Algorithm ? phrase.Data.ToString().Trim() : phrase.Value.Trim();
+                    string newValue = phrase.Type == Settings.Phrases.EnumPhraseType.phraseAlgorithm ? phrase.Data.ToString().Trim() : phrase.Value.Trim();
 
                     rowInfo.Cells["Phrase"].Value = newValue;
 
                     switch (phrase.Type)
                     {
-                        case Settings.Phrases.EnumPhraseType.Wildcard:
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[3] = Properties.Resources.IDS_PHRASE_TYPE_WILDCARD;
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[4] = Properties.Resources.masked_txt_62x26;
+                        case Settings.Phrases.EnumPhraseType.phraseWildcard:
+                            data.Row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_WILDCARD;
 
                             rowInfo.Cells["Type"].Value = Properties.Resources.masked_txt_62x26;
                             break;
 
-                        case Settings.Phrases.EnumPhraseType.RegularExpression:
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[3] = Properties.Resources.IDS_PHRASE_TYPE_REGEX;
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[4] = Properties.Resources.reg_exp_62x26;
+                        case Settings.Phrases.EnumPhraseType.phraseRegex:
+                            data.Row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_REGEX;
 
                             rowInfo.Cells["Type"].Value = Properties.Resources.reg_exp_62x26;
                             break;
 
-                        case Settings.Phrases.EnumPhraseType.ExactPhrase:
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[3] = Properties.Resources.IDS_PHRASE_TYPE_EXACT;
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[4] = Properties.Resources.exact_phrase_16x16;
+                        case Settings.Phrases.EnumPhraseType.phraseExact:
+                            data.Row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_EXACT;
 
                             rowInfo.Cells["Type"].Value = Properties.Resources.exact_phrase_16x16;
                             break;
 
-                        case Settings.Phrases.EnumPhraseType.Algorithm:
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[3] = Properties.Resources.IDS_PHRASE_TYPE_ALGORITHM;
-                            m_tabelPhrase.Rows[rowInfo.Index].ItemArray[4] = Properties.Resources.algorithm;
+                        case Settings.Phrases.EnumPhraseType.phraseAlgorithm:
+                            data.Row["TypeName"] = Properties.Resources.IDS_PHRASE_TYPE_ALGORITHM;
 
                             rowInfo.Cells["Type"].Value = Properties.Resources.algorithm;
                             break;
@@ -1211,7 +1210,7 @@ namespace PhrasesEditor
 
                 Settings.Phrases.Phrase phrase = (Settings.Phrases.Phrase)data.Row.ItemArray[5];
 
-                if (phrase.Type == Settings.Phrases.EnumPhraseType.Algorithm)
+                if (phrase.Type == Settings.Phrases.EnumPhraseType.phraseAlgorithm)
                 {
                     if (e.ColumnIndex == 2)
                     {
@@ -1416,7 +1415,7 @@ namespace PhrasesEditor
             // Header bar
             //
 
-            this.m_wndHeaderBar = new C2WinUI.Controls.CCltrDialogHeaderBar();
+            this.m_wndHeaderBar = new C2WinControls.Theme2007.CCltrDialogHeaderBar();
 
             this.m_wndHeaderBar.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.m_wndHeaderBar.BackColor = Color.Transparent;
@@ -1544,7 +1543,7 @@ namespace PhrasesEditor
             this.m_wndButtonHelp.NavigationUrl = null;
             this.m_wndButtonHelp.Size = new System.Drawing.Size(50, 23);
             this.m_wndButtonHelp.State = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
-            this.m_wndButtonHelp.Style = C2WinUI.Controls.EnumButtonStyle.Normal;
+            this.m_wndButtonHelp.Style = C2WinControls.Controls.EnumButtonStyle.Normal;
             this.m_wndButtonHelp.SystemPainting = false;
             this.m_wndButtonHelp.TabIndex = 21;
             this.m_wndButtonHelp.Text = "Help";
@@ -1758,7 +1757,7 @@ namespace PhrasesEditor
         private GroupBox m_wndGroupCategories;
         private GroupBox m_wndGroupPhrases;
 
-        private C2WinUI.Controls.CCltrDialogHeaderBar m_wndHeaderBar;
+        private C2WinControls.Theme2007.CCltrDialogHeaderBar m_wndHeaderBar;
         private C2WinUI.Controls.C2SeparatorHorizontal m_wndSeparatorHorizontal;
         
         private DataGridViewImageColumn Type;

@@ -5,11 +5,12 @@ namespace ER.SDK
     using System.Diagnostics;
     using System.ServiceModel;
     using System.ServiceModel.Channels;
-    using ER.Settings;
-    using ER.Settings.Advanced;
-    using ER.Settings.Agent;
-    using ER.Settings.Phrases;
-    using ER.Settings.Security;
+    using ER.Engine.Common;
+    using Settings;
+    using Settings.Advanced;
+    using Settings.Agent;
+    using Settings.Phrases;
+    using Settings.Security;
 
 
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]

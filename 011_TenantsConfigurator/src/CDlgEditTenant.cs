@@ -7,10 +7,7 @@ using C2Common;
 using C2Common.AD;
 using C2WinUI.Controls;
 using ER.Configuration;
-using ER.Shared.Settings._2;
 using Settings.Advanced;
-using C2.Serializers;
-using C2WinUI.Dialogs;
 using Settings.Advanced;
 
 namespace TenantsConfigurator
@@ -141,7 +138,7 @@ namespace TenantsConfigurator
             this.m_wndPropertiesCombo = new System.Windows.Forms.ComboBox();
             this.m_wndValue = new System.Windows.Forms.TextBox();
             this.m_wndComboComparisonType = new System.Windows.Forms.ComboBox();
-            C2WinUI.Controls.CCltrDialogHeaderBar cCltrDialogHeaderBar1 = new C2WinUI.Controls.CCltrDialogHeaderBar();
+            C2WinControls.Theme2007.CCltrDialogHeaderBar cCltrDialogHeaderBar1 = new C2WinControls.Theme2007.CCltrDialogHeaderBar();
             C2WinUI.Controls.C2SeparatorHorizontal c2SeparatorHorizontal1 = new C2WinUI.Controls.C2SeparatorHorizontal();
             System.Windows.Forms.Label label2 = new System.Windows.Forms.Label();
             System.Windows.Forms.Label label3 = new System.Windows.Forms.Label();

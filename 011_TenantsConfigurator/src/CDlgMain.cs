@@ -4,12 +4,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using C2Common;
-using C2Common.DataObjects;
 using C2WinUI.Controls;
 using ER.Configuration;
-using ER.Shared.Settings._2;
 using C2WinUI;
-using C2WinUI.Dialogs;
 using Settings.Advanced;
 using TenantsConfigurator.Properties;
 
@@ -29,6 +26,11 @@ namespace TenantsConfigurator
         /// or the settings hold no tenants.
         /// </summary>
         private TenantsCollection m_tenantsDownloaded = null;
+        /// <summary>
+        /// Set once the download succeeded; until then OK uploads nothing, so a failed download
+        /// cannot replace the server's tenants with the empty list.
+        /// </summary>
+        private bool m_bDownloaded = false;
         private C2WorkerThreadSimple m_threadDownloader = null;
 
         #endregion
@@ -75,6 +77,7 @@ namespace TenantsConfigurator
                 }
 
                 m_tenantsDownloaded = settings.Tenants;
+                m_bDownloaded = true;
 
                 if (null != m_tenantsDownloaded)
                 {
@@ -187,6 +190,13 @@ namespace TenantsConfigurator
 
         private void m_wndOK_Click(object sender, EventArgs e)
         {
+            if (!m_bDownloaded)
+            {
+                MessageBox.Show(this, "The tenants were not downloaded from the server, so they cannot be saved.", CProductConfig.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.DialogResult = DialogResult.None;
+                return;
+            }
+
             var tenants = new List<Tenant>();
 
             // List order becomes the stored order.
@@ -295,7 +305,7 @@ namespace TenantsConfigurator
             this.m_wndButtonEdit = new System.Windows.Forms.Button();
             this.m_wndOK = new System.Windows.Forms.Button();
             this.m_wndCancel = new System.Windows.Forms.Button();
-            C2WinUI.Controls.CCltrDialogHeaderBar cCltrDialogHeaderBar1 = new C2WinUI.Controls.CCltrDialogHeaderBar();
+            C2WinControls.Theme2007.CCltrDialogHeaderBar cCltrDialogHeaderBar1 = new C2WinControls.Theme2007.CCltrDialogHeaderBar();
             System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
             C2WinUI.Controls.C2SeparatorHorizontal c2SeparatorHorizontal1 = new C2WinUI.Controls.C2SeparatorHorizontal();
             this.SuspendLayout();

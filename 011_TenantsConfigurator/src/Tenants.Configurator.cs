@@ -1,7 +1,7 @@
 using System;
 using System.ServiceModel;
 using ER.Configuration;
-using EVVEREL.Serializers;
+using C2Common;
 using TenantsConfigurator.ProxySettingsStorage;
 
 namespace TenantsConfigurator

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using Microsoft.Exchange.Data.ContentTypes.Tnef;
 using Microsoft.Exchange.Data.Transport;
-using Microsoft.Exchange.Data.Transport.Smtp;
 namespace SentItemsUpdater.Interface
 {
     /// <summary>
@@ -53,8 +52,13 @@ namespace SentItemsUpdater.Interface
 
         private string GetSearchKey(MailItem mailItemEnvelope)
         {
-            // The null check below returns before any TNEF parsing when the message has no TNEF
-            // content.
+            // The null checks below return before any TNEF parsing when the message has no TNEF
+            // part or content.
+            if (mailItemEnvelope.Message.TnefPart == null)
+            {
+                return null;
+            }
+
             using (Stream stream = mailItemEnvelope.Message.TnefPart.GetContentReadStream())
             {
                 if (stream == null)

@@ -1,4 +1,5 @@
 using Agent;
+using C2.Interop;
 using C2Common;
 using Microsoft.Deployment.WindowsInstaller;
 using System;
@@ -34,7 +35,7 @@ namespace ExchangeRulesCA
 
                 var strConfPath = Path.Combine(
                                 Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
-                                @"CalneLia Exchange Rules\Config\Agent.xml");
+                                Path.Combine("CalneLia Exchange Rules", "Config", "Agent.xml"));
 
                 // An existing Agent.xml is left untouched, so migration runs only when no
                 // new-format configuration exists yet.

@@ -35,7 +35,7 @@ namespace C2HtmlEditor.Settings
 
         public int CompareTo(CLibraryItem other)
         {
-            return 0;
+            return other == null ? 1 : String.Compare(m_strDisplayName, other.m_strDisplayName, true);
         }
 
         #endregion
@@ -44,7 +44,7 @@ namespace C2HtmlEditor.Settings
 
         public int CompareTo(object obj)
         {
-            return 0;
+            return CompareTo(obj as CLibraryItem);
         }
 
         #endregion

@@ -57,7 +57,7 @@ namespace C2HtmlEditor.Settings
             {
                 foreach (CLibraryItem item in this)
                 {
-                    if (item.DisplayName == strItemName)
+                    if (String.Compare(item.DisplayName, strItemName, true) == 0)
                         return true;
                 }
 

@@ -1,6 +1,7 @@
 using System;
 using System.DirectoryServices;
 using System.Text;
+using C2Common.AD;
 
 namespace ER.Engine.Common
 {
@@ -224,10 +225,10 @@ namespace ER.Engine.Common
 		{
 			// RootDSE supplies the default naming context of the domain this machine is in, which
 			// becomes the search root.
-			using (DirectoryEntry rootEntry = new DirectoryEntry("LDAP://RootDSE"))
+			using (DirectoryEntry rootEntry = new DirectoryEntry(CAdsPath.Resolve("LDAP://RootDSE")))
 			{
 				string strBaseDn = rootEntry.Properties["defaultNamingContext"].Value as String;
-				m_domainEntryLocal = new DirectoryEntry("LDAP://" + strBaseDn);
+				m_domainEntryLocal = new DirectoryEntry(CAdsPath.Resolve("LDAP://" + strBaseDn));
 			}
 		}
 

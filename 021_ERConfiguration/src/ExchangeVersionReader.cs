@@ -1,7 +1,8 @@
 using System;
 using System.DirectoryServices;
-using System.DirectoryServices.ActiveDirectory;
 using System.Net;
+using C2.Interop;
+using C2Common.AD;
 
 namespace ER.Configuration
 {
@@ -22,9 +23,8 @@ namespace ER.Configuration
         public ExchangeVersionReader()
         {
             m_strServerName = Dns.GetHostName();
-            // Throws if the machine is not joined to a domain, so construction can fail before any
-            // lookup.
-            m_strDomainName = Domain.GetCurrentDomain().ToString();
+            // Empty when the machine is not joined to a domain; the lookup then fails.
+            m_strDomainName = Kernel32.GetComputerNameEx(Kernel32.COMPUTER_NAME_FORMAT.ComputerNameDnsDomain);
         }
 
         /// <summary>
@@ -35,8 +35,8 @@ namespace ER.Configuration
         {
             try
             {
-                using (var rootDSE = new DirectoryEntry("LDAP://" + m_strDomainName + "/rootDSE"))
-                using (var directoryEntrySite = new DirectoryEntry("LDAP://" + m_strDomainName + "/" + rootDSE.Properties["configurationNamingContext"].Value.ToString()))
+                using (var rootDSE = new DirectoryEntry(CAdsPath.Resolve("LDAP://" + m_strDomainName + "/rootDSE")))
+                using (var directoryEntrySite = new DirectoryEntry(CAdsPath.Resolve("LDAP://" + m_strDomainName + "/" + rootDSE.Properties["configurationNamingContext"].Value.ToString())))
                 using (var searcher = new DirectorySearcher(directoryEntrySite, "(&(objectClass=msExchExchangeServer))"))
                 {  
                     var allResults = searcher.FindAll();

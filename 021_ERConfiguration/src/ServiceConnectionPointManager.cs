@@ -7,6 +7,7 @@ namespace ER.Configuration
 	using System.DirectoryServices;
 	using System.Security.Principal;
 
+	using C2Common.AD;
 	using C2Common.LogFile;
 
 	/// <summary>
@@ -69,6 +70,8 @@ namespace ER.Configuration
 			}
 
 			DirectoryEntry entry = computerEntry.Children.Add(m_serviceCommonName, "serviceConnectionPoint");
+			// Mono's provider drops the class that Add was given.
+			entry.Properties["objectClass"].Value = "serviceConnectionPoint";
 			// The object is committed first, and only then are its properties filled and committed
 			// through the wrapper.
 			entry.CommitChanges();
@@ -85,13 +88,20 @@ namespace ER.Configuration
 
 			// Read access for the World SID lets clients under any account find and read the
 			// point. It is applied after the properties and committed separately.
-			ActiveDirectoryAccessRule accessRule = new ActiveDirectoryAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), ActiveDirectoryRights.GenericRead, AccessControlType.Allow);
-			if (entry.ObjectSecurity == null)
+			// Mono's provider has no security descriptors; there the directory's own access rules apply.
+			try
 			{
-				entry.ObjectSecurity = new ActiveDirectorySecurity();
+				ActiveDirectoryAccessRule accessRule = new ActiveDirectoryAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), ActiveDirectoryRights.GenericRead, AccessControlType.Allow);
+				if (entry.ObjectSecurity == null)
+				{
+					entry.ObjectSecurity = new ActiveDirectorySecurity();
+				}
+				entry.ObjectSecurity.AddAccessRule(accessRule);
+				entry.CommitChanges();
 			}
-			entry.ObjectSecurity.AddAccessRule(accessRule);
-			entry.CommitChanges();
+			catch (NotImplementedException)
+			{
+			}
 
 			return result;
 		}
@@ -164,7 +174,7 @@ namespace ER.Configuration
 			}
 			else
 			{
-				using (DirectoryEntry rootPath = new DirectoryEntry("LDAP://RootDSE"))
+				using (DirectoryEntry rootPath = new DirectoryEntry(CAdsPath.Resolve("LDAP://RootDSE")))
 				{
 					strDomainPath = rootPath.Properties["defaultNamingContext"].Value as string;
 				}
@@ -172,7 +182,7 @@ namespace ER.Configuration
 
 			SaveToLog("GetConnectionPoints - DomainPath: '" + strDomainPath + "'");
 
-			using (DirectorySearcher ds = new DirectorySearcher(new DirectoryEntry("GC://" + strDomainPath), strFilter))
+			using (DirectorySearcher ds = new DirectorySearcher(new DirectoryEntry(CAdsPath.Resolve("GC://" + strDomainPath)), strFilter))
 			{
 				ds.PropertiesToLoad.Add("distinguishedName");
 
@@ -196,7 +206,7 @@ namespace ER.Configuration
 						{
 							var dn = paths[0].ToString();
 							SaveToLog("GetConnectionPoints -  DN: " + dn);
-							ServiceConnectionPoint scp = new ServiceConnectionPoint(new DirectoryEntry("LDAP://" + dn));
+							ServiceConnectionPoint scp = new ServiceConnectionPoint(new DirectoryEntry(CAdsPath.Resolve("LDAP://" + dn)));
 
 							result.Add(scp);
 						}
@@ -226,7 +236,7 @@ namespace ER.Configuration
 
 		private DirectoryEntry GetComputerObject(ServiceMachineDesc machine)
 		{
-			DirectoryEntry computerEntry = new DirectoryEntry("LDAP://" + machine.Dn);
+			DirectoryEntry computerEntry = new DirectoryEntry(CAdsPath.Resolve("LDAP://" + machine.Dn));
 			if (computerEntry == null)
 			{
 				throw new Exception(string.Format("Computer {0} not found in Active Directory.", machine.DnsName));

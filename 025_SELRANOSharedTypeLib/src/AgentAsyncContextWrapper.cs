@@ -1,7 +1,7 @@
-using SELRANO.Shared.ExchangeServerProvider.Interfaces;
+using ER.Shared.ExchangeServerProvider.Interfaces;
 using Microsoft.Exchange.Data.Transport;
 
-namespace SELRANO.Shared.TypeLib
+namespace ER.Shared.TypeLib
 {
     /// <summary>
     /// Wraps the context that lets a paused agent step finish or continue.

@@ -1,8 +1,8 @@
 using Microsoft.Exchange.Data.Transport.Routing;
-using SELRANO.Shared.ExchangeServerProvider.Interfaces;
+using ER.Shared.ExchangeServerProvider.Interfaces;
 using Microsoft.Exchange.Data.Transport;
 
-namespace SELRANO.Shared.TypeLib
+namespace ER.Shared.TypeLib
 {
     /// <summary>
     /// Blocks a queued message by removing every recipient.

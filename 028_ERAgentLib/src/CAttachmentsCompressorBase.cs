@@ -74,7 +74,7 @@ namespace ER.Agent.Lib
 
         private List<string> CompressAttachments(string strTempFolderPath, List<T> attachmentsToCompress, bool bFileCompressorRunsOnLocalhost)
         {
-            var callerCompressor = new CEngineCallerT<IFileCompressor>(FileCompressorUrl);
+            var callerCompressor = new CEngineCallerFileCompressor(FileCompressorUrl);
 
             return bFileCompressorRunsOnLocalhost
                 ? CompressAttachmentsOnLocalServer(strTempFolderPath, attachmentsToCompress, callerCompressor)

@@ -91,11 +91,11 @@ namespace ER.Agent.Lib
                     {
                         switch (ifFileExists)
                         {
-                            case ActionRemoveAttachments.EnumIfFileExists.Skip:
+                            case ActionRemoveAttachments.EnumIfFileExists.DoNothing:
                                 m_log.LogInfoMessage(string.Format("Doing nothing - file {0} already exists.", targetFilePath));
                                 continue;
 
-                            case ActionRemoveAttachments.EnumIfFileExists.EnsureUnique:
+                            case ActionRemoveAttachments.EnumIfFileExists.AddUniqueNumber:
                                 targetFilePath = EnsureUniqueFilename(targetFilePath);
                                 break;
                         }
@@ -185,7 +185,7 @@ namespace ER.Agent.Lib
                     }
                 }
 
-                m_log.LogInfoMessage(string.Format("Filename changed to unique: {0}", extendedShortenedFileName), EnumC2LogFileLevel.Debug);
+                m_log.LogInfoMessage(string.Format("Filename changed to unique: {0}", extendedShortenedFileName), EnumC2LogFileLevel.eDebug);
 
             } while (System.IO.File.Exists(IOPath.Combine(directoryName, extendedShortenedFileName + fileExtension)));
 
@@ -260,7 +260,7 @@ namespace ER.Agent.Lib
         /// </summary>
         private void LogAttachmentsDetails(string message, Dictionary<string, string> processedAttachments)
         {
-            if (m_log.LogLevel != EnumC2LogFileLevel.Debug)
+            if (m_log.LogLevel != EnumC2LogFileLevel.eDebug)
             {
                 return;
             }
@@ -280,19 +280,19 @@ namespace ER.Agent.Lib
             }
 
             var details = string.Format("{0}\n{1}", message, formattedAttachments.ToString().Trim(' ', ','));
-            m_log.LogInfoMulitiline(details, EnumC2LogFileLevel.Debug);
+            m_log.LogInfoMulitiline(details, EnumC2LogFileLevel.eDebug);
         }
 
         private void LogAttachmentsDetails(string message, IEnumerable<EmailAttachmentProcessed> allMessageAttachments)
         {
-            if (m_log.LogLevel != EnumC2LogFileLevel.Debug)
+            if (m_log.LogLevel != EnumC2LogFileLevel.eDebug)
             {
                 return;
             }
 
             if (allMessageAttachments.Count() == 0)
             {
-                m_log.LogInfoMessage(string.Format("{0} none", message), EnumC2LogFileLevel.Debug);
+                m_log.LogInfoMessage(string.Format("{0} none", message), EnumC2LogFileLevel.eDebug);
                 return;
             }
 
@@ -306,7 +306,7 @@ namespace ER.Agent.Lib
             var details =
                 string.Format("{0} {1}", message, formattedAttachments.ToString().Trim(' ', ','));
 
-            m_log.LogInfoMessage(details, EnumC2LogFileLevel.Debug);
+            m_log.LogInfoMessage(details, EnumC2LogFileLevel.eDebug);
         }
     }
 }

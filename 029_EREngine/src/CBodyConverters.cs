@@ -30,7 +30,7 @@ namespace ER.Engine
         {
             switch (converterFormat)
             {
-                case EnumMailFormat.Html:
+                case EnumMailFormat.HighlyFormatted:
                     return new CBodyConverterHtml();
 
                 case EnumMailFormat.PlainText:
@@ -50,7 +50,7 @@ namespace ER.Engine
             // listed.
             switch (messageBody.Format)
             {
-                case EnumMailFormat.Html:
+                case EnumMailFormat.HighlyFormatted:
                     return messageBody;
 
 
@@ -58,14 +58,14 @@ namespace ER.Engine
                     // Plain text is wrapped without HTML-escaping, so characters such as < and &
                     // in it are read as markup.
                     string text = string.Format("<html><body>{0}</body></html>", messageBody.Text);
-                    return new CBody(new MemoryStream(messageBody.EncodingFormat.GetBytes(text)), messageBody.EncodingFormat, EnumMailFormat.Html);
+                    return new CBody(new MemoryStream(messageBody.EncodingFormat.GetBytes(text)), messageBody.EncodingFormat, EnumMailFormat.HighlyFormatted);
                     
-                case EnumMailFormat.Rtf:
+                case EnumMailFormat.RichText:
                     // RTF is parsed from the raw payload bytes, and the result is re-encoded with
                     // the body's own encoding.
                     CRtfProcessor rtfProc = new CRtfProcessor(messageBody.Payload);
                     string rtfText = string.Format("<html><body>{0}</body></html>", rtfProc.GetText());
-                    return new CBody(new MemoryStream(messageBody.EncodingFormat.GetBytes(rtfText)), messageBody.EncodingFormat, EnumMailFormat.Html);
+                    return new CBody(new MemoryStream(messageBody.EncodingFormat.GetBytes(rtfText)), messageBody.EncodingFormat, EnumMailFormat.HighlyFormatted);
             }
 
             return null;
@@ -83,11 +83,11 @@ namespace ER.Engine
                     return messageBody;
 
 
-                case EnumMailFormat.Rtf:
+                case EnumMailFormat.RichText:
                     CRtfProcessor rtfProc = new CRtfProcessor(messageBody.Payload);
                     return new CBody(new MemoryStream(messageBody.EncodingFormat.GetBytes(rtfProc.GetText())), messageBody.EncodingFormat, EnumMailFormat.PlainText);
 
-                case EnumMailFormat.Html:
+                case EnumMailFormat.HighlyFormatted:
                     CHtmlProcessor processor = new CHtmlProcessor();
                     // The HTML is decoded to a string with the body's encoding before it is
                     // reduced to text.

@@ -16,7 +16,7 @@ namespace ER.Engine
     /// <summary>
     /// The engine's Windows service: sets up the engine state with its log and directory caches,
     /// then hosts the settings storage (the variant the configured authentication mode names), the
-    /// viewer, the synchronizer and the file compressor on the endpoints of the .exe.config, and
+    /// viewer, the synchronizer, the file compressor and the mails processing unit on the endpoints of the .exe.config, and
     /// publishes them unless Network.config says stand-alone.
     /// </summary>
     public class CEngineService : ServiceBase, ISettingsSynchronizerConfig
@@ -69,6 +69,7 @@ namespace ER.Engine
             m_hosts.Add(new ServiceHost(m_synchronizer));
             m_hosts.Add(new ServiceHost(typeof(SettingsStorageViewer)));
             m_hosts.Add(new ServiceHost(typeof(FileCompressor)));
+            m_hosts.Add(new ServiceHost(typeof(MailsProcessingUnit)));
 
             bool bStandAlone = CNetworkConfigLoader.Load().StandAloneMode;
             var topology = new CEnginesTopology(CServiceDescription.DescriptionEngine, logFile);

@@ -25,12 +25,12 @@ namespace ER.Engine
             if (message.MessageType == EnumMessageType.MDN)
             {
                 strMessageText = Properties.Resource.Autorespond_EmptyBody_Html_Message;
-                m_emptyBody = new CBody(new MemoryStream(Encoding.Unicode.GetBytes(strMessageText)), Encoding.Unicode, EnumMailFormat.HTML);
+                m_emptyBody = new CBody(new MemoryStream(Encoding.Unicode.GetBytes(strMessageText)), Encoding.Unicode, EnumMailFormat.HighlyFormatted);
                 return;
             }
 
             EnumMailFormat bodyContentType = message.Body.Format;
-            if (EnumMailFormat.HTML == bodyContentType)
+            if (EnumMailFormat.HighlyFormatted == bodyContentType)
             {
                 strMessageText = Properties.Resource.Autorespond_EmptyBody_Html_Message;
             }

@@ -11,7 +11,6 @@ using ER.Engine.Processor;
 using ER.Shared.RulesProcessor;
 using ER.Engine.Processor.Preprocessor;
 using ER.Engine.Processor.Notifs;
-using SMTP.Notification;
 using System.Linq.Expressions;
 using ER.Shared.RulesProcessor.Filters;
 using Settings;
@@ -557,7 +556,7 @@ namespace ER.Engine
         private int BifurcateAndExecuteRules(CMessage message, IList<CRulesSet> setsRules, CRulesProcessorContext contextRulesProcessor, MailProcessingResponse response)
         {
             int totalNumOfProcessedActions = 0;
-            if (setsRules.Count < 0)
+            if (setsRules.Count <= 0)
             {
                 CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("No rules found for the message. Exiting.");
                 return 0;

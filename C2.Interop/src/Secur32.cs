@@ -4,7 +4,7 @@ namespace C2.Interop
 {
     /// <summary>
     /// The directory name of this computer's account: the computer object in the domain's
-    /// Computers container, the domain taken from the fully qualified DNS name.
+    /// Computers container, the domain being this machine's DNS domain (Kernel32).
     /// </summary>
     public static class Secur32
     {

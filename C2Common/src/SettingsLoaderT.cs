@@ -7,7 +7,8 @@ namespace C2Common
 {
     /// <summary>
     /// Reads and writes a settings object as data-contract XML. Built with a location (0: the
-    /// common application data folder), relative paths are taken inside that folder.
+    /// common application data folder), relative paths are taken inside that folder. Paths may
+    /// use Windows' backslash, read as this system's separator.
     /// </summary>
     public class SettingsLoaderT<T> where T : class, new()
     {
@@ -27,7 +28,7 @@ namespace C2Common
         /// </summary>
         public T Load(string strPath, bool bMustExist)
         {
-            string strFullPath = Path.Combine(m_strBaseFolder, strPath);
+            string strFullPath = Path.Combine(m_strBaseFolder, strPath.Replace('\\', Path.DirectorySeparatorChar));
             if (!File.Exists(strFullPath))
             {
                 if (bMustExist)
@@ -41,7 +42,7 @@ namespace C2Common
 
         public void Store(string strPath, T settings)
         {
-            string strFullPath = Path.Combine(m_strBaseFolder, strPath);
+            string strFullPath = Path.Combine(m_strBaseFolder, strPath.Replace('\\', Path.DirectorySeparatorChar));
             Directory.CreateDirectory(Path.GetDirectoryName(strFullPath));
             using (XmlWriter writer = XmlWriter.Create(strFullPath, new XmlWriterSettings { Indent = true }))
             {

@@ -10,7 +10,7 @@ namespace ER.Shared.RulesProcessor
     /// </summary>
     public class CRulesSet
     {
-        public CRulesSet(List<IEmailPerson> recipients, List<IRule> rules, CProcessingTrace trace)
+        public CRulesSet(List<IEmailPerson> recipients, CRulesVector rules, CProcessingTrace trace)
         {
             Recipients = recipients;
             Rules = rules;
@@ -19,7 +19,7 @@ namespace ER.Shared.RulesProcessor
 
         public List<IEmailPerson> Recipients { get; private set; }
 
-        public List<IRule> Rules { get; private set; }
+        public CRulesVector Rules { get; private set; }
 
         public CProcessingTrace ProcessingTrace { get; private set; }
     }

@@ -1,13 +1,14 @@
 // Stand-in for Active Directory's account-management API (System.DirectoryServices.AccountManagement),
 // which Mono does not ship. It finds users and groups by SID in the directory of this machine's
-// domain over LDAP (System.DirectoryServices) and reads the groups a user belongs to from memberOf.
+// domain over LDAP (C2Common.AD's searcher, which finds the domain controller and reads binary
+// SIDs) and reads the groups a user belongs to, nested ones too, from memberOf.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.DirectoryServices;
 using System.Linq;
-using System.Net;
 using System.Security.Principal;
+using C2Common.AD;
 
 namespace System.DirectoryServices.AccountManagement
 {
@@ -30,27 +31,22 @@ namespace System.DirectoryServices.AccountManagement
     }
 
     /// <summary>
-    /// The directory of this machine's DNS domain.
+    /// The directory of this machine's domain.
     /// </summary>
     public class PrincipalContext : IDisposable
     {
-        internal readonly DirectoryEntry Root;
+        private static readonly string[] s_properties = { "distinguishedName", "name", "cn", "mail", "objectSid", "memberOf" };
+        private readonly CDirectorySearcher m_searcher = new CDirectorySearcher(null);
 
         public PrincipalContext(ContextType contextType)
         {
-            string host = Dns.GetHostEntry(Dns.GetHostName()).HostName;
-            string domain = host.Contains('.') ? host.Substring(host.IndexOf('.') + 1) : host;
-            Root = new DirectoryEntry("LDAP://" + domain + "/" + string.Join(",", domain.Split('.').Select(dc => "DC=" + dc)));
         }
 
-        internal SearchResult Find(string filter)
+        internal CSearchResult Find(string filter)
         {
             try
             {
-                using (DirectorySearcher searcher = new DirectorySearcher(Root, filter))
-                {
-                    return searcher.FindOne();
-                }
+                return m_searcher.Proceed(filter, s_properties).FirstOrDefault();
             }
             catch (Exception ex)
             {
@@ -60,14 +56,14 @@ namespace System.DirectoryServices.AccountManagement
 
         public void Dispose()
         {
-            Root.Dispose();
+            m_searcher.Dispose();
         }
     }
 
     public abstract class Principal
     {
         internal PrincipalContext Context;
-        internal SearchResult Result;
+        internal CSearchResult Result;
 
         public string Name { get { return Value("name") ?? Value("cn"); } }
 
@@ -77,27 +73,34 @@ namespace System.DirectoryServices.AccountManagement
         {
             get
             {
-                ResultPropertyValueCollection values = Result.Properties["objectSid"];
-                return values.Count == 0 ? null : new SecurityIdentifier((byte[])values[0], 0);
+                byte[] sid = Result.GetPropertyValue<byte[]>(EnumLdapPropertyNames.objectSid);
+                return sid == null ? null : new SecurityIdentifier(sid, 0);
             }
         }
 
         public object GetUnderlyingObject()
         {
-            return Result.GetDirectoryEntry();
+            return new DirectoryEntry(Result.Path);
         }
 
         internal string Value(string name)
         {
-            ResultPropertyValueCollection values = Result.Properties[name];
-            return values.Count == 0 ? null : Convert.ToString(values[0]);
+            object[] values;
+            return Result.Properties.TryGetValue(name, out values) && values.Length > 0 ? Convert.ToString(values[0]) : null;
+        }
+
+        internal IEnumerable<string> Values(string name)
+        {
+            object[] values;
+            return Result.Properties.TryGetValue(name, out values) ? values.Select(Convert.ToString) : Enumerable.Empty<string>();
         }
 
         internal static T Find<T>(PrincipalContext context, string objectClass, string sid) where T : Principal, new()
         {
-            byte[] binary = new byte[new SecurityIdentifier(sid).BinaryLength];
-            new SecurityIdentifier(sid).GetBinaryForm(binary, 0);
-            SearchResult found = context.Find(string.Format("(&(objectClass={0})(objectSid={1}))", objectClass, string.Concat(binary.Select(b => "\\" + b.ToString("x2")))));
+            SecurityIdentifier identifier = new SecurityIdentifier(sid);
+            byte[] binary = new byte[identifier.BinaryLength];
+            identifier.GetBinaryForm(binary, 0);
+            CSearchResult found = context.Find(string.Format("(&(objectClass={0})(objectSid={1}))", objectClass, string.Concat(binary.Select(b => "\\" + b.ToString("x2")))));
             return found == null ? null : new T { Context = context, Result = found };
         }
     }
@@ -118,20 +121,26 @@ namespace System.DirectoryServices.AccountManagement
         {
             List<Principal> groups = new List<Principal>();
             HashSet<string> seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            Queue<SearchResult> pending = new Queue<SearchResult>(new[] { Result });
+            Queue<Principal> pending = new Queue<Principal>(new[] { this });
             while (pending.Count > 0)
             {
-                foreach (string dn in pending.Dequeue().Properties["memberOf"].Cast<object>().Select(Convert.ToString))
+                foreach (string dn in pending.Dequeue().Values("memberOf").Where(seen.Add))
                 {
-                    SearchResult group = seen.Add(dn) ? Context.Find(string.Format("(distinguishedName={0})", dn)) : null;
+                    CSearchResult group = Context.Find(string.Format("(&(objectClass=group)(distinguishedName={0}))", EscapeFilterValue(dn)));
                     if (group != null)
                     {
-                        groups.Add(new GroupPrincipal { Context = Context, Result = group });
-                        pending.Enqueue(group);
+                        GroupPrincipal principal = new GroupPrincipal { Context = Context, Result = group };
+                        groups.Add(principal);
+                        pending.Enqueue(principal);
                     }
                 }
             }
             return new PrincipalSearchResult<Principal>(groups);
+        }
+
+        private static string EscapeFilterValue(string value)
+        {
+            return string.Concat(value.Select(c => "\\*()\0".IndexOf(c) >= 0 ? "\\" + ((int)c).ToString("x2") : c.ToString()));
         }
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using ER.Attendant.Service;
 using ER.Configuration;
@@ -117,12 +118,13 @@ namespace AttendantService.Tests
         }
 
         [Fact]
-        public void EnvironmentInfoAnswersTheVersionLookupsError()
+        public void EnvironmentInfoRunsTheExchangeShellAfterTheVersionLookup()
         {
-            // The Exchange version comes first, from Active Directory, which Mono's
-            // Domain.GetCurrentDomain doesn't reach; so the shell is not run and the answer is the
-            // lookup's error message.
-            Assert.Equal("The method or operation is not implemented.", m_attendant.GetEnvironmentInfo());
+            // The Exchange version comes first, from the directory (started here unless it runs);
+            // then the Exchange shell, whose snap-in is missing without $EXCHANGE_STATE_DIR/Exchange.xml.
+            string strScript = Path.Combine(Path.GetDirectoryName(typeof(ServerAttendantTests).Assembly.Location), "..", "directory", "start.sh");
+            Process.Start(new ProcessStartInfo("bash", strScript) { UseShellExecute = false }).WaitForExit();
+            Assert.Equal("The Windows PowerShell snap-in 'Microsoft.Exchange.Management.PowerShell.E2010' is not installed on this computer.", m_attendant.GetEnvironmentInfo());
         }
 
         [Fact]

@@ -148,7 +148,7 @@ namespace C2HtmlEditor.UI.QRCode
             this.m_wndAddPlaceholderButton.Name = "m_wndAddPlaceholderButton";
             this.m_wndAddPlaceholderButton.Size = new System.Drawing.Size( 130, 23 );
             this.m_wndAddPlaceholderButton.State = System.Windows.Forms.VisualStyles.PushButtonState.Normal;
-            this.m_wndAddPlaceholderButton.Style = C2WinControls.Controls.EnumButtonStyle.TaskPaneItem;
+            this.m_wndAddPlaceholderButton.Style = C2WinControls.Controls.EnumButtonStyle.DropDown;
             this.m_wndAddPlaceholderButton.TabIndex = 3;
             this.m_wndAddPlaceholderButton.Text = "Add dynamic field";
             this.m_wndAddPlaceholderButton.UseVisualStyleBackColor = true;

@@ -146,7 +146,7 @@ namespace C2HtmlEditor.UI.QRCode
 
 					// OnMenuItemClicked reads the command back from Tag. Every placeholder item
 					// must carry an ICmd there, or clicking it does nothing.
-					senderMenuItem.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder(new CPlaceholderSenderProperty(displayName));
+					senderMenuItem.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder(new PlaceholderSenderProperty(displayName));
 
 					menuItem.DropDownItems.Add(senderMenuItem);
 				}
@@ -160,13 +160,13 @@ namespace C2HtmlEditor.UI.QRCode
                 countersMenuItem.DropDown = new C2ContextMenu();
                 m_wndAddPlaceholderContextMenu.Items.Add(countersMenuItem);
                 {
-                    CPlaceholderCounter placeholderCounter = new CPlaceholderCounter();
+                    PlaceholderCounter placeholderCounter = new PlaceholderCounter();
                     System.Windows.Forms.ToolStripMenuItem counterMenuItem = new ToolStripMenuItem(placeholderCounter.DisplayName);
                     counterMenuItem.Click += new System.EventHandler(OnMenuItemClicked);
                     counterMenuItem.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder(placeholderCounter);
                     countersMenuItem.DropDownItems.Add(counterMenuItem);
                     {
-                        CPlaceholderUniqueNumber placeholderUniqueNumber = new CPlaceholderUniqueNumber();
+                        PlaceholderUniqueNumber placeholderUniqueNumber = new PlaceholderUniqueNumber();
                         System.Windows.Forms.ToolStripMenuItem uniqueNumberMenuItem = new ToolStripMenuItem(placeholderUniqueNumber.DisplayName);
                         uniqueNumberMenuItem.Click += new System.EventHandler(OnMenuItemClicked);
                         uniqueNumberMenuItem.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder(placeholderUniqueNumber);
@@ -185,7 +185,7 @@ namespace C2HtmlEditor.UI.QRCode
 				m_wndAddPlaceholderContextMenu.Items.Add(menuItem);
 
 				{
-					CPlaceholderMessageID placeholderMessageID = new CPlaceholderMessageID();					
+					PlaceholderMessageID placeholderMessageID = new PlaceholderMessageID();					
 					ToolStripMenuItem dateAndTime = new ToolStripMenuItem(placeholderMessageID.DisplayName);					
 					dateAndTime.Click += new System.EventHandler(OnMenuItemClicked);					
 					dateAndTime.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder( placeholderMessageID );					
@@ -194,7 +194,7 @@ namespace C2HtmlEditor.UI.QRCode
 				}
 
 				{
-					CPlaceholderRecipientAddress placeholderRecipientAddress = new CPlaceholderRecipientAddress();					
+					PlaceholderRecipientAddress placeholderRecipientAddress = new PlaceholderRecipientAddress();					
 					ToolStripMenuItem messagePropertyMenuItem = new ToolStripMenuItem(placeholderRecipientAddress.DisplayName);					
 					messagePropertyMenuItem.Click += new System.EventHandler(OnMenuItemClicked);					
 					messagePropertyMenuItem.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder( placeholderRecipientAddress );					
@@ -203,7 +203,7 @@ namespace C2HtmlEditor.UI.QRCode
 				}
 
 				{
-					CPlaceholderSendingServerName placeholderSendingServerName = new CPlaceholderSendingServerName();					
+					PlaceholderSendingServerName placeholderSendingServerName = new PlaceholderSendingServerName();					
 					ToolStripMenuItem sendingServerName = new ToolStripMenuItem(placeholderSendingServerName.DisplayName);					
 					sendingServerName.Click += new System.EventHandler(OnMenuItemClicked);					
 					sendingServerName.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder( placeholderSendingServerName );					
@@ -218,7 +218,7 @@ namespace C2HtmlEditor.UI.QRCode
 				m_wndAddPlaceholderContextMenu.Items.Add(menuItem);
 
 				{
-					CPlaceholderDateTime placeholderDateTime = new CPlaceholderDateTime();					
+					PlaceholderDateTime placeholderDateTime = new PlaceholderDateTime();					
 					ToolStripMenuItem dateAndTime = new ToolStripMenuItem(placeholderDateTime.DisplayName);					
 					dateAndTime.Click += new System.EventHandler(OnMenuItemClicked);					
 					dateAndTime.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder( placeholderDateTime );					

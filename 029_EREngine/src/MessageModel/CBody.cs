@@ -22,7 +22,7 @@ namespace ER.Engine.MessageModel
 			if (body == null)
 			{
 				m_encoding = Encoding.UTF8; //default ok.
-				m_format = EnumMailFormat.Html;
+				m_format = EnumMailFormat.HighlyFormatted;
 				m_payload = new byte[0];
 				return;
 			}
@@ -31,10 +31,9 @@ namespace ER.Engine.MessageModel
 			m_format = body.Format;
 			m_payload = body.Payload;
 
-			// Text is used only when no payload bytes were given; when both exist, the payload
-			// wins.
-			if (m_payload == null && string.IsNullOrEmpty(body.Text) == false)
-				m_payload = m_encoding.GetBytes(body.Text);
+			// A body without payload bytes is empty (its text, decoded from the payload, has none).
+			if (m_payload == null)
+				m_payload = new byte[0];
 
 		}
 

@@ -13,7 +13,7 @@ namespace ER.Engine.MessageModel
 
 		public CEmailPerson(EmailAddress address)
 		{
-			m_address = new UserAddress(address.SmtpAddress, address.AddressType, address.Location, address.DistinguishedName, address.OrginalAddress);
+			m_address = new UserAddress(address.SmtpAddress, address.AddressType, address.IsExternalEmailAddress ? UserAddress.EnumUserLocation.External : address.Location, address.DistinguishedName, address.OrginalAddress);
 		}
 
 		public UserAddress Address
@@ -47,7 +47,7 @@ namespace ER.Engine.MessageModel
 
 		public CEmailRecipient(EmailAddress address)
 		{
-			m_address = new UserAddress(address.SmtpAddress, address.AddressType, address.Location, address.DistinguishedName, address.OrginalAddress);
+			m_address = new UserAddress(address.SmtpAddress, address.AddressType, address.IsExternalEmailAddress ? UserAddress.EnumUserLocation.External : address.Location, address.DistinguishedName, address.OrginalAddress);
 		}
 
 		public UserAddress Address

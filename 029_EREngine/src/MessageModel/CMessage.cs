@@ -121,7 +121,7 @@ namespace ER.Engine.MessageModel
             {
                 if (Body.Payload != null && Body.Payload.Length > 0) return;
 
-                m_body = new CBody("", EnumMailFormat.Html, System.Text.Encoding.UTF8);
+                m_body = new CBody("", EnumMailFormat.HighlyFormatted, System.Text.Encoding.UTF8);
 
             }
         }

@@ -85,7 +85,7 @@ namespace ER.Engine.Processor
         {
             switch (rewrite.DisplayNameChange)
             {
-                case global::Settings.Actions.EnumDisplayNameChange.UseUsersDisplayName:
+                case global::Settings.Actions.EnumDisplayNameChange.rewritten:
 
                     var af = new UserFinder();
                     // If no user is found for the new address, the configured display name is used
@@ -98,11 +98,11 @@ namespace ER.Engine.Processor
                     {
                         return rewrite.DisplayName;
                     }
-                case global::Settings.Actions.EnumDisplayNameChange.UseExistingDisplayName:
+                case global::Settings.Actions.EnumDisplayNameChange.original:
                     return null;
-                case global::Settings.Actions.EnumDisplayNameChange.LeaveEmpty:
+                case global::Settings.Actions.EnumDisplayNameChange.empty:
                     return string.Empty;
-                case global::Settings.Actions.EnumDisplayNameChange.UseCustom:
+                case global::Settings.Actions.EnumDisplayNameChange.custom:
                     return rewrite.DisplayName;
                 // An unrecognised mode behaves like keeping the existing display name.
                 default:

@@ -147,14 +147,14 @@ namespace ER.Engine.Processor
 
 				IEnumerable<CSearchResult> listResults =
 					directoryAccessor.Proceed(strFilter,
-												new EnumLdapPropertyNames[] { EnumLdapPropertyNames.ObjectDn,
-																			  EnumLdapPropertyNames.Mail });
+												new EnumLdapPropertyNames[] { EnumLdapPropertyNames.distinguishedName,
+																			  EnumLdapPropertyNames.mail });
 
 				if ((listResults != null) && (listResults.Count() > 0))
 				{
 					CSearchResult groupCacheItem = listResults.ElementAt(0);
-					strResult = groupCacheItem.GetPropertyValue<string>(EnumLdapPropertyNames.ObjectDn);
-					string strmail = groupCacheItem.GetPropertyValue<string>(EnumLdapPropertyNames.Mail);
+					strResult = groupCacheItem.GetPropertyValue<string>(EnumLdapPropertyNames.distinguishedName);
+					string strmail = groupCacheItem.GetPropertyValue<string>(EnumLdapPropertyNames.mail);
 					m_context.AgentLogFile.LogInfoMessage(string.Format("SMTP address {0} matches to distribution group {1}.", strGroupAddress, strmail));
 					// The DN is registered synchronously so that the membership checks in Proceed,
 					// which run right after this call returns, can find the group.
@@ -271,7 +271,7 @@ namespace ER.Engine.Processor
 			{
 				switch (action.Attachments.FilesSource)
 				{
-					case EnumAttachmentFilesSource.Fixed:
+					case EnumAttachmentFilesSource.sourceFixedFiles:
 						{
 							m_context.AgentLogFile.LogInfoMessage("Adding fixed-path attachments.", EnumC2LogFileLevel.Detailed);
 							foreach (string strFilePath in action.Attachments.FixedPaths)
@@ -294,7 +294,7 @@ namespace ER.Engine.Processor
 						}
 						break;
 
-					case EnumAttachmentFilesSource.Directory:
+					case EnumAttachmentFilesSource.sourceHotFolder:
 						{
 							// Add attachments from hotfolder defined by path
 							string strPath = action.Attachments.HotFolderPath;
@@ -336,7 +336,7 @@ namespace ER.Engine.Processor
 			}
 
 			// Add 'data' attachements - images inserted in HTML email body
-			if (action.Format == EnumMailFormat.HTML && action.TemplateHtml != null)
+			if (action.Format == EnumMailFormat.HighlyFormatted && action.TemplateHtml != null)
 			{
                 // The template images are cloned, so adding them as attachments does not share
                 // instances with the rule settings.
@@ -472,7 +472,7 @@ namespace ER.Engine.Processor
 		{
 			switch (format)
 			{
-				case EnumMailFormat.HTML:
+				case EnumMailFormat.HighlyFormatted:
 					{
 						return new CAutorespondTemplateExecutorHtml();
 					}
@@ -489,7 +489,7 @@ namespace ER.Engine.Processor
 		{
 			switch (format)
 			{
-				case EnumMailFormat.HTML:
+				case EnumMailFormat.HighlyFormatted:
 					{
 						return new CAutorespondCompositonExecutorHtml();
 					}
@@ -661,7 +661,7 @@ namespace ER.Engine.Processor
 				// Proceed final evaluation
 				CMessageCompositionExecutorResultBody compositionResult = executor.Proceed();
 				string strFinalComposition = compositionResult.Text;
-                executorParams.ActionWcf.Body = new EmailBody(strFinalComposition, EnumMailFormat.HTML, Encoding.Unicode);
+                executorParams.ActionWcf.Body = new EmailBody(strFinalComposition, EnumMailFormat.HighlyFormatted, Encoding.Unicode);
 			}
 		}
 

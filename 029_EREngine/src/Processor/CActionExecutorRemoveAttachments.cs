@@ -36,16 +36,16 @@ namespace ER.Engine.Processor
 			m_scopeToCollectFunctionMapping = new Dictionary<ActionRemoveAttachments.EnumScope, Func<IEnumerable<EmailAttachment>, ActionRemoveAttachments, List<EmailAttachment>>>
 			{
 				{ActionRemoveAttachments.EnumScope.All, CollectAllAttachments},            
-				{ActionRemoveAttachments.EnumScope.BySize, CollectAttachmentsBySize},
-				{ActionRemoveAttachments.EnumScope.ByType, CollectAttachmentsByType},
+				{ActionRemoveAttachments.EnumScope.SpecifiedBySize, CollectAttachmentsBySize},
+				{ActionRemoveAttachments.EnumScope.SpecifiedByType, CollectAttachmentsByType},
 			};
 
 			m_notificationToActionMapping = new Dictionary<ActionRemoveAttachments.EnumNotification, Action<ActionRemoveAttachments>>
 			{
-				{ActionRemoveAttachments.EnumNotification.NotNotify, DoNotInsertNotification},
-				{ActionRemoveAttachments.EnumNotification.AsHtml, AttachNotificationAsHtml},
-				{ActionRemoveAttachments.EnumNotification.Bottom, InsertNotificationToMessage},
-				{ActionRemoveAttachments.EnumNotification.Top, InsertNotificationToMessage},
+				{ActionRemoveAttachments.EnumNotification.None, DoNotInsertNotification},
+				{ActionRemoveAttachments.EnumNotification.AttachAsHtml, AttachNotificationAsHtml},
+				{ActionRemoveAttachments.EnumNotification.InsertAsFooter, InsertNotificationToMessage},
+				{ActionRemoveAttachments.EnumNotification.InsertAsHeader, InsertNotificationToMessage},
 			};
 
 		}
@@ -141,7 +141,7 @@ namespace ER.Engine.Processor
 
 			switch (m_message.Body.Format)
 			{
-				case EnumMailFormat.Html:
+				case EnumMailFormat.HighlyFormatted:
 					{
 						CompositionImages compositionImages = compositions.Html.Images;
 
@@ -167,7 +167,7 @@ namespace ER.Engine.Processor
 						htmlcomposition.PositionFinder = (strHtml) =>
 						 {
 							 ReplySeparatorFinderResult replySeparatorData = m_context.Services.GetService<CServiceReplySeparatorFinder>()
-														.Proceed(strHtml, EnumMailFormat.Html, m_context.AgentLogFile);
+														.Proceed(strHtml, EnumMailFormat.HighlyFormatted, m_context.AgentLogFile);
 
 							 return replySeparatorData.Position;
 						 };
@@ -210,7 +210,7 @@ namespace ER.Engine.Processor
 					}
 				// Body formats not listed here leave modifiedBody null, so the body is not
 				// changed.
-				case EnumMailFormat.Rtf:
+				case EnumMailFormat.RichText:
 					{
 						CMessageCompositionExecutorRtf rtfComposition = new CMessageCompositionExecutorRtf(m_message.BodyEx.Payload,
 							compositions.Rtf, m_context.AgentLogFile);
@@ -226,7 +226,7 @@ namespace ER.Engine.Processor
 						rtfComposition.PositionFinder = (strRtf) =>
 						 {
 							 ReplySeparatorFinderResult replySeparatorData = m_context.Services.GetService<CServiceReplySeparatorFinder>()
-														 .Proceed(strRtf, EnumMailFormat.Rtf, m_context.AgentLogFile);
+														 .Proceed(strRtf, EnumMailFormat.RichText, m_context.AgentLogFile);
 							 return replySeparatorData.Position;
 						 };
 
@@ -260,7 +260,7 @@ namespace ER.Engine.Processor
 			compositions.PureText.Placeholders = action.NotificationTemplatePlainText.Placeholders;
 
 			// Any mode other than Top puts the notification at the bottom of the body.
-			if (action.Notification == ActionRemoveAttachments.EnumNotification.Top)
+			if (action.Notification == ActionRemoveAttachments.EnumNotification.InsertAsHeader)
 			{
 				compositions.Html.Top.Content = action.NotificationTemplateHtml.Content;
 				compositions.Html.Top.Visible = true;
@@ -291,11 +291,11 @@ namespace ER.Engine.Processor
 
 			MailActionSaveRemoveAttachments wcfAction = new MailActionSaveRemoveAttachments();
 
-			bool saveMode = action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.SaveAndRemove ||
+			bool saveMode = action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.SaveAndDelete ||
 							action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.Save;
 
-			bool removeMode = action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.Remove ||
-							action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.SaveAndRemove;
+			bool removeMode = action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.OnlyDelete ||
+							action.ProcessingType == ActionRemoveAttachments.EnumProcessingType.SaveAndDelete;
 
 			string targetPath = action.TargetFolderPath;
 
@@ -390,7 +390,7 @@ namespace ER.Engine.Processor
 				}
 
 				var message = string.Format("Filename converted to: {0}{1}", resolvedFileName, extension);
-				m_context.AgentLogFile.LogInfoMessage(message, EnumC2LogFileLevel.Debug);
+				m_context.AgentLogFile.LogInfoMessage(message, EnumC2LogFileLevel.eDebug);
 			}
 
 			newPath = Path.Combine(path, resolvedFileName + extension);
@@ -399,7 +399,7 @@ namespace ER.Engine.Processor
 			{
 				switch (action.IfFileExists)
 				{
-					case ActionRemoveAttachments.EnumIfFileExists.AddUniqueCounter:
+					case ActionRemoveAttachments.EnumIfFileExists.AddUniqueNumber:
 						newPath = EnsureUniqueFilename(newPath);
 						break;
 					default:
@@ -456,7 +456,7 @@ namespace ER.Engine.Processor
 				}
 
 				var message = string.Format("Filename changed to unique: {0}", strCurrentFilename);
-				m_context.AgentLogFile.LogInfoMessage(message, EnumC2LogFileLevel.Debug);
+				m_context.AgentLogFile.LogInfoMessage(message, EnumC2LogFileLevel.eDebug);
 				
 			} while (TargetPathIsUnique(Path.Combine(strDirectory, strCurrentFilename + strExtension)) == false);
 
@@ -612,7 +612,7 @@ namespace ER.Engine.Processor
 
 			switch (sizeDesc.WhatToCheck)
 			{
-				case AttachmentsSizeDesc.EnumWhatToCheck.IndividualSize:
+				case AttachmentsSizeDesc.EnumWhatToCheck.LargestSize:
 					filteredAttachments = CollectByIndividualSize(allAttachmentsCollection, sizeDesc);
 					break;
 				case AttachmentsSizeDesc.EnumWhatToCheck.TotalSize:
@@ -699,14 +699,14 @@ namespace ER.Engine.Processor
 		private void LogAttachmentsDetails(string message, IEnumerable<EmailAttachment> allMessageAttachments)
 		{
 			// Building the attachment list is skipped unless the log level is Debug.
-			if (m_context.AgentLogFile.LogLevel != EnumC2LogFileLevel.Debug)
+			if (m_context.AgentLogFile.LogLevel != EnumC2LogFileLevel.eDebug)
 			{
 				return;
 			}
 
 			if (allMessageAttachments.Count() == 0)
 			{
-				m_context.AgentLogFile.LogInfoMessage(string.Format("{0} none", new object[0]), EnumC2LogFileLevel.Debug);
+				m_context.AgentLogFile.LogInfoMessage(string.Format("{0} none", new object[0]), EnumC2LogFileLevel.eDebug);
 				return;
 			}
 
@@ -717,7 +717,7 @@ namespace ER.Engine.Processor
 				builder.AppendFormat("{0} ({1} B), ", attach.FileName, attach.Size);
 			}
 
-			m_context.AgentLogFile.LogInfoMessage(string.Format("{0} {1}", new[] { message, builder.ToString().Trim(new[] { ' ', ',' }) }), EnumC2LogFileLevel.Debug);
+			m_context.AgentLogFile.LogInfoMessage(string.Format("{0} {1}", new[] { message, builder.ToString().Trim(new[] { ' ', ',' }) }), EnumC2LogFileLevel.eDebug);
 		}
 
 		private string Normalize(string strFilename)

@@ -106,7 +106,7 @@ namespace ER.Engine.Processor
 
 				// The composed body is stored as HTML with UTF-16 encoding, overwriting any body
 				// already set on the action.
-				executorParams.ActionWcf.Body = new EmailBody(strComposition, global::Common.EnumMailFormat.Html, Encoding.Unicode);
+				executorParams.ActionWcf.Body = new EmailBody(strComposition, global::Common.EnumMailFormat.HighlyFormatted, Encoding.Unicode);
 			}
 		}
 

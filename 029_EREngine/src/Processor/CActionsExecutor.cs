@@ -48,8 +48,8 @@ namespace ER.Engine.Processor
         MailProcessingResponse m_response;
 
         /// <summary>
-        /// Registers the composition-style actions with the dispatcher. Each CMethodPtr binds one
-        /// concrete action type to the Proceed overload that accepts it.
+        /// Registers every action with the dispatcher. Each CMethodPtr binds one concrete action
+        /// type to the Proceed overload that accepts it.
         /// </summary>
         public CActionsExecutor(CRulesProcessorContext context)
         {
@@ -59,6 +59,19 @@ namespace ER.Engine.Processor
             m_methods.Add(new CMethodPtr<ActionApplyFullComposition, IRuleActionDesc>(Proceed));
             m_methods.Add(new CMethodPtr<ActionApplyInsertDisclaimer, IRuleActionDesc>(Proceed));
             m_methods.Add(new CMethodPtr<ActionApplyInsertSignature, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionCompressAttachments, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionRemoveAttachments, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionAddAttachment, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionAddRecipients, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionModifySubject, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionAutoRespond, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionBlockMessage, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ER.Shared.Settings.Actions.ActionForceEmailFormat, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionSenderAddressRewrite2, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionForwardMessage2, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionRemoveStationery, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionRemoveKeyword, IRuleActionDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<ActionRemoveContent, IRuleActionDesc>(Proceed));
         }
 
         public bool MarkerInsertingActionPerformed
@@ -215,7 +228,7 @@ namespace ER.Engine.Processor
             // and is reported as an error.
             switch (action.FilesSource)
             {
-                case global::Settings.EnumAttachmentFilesSource.Fixed:
+                case global::Settings.EnumAttachmentFilesSource.sourceFixedFiles:
                     trace.LogInfoMessage("Adding fixed-path attachments.");
                     foreach ( var strPath in action.FixedPaths)
                     {
@@ -224,7 +237,7 @@ namespace ER.Engine.Processor
                     }
                     m_context.AgentLogFile.LogInfoMessage("Finished adding attachments.", EnumC2LogFileLevel.Detailed);
                     break;
-                case global::Settings.EnumAttachmentFilesSource.HotFolder:
+                case global::Settings.EnumAttachmentFilesSource.sourceHotFolder:
                     trace.LogInfoMessageV("Adding attachments from hotfolder '{0}'.", action.HotFolderPath);
                     // Directory.GetFiles without a pattern returns only the files directly in the
                     // folder, not those in subfolders. A missing or inaccessible folder throws,
@@ -278,7 +291,7 @@ namespace ER.Engine.Processor
             CMessageCompositionExecutorResultBody result = null;
             switch (m_message.Body.Format)
             {
-            case EnumMailFormat.Html:
+            case EnumMailFormat.HighlyFormatted:
                 {
                     trace.LogInfoMessage("Applying composition in HTML format.");
                     // The images are cloned per message, so parsing can add to the clone without
@@ -306,7 +319,7 @@ namespace ER.Engine.Processor
                     // EnumMailFormat to the finder.
                     executor.PositionFinder = strHtml => {
                         var replySeparatorFinder = m_context.Services.GetService<CServiceReplySeparatorFinder>();
-                        var findResult = replySeparatorFinder.Proceed(strHtml, EnumMailFormat.Html, m_context.AgentLogFile);
+                        var findResult = replySeparatorFinder.Proceed(strHtml, EnumMailFormat.HighlyFormatted, m_context.AgentLogFile);
                         return findResult.Position;
                     };
                     result = executor.Proceed();
@@ -321,7 +334,7 @@ namespace ER.Engine.Processor
                     }
                 }
                 break;
-            case EnumMailFormat.PureText:
+            case EnumMailFormat.PlainText:
                 trace.LogInfoMessage("Applying composition in Plain Text format.");
                 CMessageCompositionExecutorPureText executorPureText = new CMessageCompositionExecutorPureText(m_message.BodyEx.Text, action.CompositionLayout.PureText, m_context.AgentLogFile);
                 executorPureText.PlaceholdersReplacer = strText => {
@@ -334,12 +347,12 @@ namespace ER.Engine.Processor
                 executorPureText.PositionFinder = strText =>
                 {
                     var replySeparatorFinder = m_context.Services.GetService<CServiceReplySeparatorFinder>();
-                    var findResult = replySeparatorFinder.Proceed(strText, EnumMailFormat.PureText, m_context.AgentLogFile);
+                    var findResult = replySeparatorFinder.Proceed(strText, EnumMailFormat.PlainText, m_context.AgentLogFile);
                     return findResult.Position;
                 };
                 result = executorPureText.Proceed();
                 break;
-            case EnumMailFormat.Rtf:
+            case EnumMailFormat.RichText:
                 trace.LogInfoMessage("Applying composition in RTF format.");
                 // RTF works on the raw Payload rather than Text.
                 CMessageCompositionExecutorRtf executorRtf = new CMessageCompositionExecutorRtf(m_message.BodyEx.Payload, action.CompositionLayout.Rtf, m_context.AgentLogFile);
@@ -353,7 +366,7 @@ namespace ER.Engine.Processor
                 executorRtf.PositionFinder = strRtf =>
                 {
                     var replySeparatorFinder = m_context.Services.GetService<CServiceReplySeparatorFinder>();
-                    var findResult = replySeparatorFinder.Proceed(strRtf, EnumMailFormat.Rtf, m_context.AgentLogFile);
+                    var findResult = replySeparatorFinder.Proceed(strRtf, EnumMailFormat.RichText, m_context.AgentLogFile);
                     return findResult.Position;
                 };
                 result = executorRtf.Proceed();
@@ -503,13 +516,13 @@ namespace ER.Engine.Processor
             // place, such as when the target equals the current format or involves RTF.
             switch (m_message.Body.Format)
             {
-                case EnumMailFormat.Html:
+                case EnumMailFormat.HighlyFormatted:
                     {
-                        if (action.TargetFormat == EnumMailFormat.Html)
+                        if (action.TargetFormat == EnumMailFormat.HighlyFormatted)
                         {
                             m_context.AgentLogFile.LogInfoMessage("Mail is already in html format.", EnumC2LogFileLevel.Detailed);
                         }
-                        else if (action.TargetFormat == EnumMailFormat.Rtf)
+                        else if (action.TargetFormat == EnumMailFormat.RichText)
                         {
                             m_context.AgentLogFile.LogInfoMessage("Conversion to rtf is not supported.", EnumC2LogFileLevel.Detailed);
                         }
@@ -524,13 +537,13 @@ namespace ER.Engine.Processor
                         }
                     }
                     break;
-                case EnumMailFormat.PureText:
+                case EnumMailFormat.PlainText:
                     {
-                        if (action.TargetFormat == EnumMailFormat.PureText)
+                        if (action.TargetFormat == EnumMailFormat.PlainText)
                         {
                             m_context.AgentLogFile.LogInfoMessage("Mail is already in pure text format.", EnumC2LogFileLevel.Detailed);
                         }
-                        else if (action.TargetFormat == EnumMailFormat.Rtf)
+                        else if (action.TargetFormat == EnumMailFormat.RichText)
                         {
                             m_context.AgentLogFile.LogInfoMessage("Conversion to rtf is not supported.", EnumC2LogFileLevel.Detailed);
                         }
@@ -552,7 +565,7 @@ namespace ER.Engine.Processor
                         }
                     }
                     break;
-                case EnumMailFormat.Rtf:
+                case EnumMailFormat.RichText:
                     {
                         trace.LogInfoMessage("Conversion from RTF is not supported.", EnumC2LogFileLevel.Detailed);
                     }
@@ -700,7 +713,7 @@ namespace ER.Engine.Processor
                 return;
             }
 
-            if (m_message.Body.Format != EnumMailFormat.Html)
+            if (m_message.Body.Format != EnumMailFormat.HighlyFormatted)
             {
                 trace.LogInfoMessageV("Message in format {0}. Remove stationery will not be applied.", m_message.Body.Format.ToString());
                 return;
@@ -720,7 +733,7 @@ namespace ER.Engine.Processor
             MailActionSetBody actionSetBody = new MailActionSetBody();
             // The remover's output is built as a Unicode string and then converted back to the
             // message's original encoding.
-            CMessageCompositionExecutorResultBody body = new CMessageCompositionExecutorResultBody(strResult, Encoding.Unicode, EnumMailFormat.Html);
+            CMessageCompositionExecutorResultBody body = new CMessageCompositionExecutorResultBody(strResult, Encoding.Unicode, EnumMailFormat.HighlyFormatted);
             body.ChangeEncoding(m_message.Body.EncodingFormat);
             actionSetBody.Body = new EmailBody( body.Payload, body.Format, body.EncodingFormat);
             // Updating m_message lets later actions see the body without stationery.

@@ -28,7 +28,7 @@ namespace ER.Engine.Processor
 		{
 			switch (condition.AtachmentFilterType)
 			{
-				case FilterAttachments.EnumAttachmentFilter.DoNotContain:
+				case FilterAttachments.EnumAttachmentFilter.None:
 					if (message.Attachments.Length > 0)
 					{
 						m_bResult = false;
@@ -36,7 +36,7 @@ namespace ER.Engine.Processor
 
 					break;
 
-				case FilterAttachments.EnumAttachmentFilter.Contain:
+				case FilterAttachments.EnumAttachmentFilter.Any:
 					if (message.Attachments.Length <= 0)
 					{
 						m_bResult = false;
@@ -46,7 +46,7 @@ namespace ER.Engine.Processor
 
 				// The empty-attachments check is overwritten by CheckByType, which returns false
 				// anyway when there are no attachments.
-				case FilterAttachments.EnumAttachmentFilter.ContainAttachmentsWithSpecyficTypes:
+				case FilterAttachments.EnumAttachmentFilter.ByFileType:
 					{
 						if (message.Attachments.Length <= 0)
 						{
@@ -59,7 +59,7 @@ namespace ER.Engine.Processor
 
 				// With no attachments the total is 0, so this can still match when From is
 				// disabled or zero.
-				case FilterAttachments.EnumAttachmentFilter.ContainAttachmentsWithAtLeastSpecifiedCollectiveSize:
+				case FilterAttachments.EnumAttachmentFilter.ByFileSize:
 					{
 						if (message.Attachments.Length <= 0)
 						{
@@ -69,7 +69,7 @@ namespace ER.Engine.Processor
 						m_bResult = CheckBySize(message.Attachments, condition.SizeDesc);					
 						break;
 					}
-				case FilterAttachments.EnumAttachmentFilter.ContainSpecifiedNumberOfAttachments:
+				case FilterAttachments.EnumAttachmentFilter.SpecificCount:
 					// Exact match only. A Count of 0 matches messages with no attachments.
 					m_bResult = message.Attachments.Length == condition.Count;
 					break;
@@ -86,11 +86,11 @@ namespace ER.Engine.Processor
 			{
 				// Matches when any single attachment falls within the range. Any other value falls
 				// through to the sum.
-				case AttachmentsSizeDesc.EnumWhatToCheck.Largest:
+				case AttachmentsSizeDesc.EnumWhatToCheck.LargestSize:
 					result = CheckByLargestSize(allAttachmentsCollection, sizeDesc);
 					break;
 
-				case AttachmentsSizeDesc.EnumWhatToCheck.Sum:
+				case AttachmentsSizeDesc.EnumWhatToCheck.TotalSize:
 				default:
 					result = CheckByTotalSize(allAttachmentsCollection, sizeDesc);
 					break;
@@ -141,20 +141,20 @@ namespace ER.Engine.Processor
 
 			switch (sizeDesc.From.Unit)
 			{
-				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.KiloBytes:
+				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.KB:
 					from *= 1024;
 					break;
-				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.MegaBytes:
+				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.MB:
 					from *= 1024 * 1024;
 					break;
 			}
 
 			switch (sizeDesc.To.Unit)
 			{
-				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.KiloBytes:
+				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.KB:
 					to *= 1024;
 					break;
-				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.MegaBytes:
+				case AttachmentsSizeDesc.EnumAttachmentSizeUnit.MB:
 					to *= 1024 * 1024;
 					break;
 			}

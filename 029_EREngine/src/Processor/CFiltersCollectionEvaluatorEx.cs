@@ -93,16 +93,16 @@ namespace ER.Engine.Processor
             m_bResult = false;
 
             // Inbound means an external sender and only internal recipients.
-            if (filter.Value == EnumMessageDirection.Inbound && !bEvalAddsSender && bEvalAddressOppositeRecipients != false)
+            if (filter.Value == EnumMessageDirection.Incoming && !bEvalAddsSender && bEvalAddressOppositeRecipients != false)
             {
                 m_bResult = true;
             }
-            else if (filter.Value == EnumMessageDirection.Outbound && bEvalAddsSender != false && !bEvalAddressOppositeRecipients)
+            else if (filter.Value == EnumMessageDirection.Outgoing && bEvalAddsSender != false && !bEvalAddressOppositeRecipients)
             {
                 // Outbound means an internal sender and at least one external recipient.
                 m_bResult = true;
             }
-            else if (filter.Value == EnumMessageDirection.InboundAndOutbound)
+            else if (filter.Value == EnumMessageDirection.Internal)
             {
                 // InboundAndOutbound matches only an internal sender with all-internal recipients,
                 // that is purely internal mail.

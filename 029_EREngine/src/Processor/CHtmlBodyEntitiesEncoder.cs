@@ -16,7 +16,7 @@ namespace ER.Engine.Processor
         /// </summary>
         public CBody Proceed(CBody bodyToEntitize)
         {
-            if (bodyToEntitize.Format != EnumMailFormat.HTML)
+            if (bodyToEntitize.Format != EnumMailFormat.HighlyFormatted)
             {
                 throw new ArgumentException("HTML entities can be only added to HTML body");
             }

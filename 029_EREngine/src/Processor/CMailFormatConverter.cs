@@ -25,7 +25,7 @@ namespace ER.Engine.Processor
                     conv.Convert(msOrg, msConverted);
                 }
 
-                return new CBody(msConverted, conv.OutputEncoding, EnumMailFormat.TXT);
+                return new CBody(msConverted, conv.OutputEncoding, EnumMailFormat.PlainText);
             }
         }
 
@@ -47,11 +47,11 @@ namespace ER.Engine.Processor
                 {
                     string strHtmlBody = converter.OutputEncoding.GetString(msConverted.ToArray());
                     strHtmlBody = ChangeFontNameAndSize(strHtmlBody, targetHtmlFont);
-                    return new CBody(strHtmlBody, EnumMailFormat.HTML, converter.OutputEncoding);
+                    return new CBody(strHtmlBody, EnumMailFormat.HighlyFormatted, converter.OutputEncoding);
                 }
                 else
                 {
-                    return new CBody(msConverted, converter.OutputEncoding, EnumMailFormat.HTML);
+                    return new CBody(msConverted, converter.OutputEncoding, EnumMailFormat.HighlyFormatted);
                 }
             }
         }

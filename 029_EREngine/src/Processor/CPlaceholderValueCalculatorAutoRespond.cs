@@ -25,7 +25,7 @@ namespace ER.Engine.Processor
 		/// </summary>
 		private void Proceed( PlaceholderAutorespondMessage placeholder )
 		{
-			if( m_sParams.Message.Body.Format == EnumMailFormat.Html )
+			if( m_sParams.Message.Body.Format == EnumMailFormat.HighlyFormatted )
 			{
 				// Overwrites the stored text, so a second evaluation works on the already
 				// extracted body.

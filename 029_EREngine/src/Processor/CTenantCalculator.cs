@@ -14,12 +14,19 @@ namespace ER.Engine.Processor
     class CTenantCalculator
     {
         
+        /// <summary>
+        /// Takes the tenants of the advanced settings and finds the sender's tenant and each
+        /// recipient's.
+        /// </summary>
         public CTenantCalculator(CMessage message)
         {
-            
-            // The collection starts empty and the message is not read, so TenantsEnabled is false
-            // and the getters return null.
-            m_tenants = new global::Settings.Advanced.TenantsCollection();
+            m_tenants = CSingletonT<CEngineState>.Instance.AdvancedSettings.Tenants;
+            if (!TenantsEnabled)
+                return;
+
+            m_strSenderTenant = CheckPerson(message.Sender);
+            foreach (IEmailPerson recipient in message.Recipients)
+                m_recipientsTenants[recipient] = CheckPerson(recipient);
         }
 
         global::Settings.Advanced.TenantsCollection m_tenants;

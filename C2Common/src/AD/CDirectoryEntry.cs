@@ -1,10 +1,12 @@
 using System;
 using System.DirectoryServices;
+using System.Linq;
 
 namespace C2Common.AD
 {
     /// <summary>
-    /// Reads typed property values of a directory entry.
+    /// Reads typed property values of a directory entry. What Mono's provider doesn't hand over
+    /// (binary values, operational attributes such as distinguishedName) is read over LDAP.
     /// </summary>
     public class CDirectoryEntry : IDisposable
     {
@@ -16,9 +18,12 @@ namespace C2Common.AD
             m_entry = entry;
         }
 
+        /// <summary>
+        /// Binds the path, which may name no server ("LDAP://CN=John,DC=corp,DC=com").
+        /// </summary>
         public CDirectoryEntry(string strPath)
         {
-            m_entry = new DirectoryEntry(strPath);
+            m_entry = new DirectoryEntry(CAdsPath.Resolve(strPath));
             m_bOwnsEntry = true;
         }
 
@@ -27,7 +32,7 @@ namespace C2Common.AD
         /// </summary>
         public T GetPropertyValueSimple<T>(EnumLdapPropertyNames property)
         {
-            object value = GetFirstValue(property.ToString());
+            object value = GetValues(property.ToString()).FirstOrDefault();
             if (value == null)
             {
                 return default(T);
@@ -45,20 +50,7 @@ namespace C2Common.AD
         /// </summary>
         public IADValue GetPropertyValueEx(string strLdapName)
         {
-            object value = GetFirstValue(strLdapName);
-            if (value == null)
-            {
-                return null;
-            }
-            if (value is byte[])
-            {
-                return new ADValueBinary((byte[])value);
-            }
-            if (value is int || value is long)
-            {
-                return new ADValueInteger(Convert.ToInt64(value));
-            }
-            return new ADValueString(value.ToString());
+            return ADValue.FromObject(GetValues(strLdapName).FirstOrDefault());
         }
 
         public void Dispose()
@@ -69,10 +61,19 @@ namespace C2Common.AD
             }
         }
 
-        private object GetFirstValue(string strLdapName)
+        /// <summary>
+        /// The values the provider holds, else (binary values spoilt as text, attributes it didn't
+        /// load) the values read over LDAP.
+        /// </summary>
+        private object[] GetValues(string strLdapName)
         {
             PropertyValueCollection values = m_entry.Properties[strLdapName];
-            return values != null && values.Count > 0 ? values[0] : null;
+            bool bBinary = ADValue.IsBinaryProperty(strLdapName);
+            if (values != null && values.Count > 0 && (!bBinary || values[0] is byte[]))
+            {
+                return values.Cast<object>().ToArray();
+            }
+            return CLdapReader.Read(m_entry.Path, strLdapName, bBinary);
         }
     }
 }

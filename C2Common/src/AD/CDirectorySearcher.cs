@@ -16,7 +16,7 @@ namespace C2Common.AD
         public CDirectorySearcher(string[] domains)
         {
             IEnumerable<string> names = domains != null && domains.Length > 0 ? domains : new[] { C2.Interop.Kernel32.GetComputerNameEx(C2.Interop.Kernel32.COMPUTER_NAME_FORMAT.ComputerNameDnsDomain) };
-            m_roots = names.Where(name => !string.IsNullOrEmpty(name)).Select(name => new DirectoryEntry("LDAP://" + name + "/" + string.Join(",", name.Split('.').Select(dc => "DC=" + dc)))).ToList();
+            m_roots = names.Where(name => !string.IsNullOrEmpty(name)).Select(name => new DirectoryEntry(CAdsPath.Resolve("LDAP://" + name + "/" + string.Join(",", name.Split('.').Select(dc => "DC=" + dc))))).ToList();
         }
 
         public IEnumerable<CSearchResult> Proceed(string strFilter, EnumLdapPropertyNames[] properties)
@@ -45,7 +45,9 @@ namespace C2Common.AD
     }
 
     /// <summary>
-    /// One object found in the directory: its properties by LDAP name, each a list of values.
+    /// One object found in the directory: its path and its properties by LDAP name, each a list of
+    /// values. Binary values that Mono's provider handed over as text are read again over LDAP; the
+    /// distinguished name is taken from the path when the search didn't return it.
     /// </summary>
     public class CSearchResult
     {
@@ -53,11 +55,20 @@ namespace C2Common.AD
 
         public CSearchResult(SearchResult result)
         {
+            Path = result.Path;
             foreach (string strName in result.Properties.PropertyNames)
             {
-                m_properties[strName] = result.Properties[strName].Cast<object>().ToArray();
+                object[] values = result.Properties[strName].Cast<object>().ToArray();
+                m_properties[strName] = ADValue.IsBinaryProperty(strName) && values.Length > 0 && !(values[0] is byte[]) ? CLdapReader.Read(Path, strName, true) : values;
+            }
+            int nDn = Path.IndexOf('/', Path.IndexOf("://", StringComparison.Ordinal) + 3);
+            if (!m_properties.ContainsKey(EnumLdapPropertyNames.distinguishedName.ToString()) && nDn > 0)
+            {
+                m_properties[EnumLdapPropertyNames.distinguishedName.ToString()] = new object[] { Path.Substring(nDn + 1) };
             }
         }
+
+        public string Path { get; private set; }
 
         public IDictionary<string, object[]> Properties
         {

@@ -32,6 +32,11 @@ namespace Common.Trace
             Messages.Add(strMessage);
         }
 
+        public void LogInfoMessage(string strMessage, C2Common.LogFile.EnumC2LogFileLevel level)
+        {
+            Messages.Add(strMessage);
+        }
+
         public void LogInfoMessageV(string strFormat, params object[] args)
         {
             Messages.Add(string.Format(strFormat, args));
@@ -45,6 +50,11 @@ namespace Common.Trace
         public void LogException(Exception ex)
         {
             Errors.Add(ex.Message);
+        }
+
+        public void LogException(Exception ex, string strAdditionalInfo)
+        {
+            Errors.Add(strAdditionalInfo + " " + ex.Message);
         }
     }
 

@@ -10,6 +10,7 @@ namespace ER.Shared.RulesProcessor.Cache
     public interface IAdUsersCache
     {
         ADPropertiesCollection FindUser(UserAddress address);
+        ADPropertiesCollection FindUser(string strSmtpAddress);
 
         string FindUserDistinguishedName(string strSmtpAddress);
 
@@ -52,7 +53,7 @@ namespace ER.Shared.RulesProcessor.Cache
             return user == null ? null : user.GetValue("distinguishedName");
         }
 
-        private ADPropertiesCollection FindUser(string strSmtpAddress)
+        public ADPropertiesCollection FindUser(string strSmtpAddress)
         {
             if (string.IsNullOrEmpty(strSmtpAddress))
             {

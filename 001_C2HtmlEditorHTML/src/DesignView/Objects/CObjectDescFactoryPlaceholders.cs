@@ -29,24 +29,24 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
             // Every lambda calls Proceed with a typed parameter, so overload resolution happens
             // here at compile time. A new placeholder type needs both an entry here and a matching
             // overload below, otherwise it gets the generic textual description.
-            m_methods.Add( new CMethodPtr<CPlaceholderSenderProperty, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderRotatingImage, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderRotatingText, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderCounter, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderDateTime, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderMessageAttachmentsFilenames, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderMessageAttachmentsFilenamesAsLinks, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderMessageTime, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderSenderEmailAsLink, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderSenderWebPageAsLink, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderMessageSubject, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderRecipientAddress, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderSendingServerName, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderMessageID, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderUniqueNumber, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderSenderPhoto, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderQRCode, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
-            m_methods.Add( new CMethodPtr<CPlaceholderDateTimeGeneric, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderSenderProperty, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderRotatingImage, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderRotatingText, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderCounter, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderDateTime, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderMessageAttachmentsFilenames, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderMessageAttachmentsFilenamesAsLinks, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderMessageTime, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderSenderEmailAsLink, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderSenderWebPageAsLink, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderMessageSubject, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderRecipientAddress, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderSendingServerName, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderMessageID, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderUniqueNumber, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderSenderPhoto, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderQRCode, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
+            m_methods.Add( new CMethodPtr<PlaceholderDateTimeGeneric, IPlaceholderDesc>( placeholder => Proceed( placeholder ) ) );
         }
 
         //-----------------------------------------------------------------------------------------
@@ -78,76 +78,76 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
             // Generic fallback: any placeholder is shown as plain text.
             m_result = new CObjectDescPlaceholderTextual( m_element, placeholder );
         }
-        protected void Proceed( CPlaceholderSenderPhoto placeholder )
+        protected void Proceed( PlaceholderSenderPhoto placeholder )
         {
             m_result = new CObjectDescPlaceholderSenderPhoto( m_element, placeholder );
         }
         //-----------------------------------------------------------------------------------------
-        protected void Proceed( CPlaceholderSenderEmailAsLink placeholder )
+        protected void Proceed( PlaceholderSenderEmailAsLink placeholder )
         {
             m_result = new CObjectDescPlaceholderEmailAsLink(m_element, placeholder);
         }
-        protected void Proceed( CPlaceholderSenderWebPageAsLink placeholder )
+        protected void Proceed( PlaceholderSenderWebPageAsLink placeholder )
         {
             m_result = new CObjectDescPlaceholderWebPageAsLink(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderSenderProperty placeholder )
+        protected void Proceed(PlaceholderSenderProperty placeholder )
         {
             m_result = new CObjectDescPlaceholderSender(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderRotatingImage placeholder )
+        protected void Proceed(PlaceholderRotatingImage placeholder )
         {
             m_result = new CObjectDescPlaceholderRotatingImage(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderRotatingText placeholder)
+        protected void Proceed(PlaceholderRotatingText placeholder)
         {
             m_result = new CObjectDescPlaceholderRotatingText(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderCounter placeholder)
+        protected void Proceed(PlaceholderCounter placeholder)
         {
             m_result = new CObjectDescPlaceholderCounter(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderDateTime placeholder)
+        protected void Proceed(PlaceholderDateTime placeholder)
         {
             m_result = new CObjectDescPlaceholderDateTime(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderDateTimeGeneric placeholder)
+        protected void Proceed(PlaceholderDateTimeGeneric placeholder)
         {
             m_result = new CObjectDescPlaceholderDateTimeGeneric(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderMessageAttachmentsFilenames placeholder)
+        protected void Proceed(PlaceholderMessageAttachmentsFilenames placeholder)
         {
             m_result = new CObjectDescPlaceholderMessageAttachmentsNames(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderMessageAttachmentsFilenamesAsLinks placeholder)
+        protected void Proceed(PlaceholderMessageAttachmentsFilenamesAsLinks placeholder)
         {
             m_result = new CObjectDescPlaceholderMessageAttachmentsAsLinks(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderMessageTime placeholder)
+        protected void Proceed(PlaceholderMessageTime placeholder)
         {
             m_result = new CObjectDescPlaceholderMessageTime(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderMessageSubject placeholder)
+        protected void Proceed(PlaceholderMessageSubject placeholder)
         {
             m_result = new CObjectDescPlaceholderMessageSubject(m_element, placeholder);
         }
-        protected void Proceed( CPlaceholderRecipientAddress placeholder )
+        protected void Proceed( PlaceholderRecipientAddress placeholder )
         {
             m_result = new CObjectDescPlaceholderRecipientAddress(m_element, placeholder);
         }
-        protected void Proceed( CPlaceholderSendingServerName placeholder )
+        protected void Proceed( PlaceholderSendingServerName placeholder )
         {
             m_result = new CObjectDescPlaceholderSendingServerName(m_element, placeholder);
         }
-        protected void Proceed( CPlaceholderMessageID placeholder )
+        protected void Proceed( PlaceholderMessageID placeholder )
         {
             m_result = new CObjectDescPlaceholderMessageID(m_element, placeholder);
         }
-        protected void Proceed( CPlaceholderUniqueNumber placeholder )
+        protected void Proceed( PlaceholderUniqueNumber placeholder )
         {
             m_result = new CObjectDescPlaceholderUniqueNumber(m_element, placeholder);
         }
-        protected void Proceed(CPlaceholderQRCode placeholder)
+        protected void Proceed(PlaceholderQRCode placeholder)
         {
             m_result = new CObjectDescPlaceholderQRCode(m_element, placeholder);
         }

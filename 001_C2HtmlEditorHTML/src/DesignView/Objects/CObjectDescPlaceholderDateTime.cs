@@ -11,9 +11,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderDateTime : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderDateTime m_placeholderDateTime;
+		private PlaceholderDateTime m_placeholderDateTime;
 
-		public CObjectDescPlaceholderDateTime(IHTMLElement element, CPlaceholderDateTime placeholder)
+		public CObjectDescPlaceholderDateTime(IHTMLElement element, PlaceholderDateTime placeholder)
 			: base(element, placeholder)
 		{
 			m_placeholderDateTime = placeholder;

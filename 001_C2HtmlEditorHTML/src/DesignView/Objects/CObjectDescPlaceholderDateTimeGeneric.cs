@@ -11,9 +11,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
     /// </summary>
     class CObjectDescPlaceholderDateTimeGeneric : CObjectDescPlaceholderTextual
     {
-        private CPlaceholderDateTimeGeneric m_placeholderDateTime;
+        private PlaceholderDateTimeGeneric m_placeholderDateTime;
 
-		public CObjectDescPlaceholderDateTimeGeneric(IHTMLElement element, CPlaceholderDateTimeGeneric placeholder)
+		public CObjectDescPlaceholderDateTimeGeneric(IHTMLElement element, PlaceholderDateTimeGeneric placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderDateTime = placeholder;

@@ -11,9 +11,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderEmailAsLink : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderSenderEmailAsLink m_placeholderEmailAsLink;
+		private PlaceholderSenderEmailAsLink m_placeholderEmailAsLink;
 
-		public CObjectDescPlaceholderEmailAsLink(IHTMLElement element, CPlaceholderSenderEmailAsLink placeholder)
+		public CObjectDescPlaceholderEmailAsLink(IHTMLElement element, PlaceholderSenderEmailAsLink placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderEmailAsLink = placeholder;

@@ -11,9 +11,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderMessageAttachmentsAsLinks : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderMessageAttachmentsFilenamesAsLinks m_placeholder;
+		private PlaceholderMessageAttachmentsFilenamesAsLinks m_placeholder;
 
-		public CObjectDescPlaceholderMessageAttachmentsAsLinks(IHTMLElement element, ER.Shared.Placeholders.CPlaceholderMessageAttachmentsFilenamesAsLinks placeholder)
+		public CObjectDescPlaceholderMessageAttachmentsAsLinks(IHTMLElement element, ER.Shared.Placeholders.PlaceholderMessageAttachmentsFilenamesAsLinks placeholder)
 			: base(element, placeholder)
 		{
             m_placeholder = placeholder;

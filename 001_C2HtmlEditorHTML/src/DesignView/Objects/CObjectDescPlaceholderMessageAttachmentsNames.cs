@@ -11,9 +11,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
     /// </summary>
     class CObjectDescPlaceholderMessageAttachmentsNames : CObjectDescPlaceholderCommon
 	{
-		private readonly CPlaceholderMessageAttachmentsFilenames m_placeholderAttachments;
+		private readonly PlaceholderMessageAttachmentsFilenames m_placeholderAttachments;
 
-		public CObjectDescPlaceholderMessageAttachmentsNames(IHTMLElement element, ER.Shared.Placeholders.CPlaceholderMessageAttachmentsFilenames placeholder)
+		public CObjectDescPlaceholderMessageAttachmentsNames(IHTMLElement element, ER.Shared.Placeholders.PlaceholderMessageAttachmentsFilenames placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderAttachments = placeholder;
@@ -33,7 +33,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 		[ReadOnly(false)]
 		[TypeConverter(typeof(CEnumPropertyGridConverter))]
 		[Category("Content")]
-		public CPlaceholderMessageAttachmentsFilenames.EnumMode WorkingMode
+		public PlaceholderMessageAttachmentsFilenames.EnumMode WorkingMode
 		{
 			get { return m_placeholderAttachments.Mode; }
 			set

@@ -10,9 +10,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderMessageID : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderMessageID m_placeholderMessageID;
+		private PlaceholderMessageID m_placeholderMessageID;
 
-		public CObjectDescPlaceholderMessageID(IHTMLElement element, CPlaceholderMessageID placeholder)
+		public CObjectDescPlaceholderMessageID(IHTMLElement element, PlaceholderMessageID placeholder)
 			: base(element, placeholder)
 		{
 			m_placeholderMessageID = placeholder;

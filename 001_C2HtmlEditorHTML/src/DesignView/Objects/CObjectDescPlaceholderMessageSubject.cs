@@ -10,9 +10,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderMessageSubject : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderMessageSubject m_placeholderMessageSubject;
+		private PlaceholderMessageSubject m_placeholderMessageSubject;
 
-		public CObjectDescPlaceholderMessageSubject(IHTMLElement element, CPlaceholderMessageSubject placeholder)
+		public CObjectDescPlaceholderMessageSubject(IHTMLElement element, PlaceholderMessageSubject placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderMessageSubject = placeholder;

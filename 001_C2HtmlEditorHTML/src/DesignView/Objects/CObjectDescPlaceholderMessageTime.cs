@@ -12,9 +12,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderMessageTime : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderMessageTime m_placeholderMessageTime;
+		private PlaceholderMessageTime m_placeholderMessageTime;
 
-		public CObjectDescPlaceholderMessageTime(IHTMLElement element, CPlaceholderMessageTime placeholder)
+		public CObjectDescPlaceholderMessageTime(IHTMLElement element, PlaceholderMessageTime placeholder)
 			: base(element, placeholder)
 		{
 			m_placeholderMessageTime = placeholder;

@@ -12,10 +12,10 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
     /// </summary>
     class CObjectDescPlaceholderQRCode : CObjectDescPlaceholderCommon
     {
-        private readonly CPlaceholderQRCode m_placeholderQRCode;
+        private readonly PlaceholderQRCode m_placeholderQRCode;
         private CQRCodeData m_data = new CQRCodeData();
 
-        public CObjectDescPlaceholderQRCode(IHTMLElement element, CPlaceholderQRCode placeholder)
+        public CObjectDescPlaceholderQRCode(IHTMLElement element, PlaceholderQRCode placeholder)
             : base(element, placeholder)
         {
             m_placeholderQRCode = placeholder;

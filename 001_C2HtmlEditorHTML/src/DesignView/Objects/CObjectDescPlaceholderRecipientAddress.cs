@@ -10,9 +10,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderRecipientAddress : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderRecipientAddress m_placeholderRecipientAddress;
+		private PlaceholderRecipientAddress m_placeholderRecipientAddress;
 
-		public CObjectDescPlaceholderRecipientAddress(IHTMLElement element, CPlaceholderRecipientAddress placeholder)
+		public CObjectDescPlaceholderRecipientAddress(IHTMLElement element, PlaceholderRecipientAddress placeholder)
 			: base(element, placeholder)
 		{
 			m_placeholderRecipientAddress = placeholder;

@@ -14,9 +14,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
     {
         public enum Props { FolderPath, WorkingMode, FileMask, SearchInSubfolders };
 
-        private readonly CPlaceholderRotatingImage m_placeholderImage;
+        private readonly PlaceholderRotatingImage m_placeholderImage;
 
-		public CObjectDescPlaceholderRotatingImage(IHTMLElement element, CPlaceholderRotatingImage placeholder)
+		public CObjectDescPlaceholderRotatingImage(IHTMLElement element, PlaceholderRotatingImage placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderImage = placeholder;
@@ -52,7 +52,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 		[DisplayName("Working mode")]
 		[Category("Content")]
 		[Description("How the image will be loaded, randomly or sequentially.")]
-		public CPlaceholderRotatingImage.EnumWorkingMode WorkingMode
+		public PlaceholderRotatingImage.EnumWorkingMode WorkingMode
 		{
 			get
 			{

@@ -13,9 +13,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderRotatingText : CObjectDescPlaceholderCommon
 	{
-		private CPlaceholderRotatingText m_placeholderRotatingText;
+		private PlaceholderRotatingText m_placeholderRotatingText;
 
-		public CObjectDescPlaceholderRotatingText(IHTMLElement element, CPlaceholderRotatingText placeholder)
+		public CObjectDescPlaceholderRotatingText(IHTMLElement element, PlaceholderRotatingText placeholder)
 			: base(element, placeholder)
 		{
 			m_placeholderRotatingText = placeholder;
@@ -51,7 +51,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 		[Category("Content")]
 		[ReadOnly(false)]
 		[Description("How the text file be loaded, randomly or sequentially.")]
-		public CPlaceholderRotatingText.EnumWorkingMode WorkingMode
+		public PlaceholderRotatingText.EnumWorkingMode WorkingMode
 		{
 			get
 			{

@@ -15,10 +15,10 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
         /// The typed reference is kept so that Formatting can be reached without casting the base
         /// placeholder.
         /// </summary>
-        private CPlaceholderSenderProperty m_placeholder;
+        private PlaceholderSenderProperty m_placeholder;
 
         //-----------------------------------------------------------------------------------------
-        public CObjectDescPlaceholderSender( IHTMLElement element, CPlaceholderSenderProperty placeholder ) : base( element, placeholder )
+        public CObjectDescPlaceholderSender( IHTMLElement element, PlaceholderSenderProperty placeholder ) : base( element, placeholder )
         {
             m_placeholder = placeholder;
         }

@@ -10,7 +10,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderSenderPhoto : CObjectDescPlaceholderCommon
 	{
-		public CObjectDescPlaceholderSenderPhoto(IHTMLElement element, ER.Shared.Placeholders.CPlaceholderSenderPhoto placeholder)
+		public CObjectDescPlaceholderSenderPhoto(IHTMLElement element, ER.Shared.Placeholders.PlaceholderSenderPhoto placeholder)
 			: base(element, placeholder)
 		{
 		}

@@ -10,9 +10,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderSendingServerName : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderSendingServerName m_placeholderServerName;
+		private PlaceholderSendingServerName m_placeholderServerName;
 
-		public CObjectDescPlaceholderSendingServerName(IHTMLElement element, CPlaceholderSendingServerName placeholder)
+		public CObjectDescPlaceholderSendingServerName(IHTMLElement element, PlaceholderSendingServerName placeholder)
 			: base(element, placeholder)
 		{
 			m_placeholderServerName = placeholder;

@@ -10,9 +10,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
     /// </summary>
     class CObjectDescPlaceholderUniqueNumber : CObjectDescPlaceholderTextual
     {
-        private CPlaceholderUniqueNumber m_placeholderUniqueNumber;
+        private PlaceholderUniqueNumber m_placeholderUniqueNumber;
 
-		public CObjectDescPlaceholderUniqueNumber(IHTMLElement element, CPlaceholderUniqueNumber placeholder)
+		public CObjectDescPlaceholderUniqueNumber(IHTMLElement element, PlaceholderUniqueNumber placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderUniqueNumber = placeholder;

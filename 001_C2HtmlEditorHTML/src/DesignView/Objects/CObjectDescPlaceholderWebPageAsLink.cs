@@ -11,9 +11,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderWebPageAsLink : CObjectDescPlaceholderTextual
 	{
-		private CPlaceholderSenderWebPageAsLink m_placeholderEmailAsLink;
+		private PlaceholderSenderWebPageAsLink m_placeholderEmailAsLink;
 
-		public CObjectDescPlaceholderWebPageAsLink(IHTMLElement element, CPlaceholderSenderWebPageAsLink placeholder)
+		public CObjectDescPlaceholderWebPageAsLink(IHTMLElement element, PlaceholderSenderWebPageAsLink placeholder)
 			: base(element, placeholder)
 		{
             m_placeholderEmailAsLink = placeholder;

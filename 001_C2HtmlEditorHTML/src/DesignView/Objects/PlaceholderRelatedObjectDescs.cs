@@ -41,8 +41,8 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	/// </summary>
 	class CObjectDescPlaceholderCounter : CObjectDescPlaceholderTextual
     {	
-        private C2Html.CPlaceholderCounter m_placeholderCounter;
-		public CObjectDescPlaceholderCounter(mshtml.IHTMLElement element , C2Html.CPlaceholderCounter placeholder)
+        private C2Html.PlaceholderCounter m_placeholderCounter;
+		public CObjectDescPlaceholderCounter(mshtml.IHTMLElement element , C2Html.PlaceholderCounter placeholder)
             :base(element,placeholder)
         {
 			m_placeholderCounter = placeholder;
@@ -54,7 +54,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 			Description("Choose how often the counter will reset."),
 			DisplayName("Reset counter")
 		]
-        public CPlaceholderCounter.EnumResetMode ResetMode
+        public PlaceholderCounter.EnumResetMode ResetMode
         {
 			get
 			{

@@ -33,51 +33,51 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
             // Each registration pairs one concrete placeholder type with its overload. A new
             // placeholder type needs both an entry here and an overload below, or the field gets
             // no description of its own.
-            m_methods.Add ( new CMethodPtr<CPlaceholderSenderProperty,IPlaceholderDesc>(Proceed));
+            m_methods.Add ( new CMethodPtr<PlaceholderSenderProperty,IPlaceholderDesc>(Proceed));
 
             m_methods.Add ( new CMethodPtr<
-                CPlaceholderRotatingImage, 
+                PlaceholderRotatingImage, 
                 IPlaceholderDesc>(Proceed));
 
             m_methods.Add ( new CMethodPtr<
-                CPlaceholderRotatingText, 
+                PlaceholderRotatingText, 
                 IPlaceholderDesc>(Proceed));
 
 
-            m_methods.Add(new CMethodPtr<CPlaceholderRtOpenTag, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderRtOpenTag, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderRtCloseTag, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderRtCloseTag, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderCounter, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderCounter, IPlaceholderDesc>(Proceed));
 
 
-            m_methods.Add(new CMethodPtr<CPlaceholderDateTime, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderDateTime, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderMessageAttachmentsFilenames, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderMessageAttachmentsFilenames, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderMessageAttachmentsFilenamesAsLinks, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderMessageAttachmentsFilenamesAsLinks, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderMessageTime, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderMessageTime, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderRecipientAddress, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderRecipientAddress, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderMessageSubject, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderMessageSubject, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderSendingServerName, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderSendingServerName, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderMessageID, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderMessageID, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderUniqueNumber, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderUniqueNumber, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderSenderWebPageAsLink, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderSenderWebPageAsLink, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderSenderEmailAsLink, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderSenderEmailAsLink, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderSenderPhoto, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderSenderPhoto, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderQRCode, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderQRCode, IPlaceholderDesc>(Proceed));
 
-            m_methods.Add(new CMethodPtr<CPlaceholderDateTimeGeneric, IPlaceholderDesc>(Proceed));
+            m_methods.Add(new CMethodPtr<PlaceholderDateTimeGeneric, IPlaceholderDesc>(Proceed));
         }
 
         /// <summary>
@@ -107,104 +107,104 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
             }
         }
 
-        protected void Proceed(CPlaceholderSenderProperty placeholder) {
+        protected void Proceed(PlaceholderSenderProperty placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderSender(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderSenderPhoto placeholder) {
+        protected void Proceed(PlaceholderSenderPhoto placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderSenderPhoto(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderRotatingImage placeholder) {
+        protected void Proceed(PlaceholderRotatingImage placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderRotatingImage(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderRotatingText placeholder) {
+        protected void Proceed(PlaceholderRotatingText placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderRotatingText(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderRtOpenTag placeholder) {
+        protected void Proceed(PlaceholderRtOpenTag placeholder) {
 
             // The open and close tags carry no editable state, so they get descriptions that are
             // not tied to the field.
             m_result = new C2HtmlEditor.Common.Objects.CObjectDescRtOpenTag();
         }
 
-        protected void Proceed(CPlaceholderRtCloseTag placeholder) {
+        protected void Proceed(PlaceholderRtCloseTag placeholder) {
 
             m_result = new C2HtmlEditor.Common.Objects.CObjectDescRtCloseTag();
         }
 
-        protected void Proceed(CPlaceholderCounter placeholder) {
+        protected void Proceed(PlaceholderCounter placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderCounter(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderDateTime placeholder) {
+        protected void Proceed(PlaceholderDateTime placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderDateTime(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderDateTimeGeneric placeholder) {
+        protected void Proceed(PlaceholderDateTimeGeneric placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderDateTimeGeneric(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderMessageAttachmentsFilenames placeholder) {
+        protected void Proceed(PlaceholderMessageAttachmentsFilenames placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderMessageAttachmentsFilenames(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderMessageAttachmentsFilenamesAsLinks placeholder) {
+        protected void Proceed(PlaceholderMessageAttachmentsFilenamesAsLinks placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderMessageAttachmentsFilenamesAsLinks(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderMessageTime placeholder) {
+        protected void Proceed(PlaceholderMessageTime placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderMessageTime(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderRecipientAddress placeholder) {
+        protected void Proceed(PlaceholderRecipientAddress placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderRecipientAddress(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderMessageSubject placeholder) {
+        protected void Proceed(PlaceholderMessageSubject placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderMessageSubject(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderSendingServerName placeholder) {
+        protected void Proceed(PlaceholderSendingServerName placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderSendingServerName(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderMessageID placeholder) {
+        protected void Proceed(PlaceholderMessageID placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderMessageID(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderUniqueNumber placeholder) {
+        protected void Proceed(PlaceholderUniqueNumber placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderUniqueNumber(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderSenderWebPageAsLink placeholder) {
+        protected void Proceed(PlaceholderSenderWebPageAsLink placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderSenderWebPageAsLink(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderSenderEmailAsLink placeholder) {
+        protected void Proceed(PlaceholderSenderEmailAsLink placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderSenderEmailAsLink(m_textField, placeholder);
         }
 
-        protected void Proceed(CPlaceholderQRCode placeholder) {
+        protected void Proceed(PlaceholderQRCode placeholder) {
 
             m_result = new CObjectDescSourcePlaceholderQRCode(m_textField, placeholder);
         }

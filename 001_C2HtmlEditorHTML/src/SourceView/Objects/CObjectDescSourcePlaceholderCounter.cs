@@ -15,9 +15,9 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         /// This is the same instance that the base class serializes, so changes made here reach the
         /// stored definition.
         /// </summary>
-        CPlaceholderCounter m_placeholderCounter = null;
+        PlaceholderCounter m_placeholderCounter = null;
 
-        public CObjectDescSourcePlaceholderCounter(TextField field, CPlaceholderCounter placeholder) :
+        public CObjectDescSourcePlaceholderCounter(TextField field, PlaceholderCounter placeholder) :
             base(field,placeholder) {
             m_placeholderCounter = placeholder;
         }
@@ -26,7 +26,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         [Category("Content")]
         [ReadOnly(false)]
         [Description("Choose how often the counter will reset.")]
-        public CPlaceholderCounter.EnumResetMode ResetMode {
+        public PlaceholderCounter.EnumResetMode ResetMode {
             get {
                 return m_placeholderCounter.ResetMode;
             }

@@ -13,9 +13,9 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderDateTime : 
         CObjectDescSourcePlaceholderTextual {
 
-        CPlaceholderDateTime m_placeholderDateTime = null;
+        PlaceholderDateTime m_placeholderDateTime = null;
 
-        public CObjectDescSourcePlaceholderDateTime(TextField field, CPlaceholderDateTime placeholder) :
+        public CObjectDescSourcePlaceholderDateTime(TextField field, PlaceholderDateTime placeholder) :
             base(field,placeholder) {
             m_placeholderDateTime = placeholder;
         }

@@ -13,9 +13,9 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderDateTimeGeneric : 
         CObjectDescSourcePlaceholderTextual {
 
-        CPlaceholderDateTimeGeneric m_placeholderDateTime = null;
+        PlaceholderDateTimeGeneric m_placeholderDateTime = null;
 
-        public CObjectDescSourcePlaceholderDateTimeGeneric(TextField field, CPlaceholderDateTimeGeneric placeholder) :
+        public CObjectDescSourcePlaceholderDateTimeGeneric(TextField field, PlaceholderDateTimeGeneric placeholder) :
             base(field,placeholder) {
             m_placeholderDateTime = placeholder;
         }

@@ -13,9 +13,9 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderMessageAttachmentsFilenames : 
         CObjectDescSourcePlaceholderTextual {
 
-        CPlaceholderMessageAttachmentsFilenames m_placeholderAttachments = null;
+        PlaceholderMessageAttachmentsFilenames m_placeholderAttachments = null;
 
-        public CObjectDescSourcePlaceholderMessageAttachmentsFilenames(TextField field, CPlaceholderMessageAttachmentsFilenames placeholder) :
+        public CObjectDescSourcePlaceholderMessageAttachmentsFilenames(TextField field, PlaceholderMessageAttachmentsFilenames placeholder) :
             base(field,placeholder) {
             m_placeholderAttachments = placeholder;
         }
@@ -35,7 +35,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         [TypeConverter(typeof(C2Common.CEnumPropertyGridConverter))]
         [Description("How attachment names are inserted to the template")]
         [ReadOnly(false)]
-        public CPlaceholderMessageAttachmentsFilenames.EnumMode WorkingMode {
+        public PlaceholderMessageAttachmentsFilenames.EnumMode WorkingMode {
             get {
                 return m_placeholderAttachments.Mode;
             }

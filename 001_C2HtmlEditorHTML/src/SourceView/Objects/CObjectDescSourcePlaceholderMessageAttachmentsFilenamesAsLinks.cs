@@ -12,9 +12,9 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderMessageAttachmentsFilenamesAsLinks : 
         CObjectDescSourcePlaceholderTextual {
 
-        CPlaceholderMessageAttachmentsFilenamesAsLinks m_placeholderAttachments = null;
+        PlaceholderMessageAttachmentsFilenamesAsLinks m_placeholderAttachments = null;
 
-        public CObjectDescSourcePlaceholderMessageAttachmentsFilenamesAsLinks(TextField field, CPlaceholderMessageAttachmentsFilenamesAsLinks  placeholder) :
+        public CObjectDescSourcePlaceholderMessageAttachmentsFilenamesAsLinks(TextField field, PlaceholderMessageAttachmentsFilenamesAsLinks  placeholder) :
             base(field,placeholder) {
             m_placeholderAttachments = placeholder;
         }

@@ -13,8 +13,8 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderMessageID : 
         CObjectDescSourcePlaceholderTextual {
 
-        ER.Shared.Placeholders.CPlaceholderMessageID m_placeholderMessageID;
-        public CObjectDescSourcePlaceholderMessageID(TextField field, ER.Shared.Placeholders.CPlaceholderMessageID  placeholder)
+        ER.Shared.Placeholders.PlaceholderMessageID m_placeholderMessageID;
+        public CObjectDescSourcePlaceholderMessageID(TextField field, ER.Shared.Placeholders.PlaceholderMessageID  placeholder)
             : base(field, placeholder) {
             m_placeholderMessageID = placeholder;
         }

@@ -12,8 +12,8 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderMessageSubject :
         CObjectDescSourcePlaceholderTextual {
 
-        ER.Shared.Placeholders.CPlaceholderMessageSubject m_placeholderSubject;
-        public CObjectDescSourcePlaceholderMessageSubject(TextField field, ER.Shared.Placeholders.CPlaceholderMessageSubject placeholder)
+        ER.Shared.Placeholders.PlaceholderMessageSubject m_placeholderSubject;
+        public CObjectDescSourcePlaceholderMessageSubject(TextField field, ER.Shared.Placeholders.PlaceholderMessageSubject placeholder)
             : base(field, placeholder) {
             m_placeholderSubject = placeholder;
         }

@@ -12,8 +12,8 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderMessageTime : 
         CObjectDescSourcePlaceholderTextual {
 
-        CPlaceholderMessageTime  m_placeholderMessageTime;
-        public CObjectDescSourcePlaceholderMessageTime(TextField field, CPlaceholderMessageTime   placeholder)
+        PlaceholderMessageTime  m_placeholderMessageTime;
+        public CObjectDescSourcePlaceholderMessageTime(TextField field, PlaceholderMessageTime   placeholder)
             : base(field, placeholder) {
             m_placeholderMessageTime = placeholder;
         }

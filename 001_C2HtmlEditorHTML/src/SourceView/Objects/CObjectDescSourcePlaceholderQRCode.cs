@@ -17,7 +17,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderQRCode : 
         CObjectDescSourcePlaceholderCommon {
 
-        CPlaceholderQRCode m_placeholderQRCode = null;
+        PlaceholderQRCode m_placeholderQRCode = null;
         /// <summary>
         /// A snapshot of the initial serialization, used as a fallback when serializing the current
         /// data returns null.
@@ -26,7 +26,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         CQRCodeData m_data = new CQRCodeData();
 
 
-        public CObjectDescSourcePlaceholderQRCode(TextField field, CPlaceholderQRCode placeholder) :
+        public CObjectDescSourcePlaceholderQRCode(TextField field, PlaceholderQRCode placeholder) :
             base(field, placeholder) {
 
             m_placeholderQRCode = placeholder;

@@ -15,9 +15,9 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderRecipientAddress : 
         CObjectDescSourcePlaceholderTextual {
 
-        CPlaceholderRecipientAddress m_placeholderAttachments = null;
+        PlaceholderRecipientAddress m_placeholderAttachments = null;
 
-        public CObjectDescSourcePlaceholderRecipientAddress(TextField field, CPlaceholderRecipientAddress placeholder) :
+        public CObjectDescSourcePlaceholderRecipientAddress(TextField field, PlaceholderRecipientAddress placeholder) :
             base(field,placeholder) {
             m_placeholderAttachments = placeholder;
         }

@@ -19,12 +19,12 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// Same object passed to the base constructor, kept here with its concrete type so the
 		/// rotating-image members are reachable without a cast.
 		/// </summary>
-		private CPlaceholderRotatingImage m_placeholderImage;		
+		private PlaceholderRotatingImage m_placeholderImage;		
 		#endregion	//private attributes
 		
 		
 		#region ctors
-		public CObjectDescSourcePlaceholderRotatingImage(TextField field,CPlaceholderRotatingImage placeholder)
+		public CObjectDescSourcePlaceholderRotatingImage(TextField field,PlaceholderRotatingImage placeholder)
 			:base(field,placeholder)
 		{
 			m_placeholderImage = placeholder;
@@ -73,7 +73,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		[DisplayName("Working mode")]
 		[Category("Content")]
 		[ReadOnly(false)]
-		public CPlaceholderRotatingImage.EnumWorkingMode WorkingMode
+		public PlaceholderRotatingImage.EnumWorkingMode WorkingMode
 		{
 			get
 			{

@@ -19,12 +19,12 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// Typed reference to the same placeholder the base class holds, so edits here are seen
 		/// through both.
 		/// </summary>
-		private CPlaceholderRotatingText m_placeholderRotatingText;		
+		private PlaceholderRotatingText m_placeholderRotatingText;		
 		#endregion	//private attributes
 		
 		
 		#region ctors
-		public CObjectDescSourcePlaceholderRotatingText(TextField field,CPlaceholderRotatingText placeholder)
+		public CObjectDescSourcePlaceholderRotatingText(TextField field,PlaceholderRotatingText placeholder)
 			:base(field,placeholder)
 		{
 			m_placeholderRotatingText = placeholder;
@@ -69,7 +69,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		[DisplayName("Working mode")]
 		[Category("Content")]
 		[ReadOnly(false)]
-		public CPlaceholderRotatingText.EnumWorkingMode WorkingMode
+		public PlaceholderRotatingText.EnumWorkingMode WorkingMode
 		{
 			get
 			{

@@ -17,12 +17,12 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// Kept with its concrete type to reach Formatting; it is the same instance the base class
 		/// received.
 		/// </summary>
-		private CPlaceholderSenderProperty m_placeholderSender;
+		private PlaceholderSenderProperty m_placeholderSender;
 		#endregion	//private attributes
 	
 	
 		#region ctors
-		public CObjectDescSourcePlaceholderSender(TextField field,CPlaceholderSenderProperty placeholder)
+		public CObjectDescSourcePlaceholderSender(TextField field,PlaceholderSenderProperty placeholder)
 			:base(field,placeholder)
 		{
 			m_placeholderSender = placeholder;

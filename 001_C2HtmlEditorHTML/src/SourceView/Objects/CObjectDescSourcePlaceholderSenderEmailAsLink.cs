@@ -16,8 +16,8 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         /// Refers to the sender email placeholder despite the field's name. Both the base class and
         /// this class share the same instance.
         /// </summary>
-        ER.Shared.Placeholders.CPlaceholderSenderEmailAsLink m_placeholderMessageID;
-        public CObjectDescSourcePlaceholderSenderEmailAsLink(TextField field, ER.Shared.Placeholders.CPlaceholderSenderEmailAsLink  placeholder)
+        ER.Shared.Placeholders.PlaceholderSenderEmailAsLink m_placeholderMessageID;
+        public CObjectDescSourcePlaceholderSenderEmailAsLink(TextField field, ER.Shared.Placeholders.PlaceholderSenderEmailAsLink  placeholder)
             : base(field, placeholder) {
             m_placeholderMessageID = placeholder;
         }

@@ -13,7 +13,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 	
 	{		
 		#region ctors
-		public CObjectDescSourcePlaceholderSenderPhoto(TextField field,CPlaceholderSenderPhoto placeholder)
+		public CObjectDescSourcePlaceholderSenderPhoto(TextField field,PlaceholderSenderPhoto placeholder)
 			:base(field,placeholder)
 		{
 		}

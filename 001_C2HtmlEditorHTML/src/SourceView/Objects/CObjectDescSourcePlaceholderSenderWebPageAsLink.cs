@@ -15,12 +15,12 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// <summary>
 		/// Holds the web-page-link placeholder, the same instance given to the base.
 		/// </summary>
-		private CPlaceholderSenderWebPageAsLink m_placeholderMessageID;	
+		private PlaceholderSenderWebPageAsLink m_placeholderMessageID;	
 		#endregion	//private attributes
 		
 		
 		#region ctors
-		public CObjectDescSourcePlaceholderSenderWebPageAsLink(TextField field,CPlaceholderSenderWebPageAsLink placeholder)
+		public CObjectDescSourcePlaceholderSenderWebPageAsLink(TextField field,PlaceholderSenderWebPageAsLink placeholder)
 			:base(field,placeholder)
 		{
 			m_placeholderMessageID = placeholder;

@@ -16,12 +16,12 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// <summary>
 		/// Holds the sending-server-name placeholder, the same instance passed to the base.
 		/// </summary>
-		private CPlaceholderSendingServerName m_placeholderSubject;	
+		private PlaceholderSendingServerName m_placeholderSubject;	
 		#endregion	//private attributes
 		
 		
 		#region ctors
-		public CObjectDescSourcePlaceholderSendingServerName(TextField field,CPlaceholderSendingServerName placeholder)
+		public CObjectDescSourcePlaceholderSendingServerName(TextField field,PlaceholderSendingServerName placeholder)
 			:base(field,placeholder)
 		{
 			m_placeholderSubject = placeholder;

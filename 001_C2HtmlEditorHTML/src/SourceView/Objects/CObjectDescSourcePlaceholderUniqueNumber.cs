@@ -15,12 +15,12 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// <summary>
 		/// Same placeholder as the base holds, typed so Formatting can be reached.
 		/// </summary>
-		private CPlaceholderUniqueNumber m_placeholderUniqueNumber;	
+		private PlaceholderUniqueNumber m_placeholderUniqueNumber;	
 		#endregion	//private attributes
 		
 		
 		#region ctors
-		public CObjectDescSourcePlaceholderUniqueNumber(TextField field,CPlaceholderUniqueNumber placeholder)
+		public CObjectDescSourcePlaceholderUniqueNumber(TextField field,PlaceholderUniqueNumber placeholder)
 			:base(field,placeholder)
 		{
 			m_placeholderUniqueNumber = placeholder;

@@ -9,7 +9,7 @@ using System.Windows.Forms.VisualStyles;
 using System.Runtime.InteropServices;
 using System.Reflection;
 
-using C2Interop;
+using C2.Interop;
 using ContentAlignment = System.Drawing.ContentAlignment;
 
 namespace C2WinControls.Controls.Themes
@@ -228,10 +228,10 @@ namespace C2WinControls.Controls.Themes
         private void DrawDisableState(PaintEventArgs pevent, Rectangle r, ITheme theme)
         {
             float[] factors, position;
-            // A one-point blend with factor 1 gives the end colour across the whole disabled
-            // gradient.
-            factors = new float[1] { 1 };
-            position = new float[1] { 1 };
+            // A blend with factor 1 from start to end gives the end colour across the whole disabled
+            // gradient; GDI+ wants its positions to run from 0 to 1.
+            factors = new float[2] { 1, 1 };
+            position = new float[2] { 0, 1 };
             DrawButtonInState(pevent.Graphics, r, theme.ButtonDisableStateGradientStart, theme.ButtonDisableStateGradientEnd, theme.ButtonDisableStateBackground,
                 factors, position, theme.ButtonCorners);
         }
@@ -795,49 +795,59 @@ namespace C2WinControls.Controls.Themes
         #region ToolTip
         public void DrawToolTip(C2ToolTip toolTip, DrawToolTipEventArgs e)
         {
+            DrawToolTip(toolTip, e, Theme);
+        }
+
+        public void DrawToolTip(C2ToolTip toolTip, DrawToolTipEventArgs e, ITheme theme)
+        {
             // The title always follows the associated control's text, so any title set beforehand
             // is overwritten when they differ.
             if (toolTip.ToolTipTitle.Length < 1 || toolTip.ToolTipTitle != e.AssociatedControl.Text)
                 toolTip.ToolTipTitle = e.AssociatedControl.Text;
 
             using (Brush brush = new LinearGradientBrush(toolTip.ToolTipBounds,
-                Theme.ToolTip_BackGroundColorNorth, Theme.ToolTip_BackGroundColorSouth, 90.0f))
+                theme.ToolTip_BackGroundColorNorth, theme.ToolTip_BackGroundColorSouth, 90.0f))
             {
                 e.Graphics.FillRectangle(brush, toolTip.ToolTipBounds);
             }
 
-            using (Brush titleTextBrush = new SolidBrush(Theme.ToolTip_TitleColor))
+            using (Brush titleTextBrush = new SolidBrush(theme.ToolTip_TitleColor))
             {
-                e.Graphics.DrawString(toolTip.ToolTipTitle, Theme.ToolTip_TitleFont,
-                    titleTextBrush, e.Bounds.X + Theme.ToolTip_TitleMargin.Left, e.Bounds.Y + Theme.ToolTip_TitleMargin.Top);
+                e.Graphics.DrawString(toolTip.ToolTipTitle, theme.ToolTip_TitleFont,
+                    titleTextBrush, e.Bounds.X + theme.ToolTip_TitleMargin.Left, e.Bounds.Y + theme.ToolTip_TitleMargin.Top);
             }
 
-            using (Brush brush = new SolidBrush(Theme.TextColor))
+            using (Brush brush = new SolidBrush(theme.TextColor))
             {
                 // The body text moves down by the title height only when a title is present.
-                int height = toolTip.ToolTipTitle.Length > 0 ? Theme.ToolTip_TitleMargin.Vertical + Theme.ToolTip_TitleFont.Height : 0;
-                int y = e.Bounds.Y + Theme.ToolTip_TextMargin.Top + height;
-                e.Graphics.DrawString(e.ToolTipText, Theme.ToolTip_TextFont,
-                    brush, e.Bounds.X + Theme.ToolTip_TextMargin.Left, y);
+                int height = toolTip.ToolTipTitle.Length > 0 ? theme.ToolTip_TitleMargin.Vertical + theme.ToolTip_TitleFont.Height : 0;
+                int y = e.Bounds.Y + theme.ToolTip_TextMargin.Top + height;
+                e.Graphics.DrawString(e.ToolTipText, theme.ToolTip_TextFont,
+                    brush, e.Bounds.X + theme.ToolTip_TextMargin.Left, y);
             }
             
-            ControlPaint.DrawBorder(e.Graphics, toolTip.ToolTipBounds, Theme.ToolTip_BorderColor, ButtonBorderStyle.Solid);
+            ControlPaint.DrawBorder(e.Graphics, toolTip.ToolTipBounds, theme.ToolTip_BorderColor, ButtonBorderStyle.Solid);
         }
 
         public void DrawToolTipPopup(C2ToolTip toolTip, PopupEventArgs e)
         {
+            DrawToolTipPopup(toolTip, e, Theme);
+        }
+
+        public void DrawToolTipPopup(C2ToolTip toolTip, PopupEventArgs e, ITheme theme)
+        {
             using (Graphics g = e.AssociatedControl.CreateGraphics())
             {
-                SizeF sizeTekst = g.MeasureString(toolTip.GetToolTip(e.AssociatedControl), Theme.ToolTip_TextFont);
-                SizeF sizeTitle = g.MeasureString(e.AssociatedControl.Text, Theme.ToolTip_TitleFont);
+                SizeF sizeTekst = g.MeasureString(toolTip.GetToolTip(e.AssociatedControl), theme.ToolTip_TextFont);
+                SizeF sizeTitle = g.MeasureString(e.AssociatedControl.Text, theme.ToolTip_TitleFont);
 
                 // Width is the larger of the text and title widths plus their margins. Height adds
                 // the title block only when a title exists.
-                int w2 = (int)sizeTekst.Width + Theme.ToolTip_TextMargin.Horizontal;
-                int w1 = (int)sizeTitle.Width + Theme.ToolTip_TitleMargin.Horizontal;
+                int w2 = (int)sizeTekst.Width + theme.ToolTip_TextMargin.Horizontal;
+                int w1 = (int)sizeTitle.Width + theme.ToolTip_TitleMargin.Horizontal;
                 int width = w2 > w1 ? w2 : w1;
-                int h1 = toolTip.ToolTipTitle.Length > 0 ? (int)sizeTitle.Height + Theme.ToolTip_TitleMargin.Vertical : 0;
-                int height = (int)sizeTekst.Height + Theme.ToolTip_TextMargin.Vertical + h1;
+                int h1 = toolTip.ToolTipTitle.Length > 0 ? (int)sizeTitle.Height + theme.ToolTip_TitleMargin.Vertical : 0;
+                int height = (int)sizeTekst.Height + theme.ToolTip_TextMargin.Vertical + h1;
 
                 e.ToolTipSize = new Size(width, height);
                 // Keeps the bounds' location and updates only the size, which DrawToolTip then
@@ -849,6 +859,11 @@ namespace C2WinControls.Controls.Themes
 
         #region Splitter
         public void DrawSplitter(C2Splitter splitter, PaintEventArgs pe)
+        {
+            DrawSplitter(splitter, pe, Theme);
+        }
+
+        public void DrawSplitter(C2Splitter splitter, PaintEventArgs pe, ITheme theme)
         {
             InterpolationMode iMode = pe.Graphics.InterpolationMode;
             pe.Graphics.InterpolationMode = InterpolationMode.HighQualityBilinear;
@@ -867,7 +882,7 @@ namespace C2WinControls.Controls.Themes
 
             r = CenterOn(splitter.ClientRectangle, r);
             
-            using (Brush b = new SolidBrush(Theme.SplitterColor))
+            using (Brush b = new SolidBrush(theme.SplitterColor))
             {
                 pe.Graphics.FillEllipse(b, r.X + r.Width / 2 - 2, r.Y + 2, 4, 4);
                 pe.Graphics.FillEllipse(b, r.X + r.Width / 2 - 2, r.Y + 10, 4, 4);

@@ -31,7 +31,7 @@ namespace Engine.Common
     // organization containers live there rather than in the domain partition.
     string strPath = GetConfigurationPath("configurationNamingContext");
 
-    using (DirectorySearcher searcher = new DirectorySearcher(new DirectoryEntry("LDAP://" + strPath)))
+    using (DirectorySearcher searcher = new DirectorySearcher(new DirectoryEntry(CAdsPath.Resolve("LDAP://" + strPath))))
     {
      searcher.SearchScope = SearchScope.Subtree;
      searcher.CacheResults = false;
@@ -68,9 +68,9 @@ namespace Engine.Common
         var GUIDs = result.Properties[EnumLdapPropertyNames.objectGUID.ToString()];
         if (GUIDs.Count > 0)
         {
-         // The directory returns objectGUID as raw bytes, so it is turned into a Guid before being
-         // stored as its string form.
-         Guid guid = new Guid(GUIDs[0] as byte[]);         
+         // objectGUID is raw bytes (CSearchResult reads them again where Mono's provider gave
+         // text), so it is turned into a Guid before being stored as its string form.
+         Guid guid = new Guid(new CSearchResult(result).GetPropertyValue<byte[]>(EnumLdapPropertyNames.objectGUID));         
          info.Guid = guid.ToString();
         }
 
@@ -95,7 +95,7 @@ namespace Engine.Common
 
   private string GetConfigurationPath(string strContext)
   {
-   using (DirectoryEntry rootDse = new DirectoryEntry("LDAP://RootDSE"))
+   using (DirectoryEntry rootDse = new DirectoryEntry(CAdsPath.Resolve("LDAP://RootDSE")))
    {
     return rootDse.Properties[strContext].Value as string;
    }

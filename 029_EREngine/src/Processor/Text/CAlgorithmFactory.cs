@@ -17,7 +17,7 @@ namespace ER.Engine.Processor.Text
             EnumPhraseAlgorithm phraseAlgorithm = (phrase.Data as CPhraseDataAlgorithm).PhraseAlgorithm;
             // CreditCard is the only algorithm mapped here, so every other algorithm value returns
             // null.
-            if (phraseAlgorithm == EnumPhraseAlgorithm.CreditCard)
+            if (phraseAlgorithm == EnumPhraseAlgorithm.creditCardNumber)
                 return new KeywordsSearcherCreditCard(keyword);
 
             return null;

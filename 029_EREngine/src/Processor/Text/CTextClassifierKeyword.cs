@@ -50,7 +50,7 @@ namespace ER.Engine.Processor.Text
 
             LogDetails("finding searcher");
 
-            if ((m_location & EnumTextSearchLocation.MessageSubject) != 0)
+            if ((m_location & EnumTextSearchLocation.locationSubject) != 0)
             {
                 LogDetails("Searching in subject");
                 var result = m_searcher.Proceed(message.Subject);
@@ -63,7 +63,7 @@ namespace ER.Engine.Processor.Text
                 LogDetails("Searching in subject finished: not found.");
             }
 
-            if ((m_location & EnumTextSearchLocation.MessageBody) != 0)
+            if ((m_location & EnumTextSearchLocation.locationBody) != 0)
             {
                 LogDetails("Searching in body - format: " + message.Body.Format);
                 IMessageBody body = message.Body;
@@ -76,7 +76,7 @@ namespace ER.Engine.Processor.Text
 
                 switch (message.Body.Format)
                 {
-                    case EnumMailFormat.Html:
+                    case EnumMailFormat.HighlyFormatted:
                         string strHtmlBody = body.Text;
                         LogDetails("Searching in body - body has been read from message");
                         LogDetails("Searching in body - creating CHtmlStripper");
@@ -136,7 +136,7 @@ namespace ER.Engine.Processor.Text
                         }
                         // Formats other than HTML, RTF and plain text fall through as not found.
                         break;
-                    case EnumMailFormat.Rtf:
+                    case EnumMailFormat.RichText:
                         LogDetails("Searching in body - creating CRtfProcessor");
                         // RTF is searched on its extracted plain text, not on the control words.
                         CRtfProcessor rtfProc = new CRtfProcessor(body.Payload);
@@ -150,7 +150,7 @@ namespace ER.Engine.Processor.Text
                             return true;
                         }
                         break;
-                    case EnumMailFormat.Text:
+                    case EnumMailFormat.PlainText:
                         LogDetails("Searching in body - searching in plain text body");
                         string strResText = body.Text;
                         var resultText = m_searcher.Proceed(strResText);

@@ -29,7 +29,7 @@ namespace ER.Engine.Processor.Text
             // Subject and body scores are summed into one result, so a category can pass only on
             // the combined score.
             CTextSearcherCategoryResult result = new CTextSearcherCategoryResult();
-            if ((filter.Location & EnumTextSearchLocation.MessageSubject) != 0)
+            if ((filter.Location & EnumTextSearchLocation.locationSubject) != 0)
             {
                 CTextSearcherCategoryResult subjectResult = m_searcher.Proceed(message.Subject);
                 // A null subject result is skipped rather than added.
@@ -39,23 +39,23 @@ namespace ER.Engine.Processor.Text
                 }
             }
 
-            if ((filter.Location & EnumTextSearchLocation.MessageBody) != 0)
+            if ((filter.Location & EnumTextSearchLocation.locationBody) != 0)
             {
                 // Stays null for unhandled formats, so such bodies add no score.
                 CTextSearcherCategoryResult bodyResult = null;
                 
                 switch(message.Body.Format)
                 { 
-                    case Common.EnumMailFormat.Text:
+                    case global::Common.EnumMailFormat.PlainText:
                         string strMessageBody = message.Body.Text;
                         bodyResult = m_searcher.Proceed(strMessageBody);
                         break;
-                    case Common.EnumMailFormat.Rtf:
+                    case global::Common.EnumMailFormat.RichText:
                         CRtfProcessor rtfProcessor = new CRtfProcessor(message.Body.Payload);
                         string strBody = rtfProcessor.GetText();
                         bodyResult = m_searcher.Proceed(strBody);
                         break;
-                    case Common.EnumMailFormat.Html:
+                    case global::Common.EnumMailFormat.HighlyFormatted:
                         // HTML fragments are scored one by one and their results accumulated here.
                         bodyResult = new CTextSearcherCategoryResult();
                         var stripper = new CHtmlStripper();

@@ -33,7 +33,7 @@ namespace ER.Engine.Processor.Text
            
             var allKeywordsSubject = new List<CKeyword>();
             // Keywords are split by search location; one keyword may go into both lists.
-            BuildKeywordsList(action.Keywords.Where(x => 0 != (x.SearchLocation & EnumTextSearchLocation.MessageSubject)), allKeywordsSubject);
+            BuildKeywordsList(action.Keywords.Where(x => 0 != (x.SearchLocation & EnumTextSearchLocation.locationSubject)), allKeywordsSubject);
             // A searcher is built only when there are keywords, so a null searcher means that part
             // is left untouched.
             if(allKeywordsSubject.Count()>0)
@@ -42,7 +42,7 @@ namespace ER.Engine.Processor.Text
             }
 
             var allKeywordsBody = new List<CKeyword>();
-            BuildKeywordsList(action.Keywords.Where(x => 0 != (x.SearchLocation & EnumTextSearchLocation.MessageBody)), allKeywordsBody);
+            BuildKeywordsList(action.Keywords.Where(x => 0 != (x.SearchLocation & EnumTextSearchLocation.locationBody)), allKeywordsBody);
 
             if(allKeywordsBody.Count()>0)
             {
@@ -87,11 +87,11 @@ namespace ER.Engine.Processor.Text
                  {
                      // Subject takes precedence: when both locations are set, only the subject
                      // gets a searcher and the body is left unchanged.
-                     if ((conditions.Location & EnumTextSearchLocation.MessageSubject) != 0)
+                     if ((conditions.Location & EnumTextSearchLocation.locationSubject) != 0)
                      {
                          m_searcherSubject = new KeywordsSearcherRegex(allKeywords);
                      }
-                     else if ((conditions.Location & EnumTextSearchLocation.MessageBody) != 0)
+                     else if ((conditions.Location & EnumTextSearchLocation.locationBody) != 0)
                      {
                          m_searcherBody = new KeywordsSearcherRegex(allKeywords);
                      }
@@ -120,20 +120,20 @@ namespace ER.Engine.Processor.Text
             {
                 switch (message.Body.Format)
                 {
-                    case EnumMailFormat.Text:
+                    case EnumMailFormat.PlainText:
                         string strMessageBody = message.Body.Text;
                         var searchResults = m_searcherBody.Proceed(strMessageBody);
                         if (searchResults.Count() > 0)
                         {
                             var resultTextAfterRemove = RemoveFromText(strMessageBody, CTextSearcherResultNormalizer.Proceed(searchResults,logFile));
-                            var cBody = new CBody(resultTextAfterRemove, EnumMailFormat.Text, System.Text.Encoding.Unicode);
+                            var cBody = new CBody(resultTextAfterRemove, EnumMailFormat.PlainText, System.Text.Encoding.Unicode);
                             // The body is replaced with a new Unicode body rather than edited in
                             // place.
                             message.BodyEx = cBody;
                             if (EventBodyChanged != null) EventBodyChanged(cBody);
                         }
                         break;
-                    case EnumMailFormat.Html:
+                    case EnumMailFormat.HighlyFormatted:
                         string strHtml = message.Body.Text;
                         CHtmlProcessor processor = new CHtmlProcessor();
                         // Removal works on the processor's text view and is then mapped back into
@@ -145,7 +145,7 @@ namespace ER.Engine.Processor.Text
                         if (searchResultsHtml.Count() > 0)
                         {
 
-                            List<CTextRange> listMatches = CTextSearcherResultNormalizer.Proceed(searchResultsHtml,logFile);
+                            List<CTextRange> listMatches = CTextSearcherResultNormalizer.Proceed(searchResultsHtml,logFile).ToList();
                             foreach (CTextRange range in listMatches)
                             {
                                 // Ranges refer to the extracted text, not to the HTML source, so
@@ -155,18 +155,18 @@ namespace ER.Engine.Processor.Text
 
 
                             string strModifiedHtml = processor.GetHtml();
-                            var cBody = new CBody(strModifiedHtml, EnumMailFormat.Html, System.Text.Encoding.Unicode);
+                            var cBody = new CBody(strModifiedHtml, EnumMailFormat.HighlyFormatted, System.Text.Encoding.Unicode);
                             message.BodyEx = cBody;
                             if (EventBodyChanged != null) EventBodyChanged(cBody);
                         }
                         break;
-                    case EnumMailFormat.Rtf:
+                    case EnumMailFormat.RichText:
                         CRtfProcessor rtfProc = new CRtfProcessor(message.Body.Payload);
                         string strBodyText = rtfProc.GetText();
                         var searchResultsBodyRtf = m_searcherBody.Proceed(strBodyText);
                         if (searchResultsBodyRtf.Count() > 0)
                         {
-                            List<CTextRange> listMatches = CTextSearcherResultNormalizer.Proceed(searchResultsBodyRtf, logFile);
+                            List<CTextRange> listMatches = CTextSearcherResultNormalizer.Proceed(searchResultsBodyRtf, logFile).ToList();
 
                             foreach (CTextRange range in listMatches)
                             {
@@ -179,7 +179,7 @@ namespace ER.Engine.Processor.Text
                             // what it needs within this block.
                             using (Stream streamRtf = rtfProc.GetRtfStream())
                             {
-                                var cBody = new CBody(streamRtf,rtfProc.Encoding ,EnumMailFormat.Rtf);
+                                var cBody = new CBody(streamRtf,rtfProc.Encoding ,EnumMailFormat.RichText);
                                 message.BodyEx = cBody;
 
                                 if (EventBodyChanged != null) EventBodyChanged(cBody);

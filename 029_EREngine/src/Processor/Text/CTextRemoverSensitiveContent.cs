@@ -71,9 +71,9 @@ namespace ER.Engine.Processor.Text
 
          switch (message.Body.Format)
          {
-            case Common.EnumMailFormat.Html: ProceedHtml(action, message, logFile); break;
-            case Common.EnumMailFormat.Rtf: ProceedRtf(action, message, logFile); break;
-            case Common.EnumMailFormat.Text: ProceedText(action, message, logFile); break;
+            case global::Common.EnumMailFormat.HighlyFormatted: ProceedHtml(action, message, logFile); break;
+            case global::Common.EnumMailFormat.RichText: ProceedRtf(action, message, logFile); break;
+            case global::Common.EnumMailFormat.PlainText: ProceedText(action, message, logFile); break;
          }
       }
 
@@ -204,7 +204,7 @@ namespace ER.Engine.Processor.Text
                builder.Append(ptf.Value);
             }
             string newH = builder.ToString();
-            m_newBody = new CBody( newH, Common.EnumMailFormat.Html, Encoding.Unicode);
+            m_newBody = new CBody( newH, global::Common.EnumMailFormat.HighlyFormatted, Encoding.Unicode);
             message.BodyEx = m_newBody;
          }
       }
@@ -280,11 +280,11 @@ namespace ER.Engine.Processor.Text
 
                switch (action.Options.RemovalMode)
                {
-                  case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.Censor:
+                  case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.modeReplaceWithAsterix:
                      p.ReplaceWithAsteriks(iStart, iLength);
                      break;
 
-                  case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.Replace: 
+                  case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.modeReplaceWithPhrase: 
                      p.ReplaceWithText(iStart, iLength, action.Options.ReplacementPhrase);
                      break;
 
@@ -297,7 +297,7 @@ namespace ER.Engine.Processor.Text
             // The new body is read from the stream while it is open, before disposal.
             using (System.IO.Stream s = p.GetRtfStream())
             {
-               m_newBody = new CBody(s, p.Encoding, Common.EnumMailFormat.Rtf);
+               m_newBody = new CBody(s, p.Encoding, global::Common.EnumMailFormat.RichText);
                message.BodyEx = m_newBody;
             }
          }
@@ -363,7 +363,7 @@ namespace ER.Engine.Processor.Text
          {
             string newM = RemoveFromText(message.Body.Text, CTextSearcherResultNormalizer.Proceed(bodyResults.Cast<KeywordsSearcherResult>(), logFile), action.Options);
             // The body is rewritten as Unicode text whatever its original encoding.
-            m_newBody = new CBody(newM, Common.EnumMailFormat.Text, Encoding.Unicode);
+            m_newBody = new CBody(newM, global::Common.EnumMailFormat.PlainText, Encoding.Unicode);
             message.BodyEx = m_newBody;
          }
       }

@@ -37,18 +37,18 @@ namespace ER.Engine.Processor.Text
             {
                switch (phrase.Type)
                {
-                  case global::Settings.Phrases.EnumPhraseType.SimpleCaseInsensitive:
-                     // Both simple phrase types share one container; the last argument separates
-                     // case-insensitive from case-sensitive.
+                  case global::Settings.Phrases.EnumPhraseType.phraseWildcard:
+                     // Both plain phrase types share one container; the last argument says
+                     // whether wildcards are parsed.
                      m_keywordsFa.Add(phrase, true, true);
                      break;
-                  case global::Settings.Phrases.EnumPhraseType.Regex:
+                  case global::Settings.Phrases.EnumPhraseType.phraseRegex:
                      m_keywordsRegex.Add(phrase, false, false);
                      break;
-                  case global::Settings.Phrases.EnumPhraseType.SimpleCaseSensitive:
+                  case global::Settings.Phrases.EnumPhraseType.phraseExact:
                      m_keywordsFa.Add(phrase, true, false);
                      break;
-                  case global::Settings.Phrases.EnumPhraseType.Algorithm:
+                  case global::Settings.Phrases.EnumPhraseType.phraseAlgorithm:
                      m_keywordsAlgorithms.Add(phrase, false, false);
                      break;
                }

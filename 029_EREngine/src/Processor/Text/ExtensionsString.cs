@@ -13,13 +13,13 @@ namespace ER.Engine.Processor.Text
 
             switch (options.RemovalMode)
             {
-                case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.DeleteContent:
+                case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.modeRemoveText:
                     {
                         strResult = strText.Remove(iStartIndex, iLength);
                         break;
                     }
 
-                case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.MaskContent:
+                case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.modeReplaceWithAsterix:
                     {
                         if (iLength <= 1)
                         {
@@ -40,7 +40,7 @@ namespace ER.Engine.Processor.Text
                         break;
                     }
 
-                case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.ReplaceContent:
+                case global::Settings.Actions.ActionRemoveContentOptions.EnumRemovalMode.modeReplaceWithPhrase:
                     {
                         string strPrefix = strText.Substring(0, iStartIndex);
                         string strSuffix = strText.Substring(iStartIndex + iLength);

@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using C2HtmlEditor.Settings;
+using Xunit;
+
+namespace HtmlEditor.Tests
+{
+    public class LibraryTests
+    {
+        [Fact]
+        public void Library_StoredWithItems_LoadsBack()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                CLibraryItems items = new CLibraryItems();
+                CLibraryItem item = new CLibraryItem("Sales");
+                item.HtmlTemplates.Bottom.TemplateText = "<p>Regards</p>";
+                items.Add(item);
+                items.Add(new CLibraryItem("Support"));
+                items.StoreInFile(path);
+
+                CLibraryItems loaded = new CLibraryItems();
+                loaded.LoadFromFile(path);
+
+                Assert.Equal(new[] { "Sales", "Support" }, loaded.GetItemsNameList());
+                Assert.Equal("<p>Regards</p>", loaded.First().HtmlTemplates.Bottom.TemplateText);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void Library_HasItem_IgnoresCaseAsAddDoes()
+        {
+            CLibraryItems items = new CLibraryItems();
+            items.Add(new CLibraryItem("b"));
+            items.Add(new CLibraryItem("B"));
+
+            Assert.Single(items);
+            Assert.True(items.HasItem("b"));
+        }
+
+        [Fact]
+        public void LibraryItems_SortByName()
+        {
+            List<CLibraryItem> items = new List<CLibraryItem> { new CLibraryItem("c"), new CLibraryItem("A"), new CLibraryItem("b") };
+
+            items.Sort();
+
+            Assert.Equal(new[] { "A", "b", "c" }, items.Select(i => i.DisplayName));
+        }
+    }
+}
