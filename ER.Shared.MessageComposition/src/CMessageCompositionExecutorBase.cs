@@ -30,15 +30,17 @@ namespace ER.Shared.MessageComposition.Processor
         public abstract CMessageCompositionExecutorResultBody Proceed();
 
         /// <summary>
-        /// The section's final content, or null when it is hidden or its template is empty.
+        /// The section's final content, or null when it is hidden or its template is empty; the
+        /// template is encoded for the body's format before its placeholders are replaced.
         /// </summary>
-        protected string Render(CompositionSectionBase section)
+        protected string Render(CompositionSectionBase section, Func<string, string> encode = null)
         {
             if (section == null || !section.Visible || string.IsNullOrEmpty(section.Content))
             {
                 return null;
             }
-            return PlaceholdersReplacer == null ? section.Content : PlaceholdersReplacer(section.Content);
+            string strContent = encode == null ? section.Content : encode(section.Content);
+            return PlaceholdersReplacer == null ? strContent : PlaceholdersReplacer(strContent);
         }
 
         /// <summary>

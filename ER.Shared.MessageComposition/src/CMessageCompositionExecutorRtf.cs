@@ -7,7 +7,8 @@ using ER.Shared.Settings.Disclaimers;
 namespace ER.Shared.MessageComposition.Processor
 {
     /// <summary>
-    /// Puts an RTF layout's top and bottom sections into an RTF body as paragraphs of escaped text:
+    /// Puts an RTF layout's top and bottom sections into an RTF body as paragraphs of escaped text,
+    /// whose placeholders the replacer fills with RTF:
     /// the top before the document's first text, the bottom before its closing brace or, after the
     /// reply message, at the reply separator. Each insertion is a group of its own, so the body's
     /// formatting state is kept.
@@ -28,15 +29,15 @@ namespace ER.Shared.MessageComposition.Processor
         public override CMessageCompositionExecutorResultBody Proceed()
         {
             string strRtf = s_encodingBytes.GetString(m_payload);
-            string strTop = Render(m_layout.Top);
-            string strBottom = Render(m_layout.Bottom);
+            string strTop = Render(m_layout.Top, Escape);
+            string strBottom = Render(m_layout.Bottom, Escape);
             int nTop = strTop == null ? -1 : FindFirstText(strRtf);
             int nBottom = -1;
             string strBottomRtf = null;
             if (strBottom != null)
             {
                 nBottom = FindAfterReplyPosition(m_layout.Bottom, strRtf);
-                strBottomRtf = nBottom < 0 ? @"{\uc1\par " + Escape(strBottom) + "}" : @"{\uc1 " + Escape(strBottom) + @"\par }";
+                strBottomRtf = nBottom < 0 ? @"{\uc1\par " + strBottom + "}" : @"{\uc1 " + strBottom + @"\par }";
                 if (nBottom < 0)
                 {
                     nBottom = strRtf.LastIndexOf('}');
@@ -52,7 +53,7 @@ namespace ER.Shared.MessageComposition.Processor
             if (strTop != null)
             {
                 m_log.LogInfoMessage(string.Format("Message composition: RTF top section placed at {0}.", nTop), EnumC2LogFileLevel.Detailed);
-                strRtf = strRtf.Insert(nTop, @"{\uc1 " + Escape(strTop) + @"\par }");
+                strRtf = strRtf.Insert(nTop, @"{\uc1 " + strTop + @"\par }");
             }
             if (strBottom != null && nBottom < nTop)
             {

@@ -25,7 +25,7 @@ namespace ER.Engine.Tests
     /// </summary>
     public class EngineFixture : IDisposable
     {
-        static readonly string[] s_rootFiles = { "AdvancedSettings.xml", "PhrasesDatabase.xml", "TransportAgentSettings.xml" };
+        static readonly string[] s_rootFiles = { "AdvancedSettings.xml", "PhrasesDatabase.xml", "TransportAgentSettings.xml", "BlacklistsCache.xml" };
         readonly string m_strLock = Path.Combine(Path.GetTempPath(), "engine-tests-" + Guid.NewGuid() + ".lock");
         readonly string m_strBackup = Path.Combine(Path.GetTempPath(), "engine-tests-" + Guid.NewGuid());
 
@@ -34,6 +34,7 @@ namespace ER.Engine.Tests
             Directory.CreateDirectory(m_strBackup);
             foreach (string strFile in s_rootFiles.Where(f => File.Exists(Path.Combine(CSettingsRootFolderPath.Value, f))))
                 File.Copy(Path.Combine(CSettingsRootFolderPath.Value, strFile), Path.Combine(m_strBackup, strFile));
+            Prepare();
 
             string strBin = Path.GetDirectoryName(typeof(EngineFixture).Assembly.Location);
             Run("mono-service", string.Format("-l:{0} -d:{1} {2}", m_strLock, strBin, Path.Combine(strBin, "CalneLia.ER.Engine.Service.exe")));
@@ -53,6 +54,13 @@ namespace ER.Engine.Tests
                 }
             }
             throw new TimeoutException("The engine did not start.", last);
+        }
+
+        /// <summary>
+        /// Writes what the engine reads at its start.
+        /// </summary>
+        protected virtual void Prepare()
+        {
         }
 
         static void Run(string strCommand, string strArguments)

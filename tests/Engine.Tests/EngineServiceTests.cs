@@ -34,7 +34,7 @@ namespace ER.Engine.Tests
         public void RootSettingsAreStoredInTheirFilesAndServedBack()
         {
             var advanced = new AdvancedSettings { NotificationSenderAddress = "engine@example.com", SplitMessages = true };
-            advanced.Tenants = new TenantsCollection(new[] { new Tenant("Sales", "department", "Sales", C2Common.AD.EnumComparsionType.Equals) });
+            advanced.Tenants = new TenantsCollection(new[] { new Tenant(m_strTenant, "department", "Sales", C2Common.AD.EnumComparsionType.Equals) });
             var phrases = new PhrasesSettings();
             phrases.Phrases.Add(new PhrasesContainer("Offensive"));
             var agent = new TransportAgentSettings { MaxLogsCount = 7 };
@@ -47,7 +47,7 @@ namespace ER.Engine.Tests
             Assert.Equal("Offensive", m_storage.Service.DownloadPhrases(m_strTenant).Phrases.Single().Name);
             Assert.Equal(7, m_storage.Service.DownloadTransportAgentSettings().MaxLogsCount);
             Assert.True(new CSettingsLoaderT<AdvancedSettings>("AdvancedSettings.xml").Load().SplitMessages);
-            Assert.Equal(new[] { "Sales" }, new Caller<ISettingsStorageViewer>("SettingsStorageViewer").Service.GetTenantNames());
+            Assert.Equal(new[] { m_strTenant }, new Caller<ISettingsStorageViewer>("SettingsStorageViewer").Service.GetTenantNames());
             Assert.Equal(CNetworkConfigLoader.Load().OrganizationGuid, m_storage.Service.GetOrganizationId());
         }
 

@@ -20,7 +20,7 @@ using Xunit;
 
 namespace ER.Engine.Tests
 {
-    public class MailProcessingTests : IClassFixture<EngineFixture>, IDisposable
+    public partial class MailProcessingTests : IClassFixture<MailEngineFixture>, IDisposable
     {
         readonly Caller<ISettingsStorage> m_storage = new Caller<ISettingsStorage>("SettingsStorage");
         readonly Caller<IMailsProcessingUnit> m_unit = new Caller<IMailsProcessingUnit>("MailsProcessingUnit");
@@ -36,7 +36,7 @@ namespace ER.Engine.Tests
             return new EmailAddress(strAddress, null, UserAddress.EnumAddressType.Smtp, bInternal ? UserAddress.EnumUserLocation.Internal : UserAddress.EnumUserLocation.External, !bInternal);
         }
 
-        static Email Mail(string strSubject = "Hello", string strBody = "<html><body><p>Body text</p></body></html>", EnumMailFormat format = EnumMailFormat.HighlyFormatted, EmailAttachment[] attachments = null, params EmailAddress[] recipients)
+        internal static Email Mail(string strSubject = "Hello", string strBody = "<html><body><p>Body text</p></body></html>", EnumMailFormat format = EnumMailFormat.HighlyFormatted, EmailAttachment[] attachments = null, params EmailAddress[] recipients)
         {
             recipients = recipients.Length > 0 ? recipients : new[] { Address("anna@example.com") };
             return new Email(Address("sender@example.com"), recipients, new EmailAdressFields("sender@example.com", string.Join(";", recipients.Select(r => r.SmtpAddress)), ""), strSubject,
@@ -90,6 +90,10 @@ namespace ER.Engine.Tests
             keywords.Keywords.Add(new KeywordDesc("secret") { SearchLocation = EnumTextSearchLocation.locationBody });
             var disclaimer = new ActionApplyInsertDisclaimer();
             disclaimer.CompositionLayout.Html.Bottom.Content = "Confidential";
+            var signature = new ActionApplyInsertSignature();
+            signature.CompositionLayout.Html.Bottom.Content = "Anna, Sales";
+            var composition = new ActionApplyFullComposition();
+            composition.CompositionLayout.Html.Top.Content = "Letterhead";
             var forward = new ActionForwardMessage2();
             forward.Addresses.Add(new CAddressForwardMessage("archive@example.com"));
             string strFile = Path.Combine(Path.GetTempPath(), "engine-test-terms.txt");
@@ -103,6 +107,8 @@ namespace ER.Engine.Tests
             yield return new object[] { forward, typeof(MailActionForward), "archive@example.com" };
             yield return new object[] { new ActionAutoRespond(), typeof(MailActionAutoRespond), "Hello" };
             yield return new object[] { disclaimer, typeof(MailActionSetBody), "Confidential" };
+            yield return new object[] { signature, typeof(MailActionSetBody), "Anna, Sales" };
+            yield return new object[] { composition, typeof(MailActionSetBody), "Letterhead" };
             yield return new object[] { new ActionCompressAttachments(), typeof(MailActionCompressAttachments), "report.txt" };
             yield return new object[] { new ActionRemoveAttachments(), typeof(MailActionSaveRemoveAttachments), null };
             yield return new object[] { attach, typeof(MailActionAddAttachments), "engine-test-terms.txt" };

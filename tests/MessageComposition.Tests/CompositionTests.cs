@@ -115,7 +115,7 @@ namespace MessageComposition.Tests
             layout.Top = new CompositionSectionTop(true, "Top {Name} {x}\\", null, false, false);
             layout.Bottom = new CompositionSectionBottom(true, "Bottom \u0141\r\nline 2", null, false, false, true);
             var executor = new CMessageCompositionExecutorRtf(Encoding.ASCII.GetBytes(strRtf), layout, m_log);
-            executor.PlaceholdersReplacer = s => s.Replace("{Name}", "Ann");
+            executor.PlaceholdersReplacer = s => s.Replace("\\{Name\\}", "Ann");
             executor.PositionFinder = s => s.IndexOf("From:");
 
             var result = executor.Proceed();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using C2Common.AD;
 using C2Common.Multimethods;
 using Common;
 using Common.AD;
@@ -34,6 +35,7 @@ namespace ER.Shared.RulesProcessor.Filters
             m_methods.Add(new CMethodPtr<FilterUserExternal, Filter>(Proceed));
             m_methods.Add(new CMethodPtr<FilterUserDisabled, Filter>(Proceed));
             m_methods.Add(new CMethodPtr<FilterUserSmtpAddress, Filter>(Proceed));
+            m_methods.Add(new CMethodPtr<FilterUserAdProperty, Filter>(Proceed));
         }
 
         public bool Proceed(FilterUser filter, IMessageProperties message, CTraceItemConditionCollection trace)
@@ -90,6 +92,20 @@ namespace ER.Shared.RulesProcessor.Filters
         private void Proceed(FilterUserSmtpAddress filter)
         {
             Report(filter, "address is", filter.SmtpAddress, new AddressVector(filter.SmtpAddress).MatchAddress(m_addressToCheck.SmtpAddress));
+        }
+
+        private void Proceed(FilterUserAdProperty filter)
+        {
+            string strDn = UserDistinguishedName();
+            IADValue value = null;
+            if (strDn != null)
+            {
+                using (var entry = new CDirectoryEntry("LDAP://" + strDn))
+                {
+                    value = entry.GetPropertyValueEx(filter.Criterion.PropertyName.LdapName);
+                }
+            }
+            Report(filter, filter.Criterion.PropertyName.LdapName + " " + filter.Criterion.ComparsionType, Convert.ToString(filter.Criterion.Value), value != null && ADValuesComparator.Compare(value, filter.Criterion));
         }
 
         private bool IsInternal()
