@@ -71,20 +71,20 @@ namespace ER.Engine
             m_hosts.Add(new ServiceHost(typeof(FileCompressor)));
             m_hosts.Add(new ServiceHost(typeof(MailsProcessingUnit)));
 
-            bool bStandAlone = CNetworkConfigLoader.Load().StandAloneMode;
-            var topology = new CEnginesTopology(CServiceDescription.DescriptionEngine, logFile);
             foreach (ServiceHost host in m_hosts)
             {
                 host.Open();
                 foreach (var endpoint in host.Description.Endpoints)
                 {
                     logFile.LogInfoMessage(string.Format("Listening on {0}", endpoint.ListenUri));
-                    if (!bStandAlone)
-                    {
-                        var machine = new ServiceMachineDesc();
-                        topology.PublishServer(machine, endpoint.ListenUri.ToString().Replace("localhost", machine.DnsName));
-                    }
                 }
+            }
+            // Other servers find this one by the base address its synchronizer's path is added to
+            // (CSettingsSynchronizerCatalog).
+            if (!CNetworkConfigLoader.Load().StandAloneMode)
+            {
+                var machine = new ServiceMachineDesc();
+                new CEnginesTopology(CServiceDescription.DescriptionEngine, logFile).PublishServer(machine, new Uri(SettingsSynchronizerUrl, "/").ToString().Replace("localhost", machine.DnsName));
             }
         }
 
@@ -99,6 +99,10 @@ namespace ER.Engine
                 host.Close();
             }
             m_hosts.Clear();
+            if (!CNetworkConfigLoader.Load().StandAloneMode)
+            {
+                new CEnginesTopology(CServiceDescription.DescriptionEngine).UnpublishServer(new ServiceMachineDesc());
+            }
             CEngineState.Instance.ShutDown();
         }
     }
