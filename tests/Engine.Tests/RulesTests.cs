@@ -107,7 +107,7 @@ namespace ER.Engine.Tests
         }
 
         [Fact]
-        public void ContentCategoriesScoreTheirPhrases()
+        public void ContentCategoriesScoreTheirPhrasesAndTheirContentIsRemoved()
         {
             var phrases = new PhrasesSettings();
             phrases.Phrases.Add(new PhrasesContainer("Finance", new[] { new Phrase("invoice", EnumPhraseType.phraseExact, 30), new Phrase("overdue", EnumPhraseType.phraseExact, 30) }));
@@ -116,6 +116,11 @@ namespace ER.Engine.Tests
 
             Assert.True(Blocks(Mail(strBody: "<p>The invoice is overdue.</p>"), filter));
             Assert.False(Blocks(Mail(strBody: "<p>The invoice is paid.</p>"), filter));
+
+            var remove = new ActionRemoveContent { Phrases = filter.Categories };
+            string strBody = Process(Mail(strBody: "<p>The invoice is overdue.</p>"), Rule(remove)).Actions.OfType<MailActionSetBody>().Single().Body.Text;
+            Assert.DoesNotContain("invoice", strBody);
+            Assert.Contains("The", strBody);
         }
 
         [Fact]
