@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using AgentInstaller.Common;
 using AgentInstaller.PowerShellExecutor;
 using AgentInstaller.Steps;
+using ServiceController = ServiceControlManager.ServiceController;
 
 namespace AgentInstaller
 {
@@ -95,7 +96,7 @@ namespace AgentInstaller
 			{
 				bool bInitializeSuccess = InitializeRunspace2013AndHigher();
 
-				using (var controller = new System.ServiceProcess.ServiceController())
+				using (var controller = new ServiceController())
 				{
 					// The same controller is shared by the stop and start steps and is disposed
 					// after all the steps have run.

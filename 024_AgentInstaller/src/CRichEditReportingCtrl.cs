@@ -64,7 +64,7 @@ namespace AgentInstaller
 
             try
             {
-                EVVEREL.Interop.HyperlinkNavigator.Open(e.LinkText);
+                C2.Interop.HyperlinkNavigator.Open(e.LinkText);
             }
             catch (Exception ex)
             {

@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.ServiceProcess;
 using System.Threading;
@@ -13,7 +14,7 @@ namespace ServiceControlManager
     /// One service in the folder $SERVICE_MANAGER_DIR (default /var/lib/mono-services), keyed by its
     /// name with spaces as '_' (the mono-service script splits its arguments on spaces). The service
     /// is installed when &lt;key&gt;.service holds the path of its exe, and running while &lt;key&gt;.lock,
-    /// mono-service's lock file, holds a live pid.
+    /// mono-service's lock file, holds a live pid (start pending until that process handles SIGTERM).
     /// </summary>
     public class ServiceController : IDisposable
     {
@@ -39,8 +40,11 @@ namespace ServiceControlManager
             {
                 GetExePath();
                 int pid = ReadPid();
-                return (pid > 0 && Directory.Exists("/proc/" + pid))
-                    ? ServiceControllerStatus.Running : ServiceControllerStatus.Stopped;
+                if (pid <= 0 || !Directory.Exists("/proc/" + pid))
+                    return ServiceControllerStatus.Stopped;
+                // mono-service writes the lock before it starts the service and handles SIGTERM
+                // (stopping cleanly, removing the lock) only once the service has started.
+                return HandlesSigTerm(pid) ? ServiceControllerStatus.Running : ServiceControllerStatus.StartPending;
             }
         }
 
@@ -103,6 +107,12 @@ namespace ServiceControlManager
             int pid;
             string file = GetFileBase() + ".lock";
             return (File.Exists(file) && Int32.TryParse(File.ReadAllText(file).Trim(), out pid)) ? pid : 0;
+        }
+
+        private static bool HandlesSigTerm(int pid)
+        {
+            string line = File.ReadLines("/proc/" + pid + "/status").FirstOrDefault(l => l.StartsWith("SigCgt:"));
+            return line != null && (Convert.ToUInt64(line.Substring(7).Trim(), 16) & (1UL << (SIGTERM - 1))) != 0;
         }
 
         [DllImport("libc")]

@@ -1,6 +1,7 @@
 using AgentInstaller.Common;
 using ER.Configuration;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using System.Threading;
 
 namespace AgentInstaller.Steps

@@ -2,6 +2,7 @@ using AgentInstaller.Common;
 using ER.Configuration;
 using System;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 using System.Windows.Forms;
 
 namespace AgentInstaller.Steps

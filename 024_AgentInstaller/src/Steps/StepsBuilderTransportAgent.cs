@@ -2,6 +2,7 @@ using AgentInstaller.Common;
 using AgentInstaller.PowerShellExecutor;
 using ER.Configuration;
 using System.ServiceProcess;
+using ServiceController = ServiceControlManager.ServiceController;
 
 namespace AgentInstaller.Steps
 {
@@ -10,7 +11,7 @@ namespace AgentInstaller.Steps
 		public static IStep[] PrepareSteps(
 			// parameters
 			bool bReinstallMode,
-			System.ServiceProcess.ServiceController controller,
+			ServiceController controller,
 			IPSExecutor powerShellExecutor,
 			DelegateLogInfoOrError logInfoOrError)
 		{
