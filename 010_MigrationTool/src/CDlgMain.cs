@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
@@ -14,11 +15,15 @@ using ER.Shared.Placeholders.Utils;
 using ExchangeRulesLib;
 using ER.Shared.Placeholders;
 using ER.Shared.Settings;
-using ER.Shared.Settings.Conditions;
-using UserFilters = ER.Shared.Settings.Conditions.UserFilters;
-using AD;
-using ER.Shared.Settings.Actions;
-using ER.Shared.Settings.Phrases;
+using ER.Shared.Settings.Filters;
+using ER.Shared.Settings.Disclaimers;
+using AD = C2Common.AD;
+using ER.Engine.Settings;
+using Settings;
+using Settings.Actions;
+using Settings.Advanced;
+using Settings.Filters;
+using Settings.Phrases;
 using ExchangeRulesSupport;
 
 namespace MigrationTool
@@ -142,21 +147,22 @@ namespace MigrationTool
 					settingsOld.ConfigFilePath = m_wndConfigFilePathTextBox.Text;
 					settingsOld.Load();
 
-					var settingsLoader = new Settings.CSettingsLoaderLocal();
-					Settings.CSettings settingsPro = settingsLoader.Load();
+					// The engine's own files: the default tenant's rules and the advanced settings.
+					var settingsLoader = new CSettingsLoaderT<RulesSettings>("ExchangeRules.3.xml", null);
+					RulesSettings settingsPro = settingsLoader.Load();
+					var advancedLoader = new CSettingsLoaderT<AdvancedSettings>("AdvancedSettings.xml");
+					AdvancedSettings advancedPro = advancedLoader.Load();
 
-					settingsPro.AdvancedSettings.SplitMessages = settingsOld.AdvancedSettings.SplitMessages;
-					settingsPro.LogFileSettings.MaxLogCount = settingsOld.LogFile.MaxLogCount;
-					// Minimal maps to Normal; every other old level maps to Verbose.
-					settingsPro.LogFileSettings.LogLevel = (settingsOld.LogFile.LogLevel == EnumAgentLogLevel.Minimal) ? EnumC2LogFileLevel.Normal : EnumC2LogFileLevel.Verbose;
-					settingsPro.SettingsSentItemsUpdate.Activated = settingsOld.SentItemsUpdate.Activated;
-					settingsPro.SettingsSentItemsUpdate.ReplaceOutlookCopyOfMessage = settingsOld.SentItemsUpdate.ReplaceOutlookCopyOfMessage;
-					settingsPro.SettingsSentItemsUpdate.SaveAllCopiesOfMessage = settingsOld.SentItemsUpdate.SaveAllCopiesOfMessage;
+					advancedPro.SplitMessages = settingsOld.AdvancedSettings.SplitMessages;
+					advancedPro.MaxLogsCount = settingsOld.LogFile.MaxLogCount;
+					// The current settings hold no log level (the engine sets its own) and no Sent Items
+					// Update settings (the agent passes them with each mail): those are not copied.
 
 					var rules = ConvertRules(settingsOld.RulesContainer);
 
 					AppendRules(settingsPro, rules);
 
+					advancedLoader.Store(advancedPro);
 					settingsLoader.Store(settingsPro);
 				}
 
@@ -169,30 +175,20 @@ namespace MigrationTool
 			}
 		}
 
-		private void AppendRules(Settings.CSettings settingsPro, ER.Shared.Settings.CRuleDescContainer convertedRules)
+		private void AppendRules(RulesSettings settingsPro, List<RuleDesc> convertedRules)
 		{
-			// Converted rules are appended to the first group by ID, so a group must exist;
-			// existing rules and groups are kept.
-			if (settingsPro.RulesGroups.Count == 0)
-			{
-				settingsPro.RulesGroups.Add(new Settings.CRulesGroup());
-			}
-
-			foreach (ER.Shared.Settings.CRuleDesc rule in convertedRules)
-			{
-				settingsPro.Rules.Add(rule);
-				settingsPro.RulesGroups[0].Rules.Add(rule.ID);
-			}
+			// Converted rules are appended after the existing rules, which are kept.
+			settingsPro.Rules = settingsPro.Rules.Concat(convertedRules).ToArray();
 		}
 
-		private ER.Shared.Settings.CRuleDescContainer ConvertRules(ExchangeRulesLib.CRuleDescContainer rules2007)
+		private List<RuleDesc> ConvertRules(ExchangeRulesLib.CRuleDescContainer rules2007)
 		{
-			var rulesPro = new ER.Shared.Settings.CRuleDescContainer();
+			var rulesPro = new List<RuleDesc>();
 			// Every old rule is cast to CRuleDescDisclaimer; any other rule type throws
 			// InvalidCastException here, which aborts the copy.
 			foreach (CRuleDescDisclaimer rule2007 in rules2007)
 			{
-				var rulePro = new ER.Shared.Settings.CRuleDesc();
+				var rulePro = new RuleDesc();
 
 				// Each run creates fresh IDs, so copying again adds new rules instead of replacing
 				// earlier ones.
@@ -203,15 +199,13 @@ namespace MigrationTool
 
 				if (rule2007.AcceptedSenders.Count > 0)
 				{
-					var senderIsCondition = new CRuleConditionSenderIs();
-					senderIsCondition.Filters.AddRange(CreateFilters(rule2007.AcceptedSenders));
+					var senderIsCondition = CreateFilters(rule2007.AcceptedSenders, EnumPersonType.Sender);
 					rulePro.Conditions.Add(senderIsCondition);
 				}
 
 				if (rule2007.AcceptedRecipients.Count > 0)
 				{
-					var recipientIsCondition = new CRuleConditionRecipientIs();
-					recipientIsCondition.Filters.AddRange(CreateFilters(rule2007.AcceptedRecipients));
+					var recipientIsCondition = CreateFilters(rule2007.AcceptedRecipients, EnumPersonType.Recipient);
 					rulePro.Conditions.Add(recipientIsCondition);
 				}
 
@@ -221,38 +215,36 @@ namespace MigrationTool
 					rule2007.DisclaimerInsertOptions));
 
 				// The old flag is the inverse of the new one.
-				rulePro.ProcessingOptionsIfApplied.StopProcessingAfterMe = !rule2007.ContinueProcessingAfterMe;
+				rulePro.ProcessingOptions.StopProcessingMoreRules = !rule2007.ContinueProcessingAfterMe;
 
 				if (rule2007.ExcludedSenders.Count > 0)
 				{
-					var senderIsException = new CRuleConditionSenderIs();
-					senderIsException.Filters.AddRange(CreateFilters(rule2007.ExcludedSenders));
-					rulePro.Exceptions.Add(senderIsException);
+					var senderIsException = CreateFilters(rule2007.ExcludedSenders, EnumPersonType.Sender);
+					AddException(rulePro, senderIsException);
 				}
 
 				if (rule2007.ExcludedRecipients.Count > 0)
 				{
-					var recipientIsException = new CRuleConditionRecipientIs();
-					recipientIsException.Filters.AddRange(CreateFilters(rule2007.ExcludedRecipients));
-					rulePro.Exceptions.Add(recipientIsException);
+					var recipientIsException = CreateFilters(rule2007.ExcludedRecipients, EnumPersonType.Recipient);
+					AddException(rulePro, recipientIsException);
 				}
 
 				// Keyword exceptions are copied only if the filter is enabled and non-empty. They
-				// are split into two conditions because removal is set per condition, not per
-				// keyword, and an empty group is not added.
+				// are split into two conditions, those removed from the message and the others, and
+				// an empty group is not added.
 				if (rule2007.ContentFilter.Count > 0 && rule2007.ContentFilter.Enabled == true)
 				{
-					CRuleConditionFindKeywords keywordsFilterWithRemoving;
-					CRuleConditionFindKeywords keywordsFilterWithoutRemoving;
+					FilterFindKeyword keywordsFilterWithRemoving;
+					FilterFindKeyword keywordsFilterWithoutRemoving;
 					MigrateKeywords(rule2007.ContentFilter, out keywordsFilterWithRemoving, out keywordsFilterWithoutRemoving);
 
-					if (keywordsFilterWithRemoving.Conditions.Count > 0)
+					if (keywordsFilterWithRemoving.Keywords.Length > 0)
 					{
-						rulePro.Exceptions.Add(keywordsFilterWithRemoving);
+						AddException(rulePro, keywordsFilterWithRemoving);
 					}
-					if (keywordsFilterWithoutRemoving.Conditions.Count > 0)
+					if (keywordsFilterWithoutRemoving.Keywords.Length > 0)
 					{
-						rulePro.Exceptions.Add(keywordsFilterWithoutRemoving);
+						AddException(rulePro, keywordsFilterWithoutRemoving);
 					}
 				}
 				rulesPro.Add(rulePro);
@@ -261,38 +253,33 @@ namespace MigrationTool
 		}
 
 		/// <summary>
-		/// Both out values are always assigned, possibly with no conditions.
+		/// Both out values are always assigned, possibly with no keywords.
 		/// </summary>
-		private void MigrateKeywords(ContentFilterCollection contentFilterCollection, out CRuleConditionFindKeywords keywordsFilterWithRemoving, out CRuleConditionFindKeywords keywordsFilterWithoutRemoving)
+		private void MigrateKeywords(ContentFilterCollection contentFilterCollection, out FilterFindKeyword keywordsFilterWithRemoving, out FilterFindKeyword keywordsFilterWithoutRemoving)
 		{
-			var keywordFilterWithRemoving = new CRuleConditionFindKeywords();
-			keywordFilterWithRemoving.RemoveFoundPhrasesFromMessage = true;
-			var keywordFilterWithoutRemoving = new CRuleConditionFindKeywords();
-			keywordFilterWithoutRemoving.RemoveFoundPhrasesFromMessage = false;
+			var keywordFilterWithRemoving = new FilterFindKeyword { Keywords = new FilterFindKeyword.Keyword[0], Location = 0 };
+			var keywordFilterWithoutRemoving = new FilterFindKeyword { Keywords = new FilterFindKeyword.Keyword[0], Location = 0 };
 
 			foreach (ContentFilter contentFilter in contentFilterCollection)
 			{
-				var keyword = new CKeywordDesc(contentFilter.Phrase);
-				// Any search type other than Body or Subject maps to header and body.
-				keyword.SearchLocation = EnumTextSearchLocation.HeaderAndBody;
+				var keyword = new FilterFindKeyword.Keyword(contentFilter.Phrase, contentFilter.RemovePhrase);
+				// Any search type other than Body or Subject maps to subject and body.
+				EnumTextSearchLocation searchLocation = EnumTextSearchLocation.locationSubject | EnumTextSearchLocation.locationBody;
 				switch (contentFilter.SearchType)
 				{
 					case ContentFilterSearchType.Body:
-						keyword.SearchLocation = EnumTextSearchLocation.BodyOnly;
+						searchLocation = EnumTextSearchLocation.locationBody;
 						break;
 					case ContentFilterSearchType.Subject:
-						keyword.SearchLocation = EnumTextSearchLocation.HeaderOnly;
+						searchLocation = EnumTextSearchLocation.locationSubject;
 						break;
 				}
 
-				if (contentFilter.RemovePhrase)
-				{
-					keywordFilterWithRemoving.Conditions.Add(keyword);
-				}
-				else
-				{
-					keywordFilterWithoutRemoving.Conditions.Add(keyword);
-				}
+				// A condition has one search location for all its keywords: where any of them is
+				// looked for.
+				FilterFindKeyword keywordFilter = contentFilter.RemovePhrase ? keywordFilterWithRemoving : keywordFilterWithoutRemoving;
+				keywordFilter.Keywords = keywordFilter.Keywords.Concat(new[] { keyword }).ToArray();
+				keywordFilter.Location |= searchLocation;
 			}
 
 			keywordsFilterWithRemoving = keywordFilterWithRemoving;
@@ -305,50 +292,54 @@ namespace MigrationTool
 			// ReplaceRelativeImagePath runs.
 			m_htmlTemplatePath = htmlTemplatePath;
 
-			var disclaimer = new CRuleActionInsertDisclaimer();
+			var disclaimer = new ActionApplyInsertDisclaimer();
+			CompositionLayoutsContainer layouts = disclaimer.CompositionLayout;
 
 			// Only the bottom position is used; top, left and right stay hidden.
-			disclaimer.TextTemplates.Top.Visible = false;
-			disclaimer.TextTemplates.Bottom.Visible = true;
+			layouts.PureText.Top.Visible = false;
+			layouts.PureText.Bottom.Visible = true;
 
 			// A missing template file throws here. The whole copy then aborts before Store, so the
 			// new settings stay unchanged.
 			string strBottomText = File.ReadAllText(plainTextTemplatePath);
 			strBottomText = ConvertToMarkup(strBottomText);
 
-			disclaimer.TextTemplates.Bottom.MarkupTemplateText = strBottomText;
-			// The markup and parser-ready forms must come from the same RTF so their placeholders
-			// match.
-			disclaimer.TextTemplates.Bottom.ParserReadyTemplateText = CreateParserReadyPlainText(strBottomText);
+			// The text template is the parser-ready form of the RTF, its fields as their tags, with
+			// their placeholders.
+			layouts.PureText.Bottom.Content = TemplateFromParserReady(CreateParserReadyPlainText(strBottomText), layouts.PureText.Placeholders);
 
-			disclaimer.RtfTemplates.Top.Visible = false;
-			disclaimer.RtfTemplates.Bottom.Visible = true;
-			disclaimer.RtfTemplates.Bottom.TemplateText = strBottomText;
+			// The RTF layout's sections are text, as the text layout's.
+			layouts.Rtf.Top.Visible = false;
+			layouts.Rtf.Bottom.Visible = true;
+			layouts.Rtf.Bottom.Content = TemplateFromParserReady(CreateParserReadyPlainText(strBottomText), layouts.Rtf.Placeholders);
 
-			disclaimer.HtmlTemplates.Top.Visible = false;
-			disclaimer.HtmlTemplates.Bottom.Visible = true;
-			disclaimer.HtmlTemplates.Left.Visible = false;
-			disclaimer.HtmlTemplates.Right.Visible = false;
+			layouts.Html.Top.Visible = false;
+			layouts.Html.Bottom.Visible = true;
+			layouts.Html.Left.Visible = false;
+			layouts.Html.Right.Visible = false;
 
 			string strHtmlBottomText = File.ReadAllText(htmlTemplatePath);
 			strHtmlBottomText = ReplaceRelativeImagePath(strHtmlBottomText);
 			strHtmlBottomText = ReplaceHtmlPlaceholders(strHtmlBottomText);
 			strHtmlBottomText = ReplaceHtmlRtTags(strHtmlBottomText);
 
-			disclaimer.HtmlTemplates.Bottom.TemplateText = strHtmlBottomText;
+			layouts.Html.Bottom.Content = strHtmlBottomText;
+			AddHtmlPlaceholders(strHtmlBottomText, layouts.Html.Placeholders);
 
-			disclaimer.Options.Bottom.DoNotInsertIfAlreadyExists = dontAddIfExists;
-			// Any value other than Append maps to PlaceUnderQuote.
-			disclaimer.Options.Bottom.InsertOptions = insertPosition == EnumInsertOption.Append ?
-				CDisclaimerOptionsBottom.EnumInsertOption.AppendToMessage :
-				CDisclaimerOptionsBottom.EnumInsertOption.PlaceUnderQuote;
+			// Append puts the disclaimer at the end of the message; any other value after the
+			// reply, above the quoted text.
+			foreach (CompositionSectionBottom bottom in new[] { layouts.PureText.Bottom, layouts.Rtf.Bottom, layouts.Html.Bottom })
+			{
+				bottom.Options.DoNotInsertIfAlreadyExists = dontAddIfExists;
+				bottom.AfterReplyMessage = insertPosition != EnumInsertOption.Append;
+			}
 
 			return disclaimer;
 		}
 
 		private string ReplaceHtmlRtTags(string htmlContent)
 		{
-			var blobOpenTag = new CPlaceholderRtOpenTag();
+			var blobOpenTag = new PlaceholderRtOpenTag();
 			string blobOpenTagStr = CPlaceholderHelper.PlaceholderToBlob(blobOpenTag);
 			// "{{RT}}" in the format string yields the literal text "{RT}" inside the span.
 			string newContentOpenTag = string.Format("<SPAN id=C2RTOpen alt=\"{0}\" ATOMICSELECTION=\"true\">{{RT}}</SPAN>", blobOpenTagStr);
@@ -358,7 +349,7 @@ namespace MigrationTool
 			var regex = new Regex(@"{RT}", RegexOptions.IgnoreCase);
 			htmlContent = regex.Replace(htmlContent, newContentOpenTag);
 
-			var blobCloseTag = new CPlaceholderRtCloseTag();
+			var blobCloseTag = new PlaceholderRtCloseTag();
 			string blobCloseTagStr = CPlaceholderHelper.PlaceholderToBlob(blobCloseTag);
 			string newContentCloseTag = string.Format("<SPAN id=C2RTClose alt=\"{0}\" ATOMICSELECTION=\"true\">{{/RT}}</SPAN>", blobCloseTagStr);
 
@@ -402,13 +393,17 @@ namespace MigrationTool
 			uint capacity = (uint)(sb.Capacity - 1);
 
 			string url = trimmed;
-			// Converts a file: URL to a local path; a return of 0 means success. On any other
-			// result the value is used as written.
+			// Converts a file: URL to a local path; a return of 0 means success. Any other URL
+			// (http:, https:, cid:) is kept as written; anything else is a path.
 			int result = PathCreateFromUrl(url, sb, ref capacity, (uint)0);
 
 			if (result == 0)
 			{
 				trimmed = sb.ToString();
+			}
+			else if (Regex.IsMatch(url, @"^[a-z][a-z0-9+.-]+:", RegexOptions.IgnoreCase))
+			{
+				return match.Value;
 			}
 
 			trimmed = trimmed.Replace('/', '\\');
@@ -430,7 +425,7 @@ namespace MigrationTool
 			foreach (string placeholder in m_placeholders)
 			{
 				string strProperty = placeholder.Trim('[', ']');
-				var placeholderDesc = new CPlaceholderSenderProperty(strProperty);
+				var placeholderDesc = new PlaceholderSenderProperty(strProperty);
 				string newBlobValue = CPlaceholderHelper.PlaceholderToBlob(placeholderDesc);
 				// "{{{1}}}" yields the property in braces, e.g. "{First name}".
 				string replaceWith = string.Format("<SPAN id=C2Field alt=\"{0}\" ATOMICSELECTION=\"true\">{{{1}}}</SPAN>", newBlobValue, strProperty);
@@ -480,7 +475,7 @@ namespace MigrationTool
 				processor.Select(iCommentStart, strTextField.Length);
 				processor.Selection.Text = string.Empty;
 
-				var placeholderDesc = new CPlaceholderRtCloseTag();
+				var placeholderDesc = new PlaceholderRtCloseTag();
 
 				AddTextField(processor, iCommentStart, placeholderDesc);
 
@@ -499,7 +494,7 @@ namespace MigrationTool
 				processor.Select(iCommentStart, strTextField.Length);
 				processor.Selection.Text = string.Empty;
 
-				var placeholderDesc = new CPlaceholderRtOpenTag();
+				var placeholderDesc = new PlaceholderRtOpenTag();
 
 				AddTextField(processor, iCommentStart, placeholderDesc);
 
@@ -517,7 +512,7 @@ namespace MigrationTool
 					processor.Select(iCommentStart, placeholder.Length);
 					processor.Selection.Text = string.Empty;
 
-					var placeholderDesc = new CPlaceholderSenderProperty(placeholder.Trim('[', ']'));
+					var placeholderDesc = new PlaceholderSenderProperty(placeholder.Trim('[', ']'));
 
 					AddTextField(processor, iCommentStart, placeholderDesc);
 
@@ -548,46 +543,38 @@ namespace MigrationTool
 			processor.TextFields.Add(objTextField);
 		}
 
-		private UserFilters.CUserFiltersCollection CreateFilters(CUserFiltersCollection senderFilter2007)
+		/// <summary>
+		/// The old filters of a list are alternatives: the person matches when any one holds.
+		/// </summary>
+		private FilterCollection CreateFilters(CUserFiltersCollection senderFilter2007, EnumPersonType personType)
 		{
-			var senderFilterPro = new UserFilters.CUserFiltersCollection();
+			var senderFilterPro = new FilterCollection();
 			foreach (var filter2007 in senderFilter2007)
 			{
-				UserFilters.IUserFilter filterPro = null;
+				Filter filterPro = null;
 
 				// Tests run in order and the first match wins, so a derived filter type must be
 				// tested before its base type. Filter types not listed are dropped silently.
 				if (filter2007 is CUserFilterAdGroup)
 				{
 					CUserFilterAdGroup filterAdGroup = (CUserFilterAdGroup)filter2007;
-					filterPro = new UserFilters.CUserFilterAdGroup(filterAdGroup.GroupDistinguishedName.Value());
+					filterPro = new FilterUserIsMemberOfGroup(new AD.CDistinguishedName(filterAdGroup.GroupDistinguishedName.Value()), personType);
 				}
 				else if (filter2007 is CUserFilterAdProperty)
 				{
 					CUserFilterAdProperty filterAdProperty = (CUserFilterAdProperty)filter2007;
-					var filterPropertyPro = new UserFilters.CUserFilterAdProperty();
+					// One filter a criterion: all of them must hold, or any one when the old
+					// criteria were not joined by "and".
+					var filterPropertyPro = new FilterCollection();
 
-					filterPropertyPro.Criteria.AndCondition = filterAdProperty.Criteria.AndCondition;
 					foreach (ExchangeRulesSupport.ADPropertyCompareCriterion originalCriterion in filterAdProperty.Criteria)
 					{
-						// Any old property type other than DateTime or Numeric becomes Boolean.
-						AD.EnumADPropertyType type = AD.EnumADPropertyType.Boolean;
-						switch (originalCriterion.PropertyName.Type)
-						{
-							case ExchangeRulesSupport.EnumADPropertyType.DateTime:
-								type = AD.EnumADPropertyType.DateTime;
-								break;
-							case ExchangeRulesSupport.EnumADPropertyType.Numeric:
-								type = AD.EnumADPropertyType.Numeric;
-								break;
-						}
+						// The current property name has no type: the old one is not copied.
 						var propertyName = new AD.ADPropertyName(originalCriterion.PropertyName.LdapName,
-							type,
 							originalCriterion.PropertyName.DisplayName);
 
-						var aDValueString = new AD.ADValueString();
 						// The old value is copied as one string through ToString.
-						aDValueString.Add(originalCriterion.PropertyValue.ToString());
+						var aDValueString = new AD.ADValueString(originalCriterion.PropertyValue.ToString());
 
 						// Any comparison other than NotLessThan or GreaterThan becomes Equals.
 						AD.EnumComparsionType comparsionType = AD.EnumComparsionType.Equals;
@@ -602,7 +589,11 @@ namespace MigrationTool
 						}
 
 						var aDPropertyCompareCriterion = new AD.ADPropertyCompareCriterion(propertyName, aDValueString, comparsionType);
-						filterPropertyPro.Criteria.Add(aDPropertyCompareCriterion);
+						if (!filterAdProperty.Criteria.AndCondition && filterPropertyPro.Count > 0)
+						{
+							filterPropertyPro.Add(new FilterOr());
+						}
+						filterPropertyPro.Add(new FilterUserAdProperty(aDPropertyCompareCriterion, personType));
 					}
 
 					filterPro = filterPropertyPro;
@@ -610,36 +601,38 @@ namespace MigrationTool
 				else if (filter2007 is CUserFilterAdUser)
 				{
 					CUserFilterAdUser filterAdUser = (CUserFilterAdUser)filter2007;
-					filterPro = new UserFilters.CUserFilterAdUser(filterAdUser.DistinguishedName.Value());
+					filterPro = new FilterUserIsAdUser(new AD.CDistinguishedName(filterAdUser.DistinguishedName.Value()), personType);
 				}
 				else if (filter2007 is CUserFilterExternalUser)
 				{
-					filterPro = new UserFilters.CUserFilterExternalUser();
+					filterPro = new FilterUserExternal(personType);
 				}
 				else if (filter2007 is CUserFilterInternalUser)
 				{
-					filterPro = new UserFilters.CUserFilterInternalUser();
+					filterPro = new FilterUserInternal(personType);
 				}
 				else if (filter2007 is CUserFilterOrganizationalUnit)
 				{
 					CUserFilterOrganizationalUnit filterOrganizationalUnit = (CUserFilterOrganizationalUnit)filter2007;
-					filterPro = new UserFilters.CUserFilterOrganizationalUnit(filterOrganizationalUnit.DistinguishedName.Value());
+					filterPro = new FilterUserOrganizationalUnit(new AD.CDistinguishedName(filterOrganizationalUnit.DistinguishedName.Value()), personType);
 				}
 				else if (filter2007 is CUserFilterSmtpAddressRecipients)
 				{
 					CUserFilterSmtpAddressRecipients filterSmtpAddressRecipients = (CUserFilterSmtpAddressRecipients)filter2007;
-					filterPro = new UserFilters.CUserFilterSmtpAddressRecipients(filterSmtpAddressRecipients.Addresses.ToString(),
-						filterSmtpAddressRecipients.UseMainAddressOnly);
+					filterPro = new FilterUserSmtpAddress(filterSmtpAddressRecipients.Addresses.ToString(), personType);
 				}
 				else if (filter2007 is CUserFilterSmtpAddress)
 				{
 					CUserFilterSmtpAddress filterSmtpAddress = (CUserFilterSmtpAddress)filter2007;
-					filterPro = new UserFilters.CUserFilterSmtpAddress(filterSmtpAddress.Addresses.ToString(),
-						filterSmtpAddress.UseMainAddressOnly);
+					filterPro = new FilterUserSmtpAddress(filterSmtpAddress.Addresses.ToString(), personType);
 				}
 
 				if (filterPro != null)
 				{
+					if (senderFilterPro.Count > 0)
+					{
+						senderFilterPro.Add(new FilterOr());
+					}
 					senderFilterPro.Add(filterPro);
 				}
 			}

@@ -39,6 +39,19 @@ namespace TXTextControl
 
         public bool Editable { get; set; } = true;
 
+        /// <summary>
+        /// The caller's number for the field; kept while the field is in the control, not saved.
+        /// </summary>
+        public int ID { get; set; }
+
+        /// <summary>
+        /// How the caret stops at the field's edges and whether it shows active: display settings
+        /// only, which the stand-in keeps without acting on them.
+        /// </summary>
+        public bool DoubledInputPosition { get; set; }
+
+        public bool ShowActivated { get; set; }
+
         public string Text
         {
             get { return Owner != null ? Owner.Text.Substring(StartIndex, Length) : m_text; }

@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using ER.Shared.Settings.Actions;
 using ER.Shared.Settings;
+using Settings;
+using Settings.Actions;
 using System.IO;
 
 namespace MigrationTool.Debug
@@ -23,7 +25,7 @@ namespace MigrationTool.Debug
 		/// <summary>
 		/// Gets LIST of created rules.
 		/// </summary>
-		public ER.Shared.Settings.CRuleDescContainer Rules
+		public List<RuleDesc> Rules
 		{
 			get;
 			set;
@@ -40,7 +42,7 @@ namespace MigrationTool.Debug
 
 
 				//create...
-				CRuleDescContainer rules = new CRuleDescContainer();
+				List<RuleDesc> rules = new List<RuleDesc>();
 
 				// A count of only spaces passes the emptiness check and fails here; zero or a
 				// negative count gives an empty set that is still reported and accepted.
@@ -48,14 +50,14 @@ namespace MigrationTool.Debug
 				for ( int rule = 0; rule<nRules; rule++ )
 				{
 					//create default rule
-					CRuleDesc ruleNew = new CRuleDesc();
+					RuleDesc ruleNew = new RuleDesc();
 					ruleNew.ID = Guid.NewGuid().ToString();
 					// Names are zero-based: a count of 3 gives "Rule 0" to "Rule 2".
 					ruleNew.Name = string.Format( "Rule {0}", rule );
 					ruleNew.Active = true;
 					ruleNew.Description = "dupa";
 
-					ruleNew.ProcessingOptionsIfApplied.StopProcessingAfterMe = false;
+					ruleNew.ProcessingOptions.StopProcessingMoreRules = false;
 
 					//add action
 					if ( m_wndCheckboxAddDisclaimerAction.Checked )
@@ -85,20 +87,19 @@ namespace MigrationTool.Debug
 		/// <returns>The created action.</returns>
 		private IRuleActionDesc CreateActionDisclaimer( string htmlTemplatePath )
 		{
-			CRuleActionInsertDisclaimer action = new CRuleActionInsertDisclaimer();
+			ActionApplyInsertDisclaimer action = new ActionApplyInsertDisclaimer();
 
-			action.HtmlTemplates.Top.Visible = false;
-			action.HtmlTemplates.Bottom.Visible = true;
-			action.HtmlTemplates.Left.Visible = false;
-			action.HtmlTemplates.Right.Visible = false;
+			action.CompositionLayout.Html.Top.Visible = false;
+			action.CompositionLayout.Html.Bottom.Visible = true;
+			action.CompositionLayout.Html.Left.Visible = false;
+			action.CompositionLayout.Html.Right.Visible = false;
 
 			string strHtmlTemplate = 
 				File.ReadAllText( htmlTemplatePath );
-			action.HtmlTemplates.Bottom.TemplateText = strHtmlTemplate;
+			action.CompositionLayout.Html.Bottom.Content = strHtmlTemplate;
 
-			action.Options.Bottom.DoNotInsertIfAlreadyExists = false;
-			action.Options.Bottom.InsertOptions =
-				default( CDisclaimerOptionsBottom.EnumInsertOption );
+			action.CompositionLayout.Html.Bottom.Options.DoNotInsertIfAlreadyExists = false;
+			action.CompositionLayout.Html.Bottom.AfterReplyMessage = false;
 
 			return action;
 		}

@@ -1,0 +1,62 @@
+// Stands in for TX Text Control's windowless text control (TXTextControl.ServerTextControl) with its
+// InputPosition and FindOptions: the stand-in's text control, never shown, used to load plain text or RTF,
+// find text, put text fields in and save the result.
+namespace TXTextControl
+{
+    /// <summary>
+    /// Where text and fields are put in: a 0-based position in the text.
+    /// </summary>
+    public class InputPosition
+    {
+        public InputPosition(int textPosition)
+        {
+            TextPosition = textPosition;
+        }
+
+        public int TextPosition { get; private set; }
+    }
+
+    public enum FindOptions
+    {
+        NoMessageBox = 0x10,
+        MatchCase = 0x4
+    }
+
+    /// <summary>
+    /// A text control without a window; the licence key is not checked.
+    /// </summary>
+    public class ServerTextControl : TextControl
+    {
+        public ServerTextControl()
+        {
+        }
+
+        public ServerTextControl(string licenseKey)
+        {
+        }
+
+        public void Create()
+        {
+        }
+
+        public InputPosition InputPosition
+        {
+            get { return new InputPosition(SelectionStart); }
+            set { Select(value.TextPosition, 0); }
+        }
+
+        /// <summary>
+        /// The 0-based position of the text's first occurrence from start on, case-insensitive
+        /// unless MatchCase is given; -1 when there is none.
+        /// </summary>
+        public int Find(string text, int start, FindOptions options)
+        {
+            string content = Text;
+            if (string.IsNullOrEmpty(text) || start < 0 || start >= content.Length)
+            {
+                return -1;
+            }
+            return content.IndexOf(text, start, (options & FindOptions.MatchCase) != 0 ? System.StringComparison.Ordinal : System.StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}
