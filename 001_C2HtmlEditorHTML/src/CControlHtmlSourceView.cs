@@ -29,7 +29,7 @@ namespace C2HtmlEditor.HTML
         private const string ID_ERPRO_EDITORS_CLIPBOARD_DATA = "{675DE855-83CE-4180-BEEC-EBF75CFCDCF1}";
         private const int NOTIFY_TIME_INTERVAL = 500;
         private string m_commandDispatcherType = CCommandDispatchers.ID_EDITOR;
-        private SignaturePart m_placement = null;
+        private SignaturePart m_placement = SignaturePart.Auto;
         private CUndoManager m_undoManager;
         private int m_uniqueIdCounter;
         private CControlHtmlDesignViewSupport m_support = new CControlHtmlDesignViewSupport();
@@ -369,12 +369,30 @@ namespace C2HtmlEditor.HTML
             return resultHtml;
         }
 
-        [DllImport("user32")]
-        public static extern bool LockWindowUpdate(IntPtr hwndLock);
-        [DllImport("user32", CharSet = CharSet.Auto)]
-        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam);
+        // Windows' user32 is not there under Mono: the locked window's layout is suspended instead.
+        private static Control s_lockedWindow;
 
-        private System.Windows.Forms.HtmlDocument m_htmlDocument { get; set; }
+        public static bool LockWindowUpdate(IntPtr hwndLock)
+        {
+            if (s_lockedWindow != null)
+            {
+                s_lockedWindow.ResumeLayout();
+            }
+            s_lockedWindow = hwndLock == IntPtr.Zero ? null : Control.FromHandle(hwndLock);
+            if (s_lockedWindow != null)
+            {
+                s_lockedWindow.SuspendLayout();
+            }
+            return true;
+        }
+
+        // The text control's event-mask message (1169) has no counterpart in the stand-in's control.
+        private static IntPtr SendMessage(IntPtr hWnd, int msg, int wParam, IntPtr lParam)
+        {
+            return IntPtr.Zero;
+        }
+
+        private IEWebBrowser.HtmlDocument m_htmlDocument { get; set; }
 
         private void SetText(string strHtml)
         {
@@ -535,7 +553,7 @@ namespace C2HtmlEditor.HTML
             ResumeLayout(false);
         }
 
-        public void Sync(WebBrowser browser)
+        public void Sync(IEWebBrowser.WebBrowser browser)
         {
             // Loading the browser's markup resets the fields, so the counter is seeded after
             // SetText.
@@ -747,7 +765,7 @@ namespace C2HtmlEditor.HTML
                 case MiscCmd.SelectAll:
                     SelectAll();
                     break;
-                case MiscCmd.DeleteActiveTxField:
+                case MiscCmd.DeleteField:
                     DeleteActiveTxField();
                     break;
             }

@@ -11,7 +11,7 @@ namespace C2HtmlEditor.HTML
     /// Browser control that holds HTML given before the first document completes and applies it
     /// once the page is ready, and suppresses the context menu.
     /// </summary>
-    public class CControlHtmlViewer : WebBrowser
+    public class CControlHtmlViewer : IEWebBrowser.WebBrowser
     {
         /// <summary>
         /// Set only while the first document is still loading; applied and then left in place on

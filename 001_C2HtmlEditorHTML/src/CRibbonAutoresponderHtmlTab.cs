@@ -86,7 +86,7 @@ namespace C2HtmlEditor.HTML
 				{
 					// Activating the tab switches the shared editor to the HTML view. Deactivating
 					// the tab sends nothing.
-					Common.CCommandDispatchers.Instance.Editor.SendCommand(this, new CCmdSwitchToEditor(CCmdSwitchToEditor.EditorType.HtmlView));
+					Common.CCommandDispatchers.Instance.Editor.SendCommand(this, new CCmdSwitchToEditor(CCmdSwitchToEditor.EditorType.HTML));
 				}
 			}
 			catch { }
@@ -134,7 +134,7 @@ namespace C2HtmlEditor.HTML
 			m_wndButtonInsertPicture = new RibbonButton();
 			m_wndButtonInsertPicture.Text = "Picture";
 			m_wndButtonInsertPicture.DropDownArrowDirection = RibbonArrowDirection.Right;
-			m_wndButtonInsertPicture.Style = RibbonButtonStyle.DropDownButton;
+			m_wndButtonInsertPicture.Style = RibbonButtonStyle.DropDown;
 			m_wndPanelInsert.Items.Add(m_wndButtonInsertPicture);
 			m_wndButtonInsertPicture.ToolTipTitle = "Insert Picture";
 			m_wndButtonInsertPicture.ToolTip = "Insert a picture.";
@@ -154,7 +154,7 @@ namespace C2HtmlEditor.HTML
 			m_wndButtonInsertTable = new RibbonButtonInsertTable();
 			m_wndPanelInsert.Items.Add(m_wndButtonInsertTable);
 			m_wndButtonInsertTable.Text = "Table";
-            m_wndButtonInsertTable.Style = RibbonButtonStyle.DropDownButton;
+            m_wndButtonInsertTable.Style = RibbonButtonStyle.DropDown;
 			m_wndButtonInsertTable.MaxSizeMode = RibbonElementSizeMode.Large;
 			m_wndButtonInsertTable.GridClick += this.OnButtonInsertTable_Click;
 			m_wndButtonInsertTable.ToolTipTitle = "Table";
@@ -215,7 +215,7 @@ namespace C2HtmlEditor.HTML
 			m_wndButtonInsertDynamic = new RibbonButton();
 			m_wndPanelInsert.Items.Add(m_wndButtonInsertDynamic);
 			m_wndButtonInsertDynamic.Text = "Dynamic Field";
-			m_wndButtonInsertDynamic.Style = RibbonButtonStyle.DropDownButton;
+			m_wndButtonInsertDynamic.Style = RibbonButtonStyle.DropDown;
 			m_wndButtonInsertDynamic.ToolTipTitle = "Insert Dynamic Fields";
 			m_wndButtonInsertDynamic.ToolTip = "Insert dynamic fields that will update with Active Directory data, counters, properties of the sent message or dynamic file contents.";
 			m_wndButtonInsertDynamic.DropDownItems.AddRange(C2HtmlEditor.Common.CPlaceholdersPopupBuilder2.Create(m_startupConfig.PlaceholdersPrototypesHtml, this.OnDynamicField_Click));
@@ -393,7 +393,7 @@ namespace C2HtmlEditor.HTML
 				}
 
 				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).QRCodeMarkup = dlg.Data.QRCodeMarkup;
-				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).QRCodeTemplate = dlg.Data.QRCodeTemplate;
+				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).TemplateContent = dlg.Data.QRCodeTemplate;
 				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).Version = dlg.Data.Version;
 				(c.PlaceholderDescPrototype as ER.Shared.Placeholders.PlaceholderQRCode).Scale = dlg.Data.Scale;
 
@@ -699,7 +699,7 @@ namespace C2HtmlEditor.HTML
 			grpThirdLine.Items.Add(m_wndDropDownBackColor);
 
             m_wndDropDownBackColor.MaxSizeMode = RibbonElementSizeMode.Compact;
-            m_wndDropDownBackColor.Style = RibbonButtonStyle.DropDownButton;
+            m_wndDropDownBackColor.Style = RibbonButtonStyle.DropDown;
             m_wndDropDownBackColor.MoreColorsIcon = null;
             m_wndDropDownBackColor.NoColorIcon = null;
             m_wndDropDownBackColor.SelectedColor = Color.Empty;
@@ -717,7 +717,7 @@ namespace C2HtmlEditor.HTML
 			grpThirdLine.Items.Add(m_wndDropDownForeColor);
 
             m_wndDropDownForeColor.MaxSizeMode = RibbonElementSizeMode.Compact;
-            m_wndDropDownForeColor.Style = RibbonButtonStyle.DropDownButton;
+            m_wndDropDownForeColor.Style = RibbonButtonStyle.DropDown;
             m_wndDropDownForeColor.MoreColorsIcon = null;
             m_wndDropDownForeColor.NoColorIcon = null;
             m_wndDropDownForeColor.SelectedColor = Color.Empty;
@@ -998,10 +998,10 @@ namespace C2HtmlEditor.HTML
 			// Only the design and source view items are handled. Any other item value is ignored.
 			switch (state.Item)
 			{
-				case EditorRibbonItems.eEditorDesignMode:
+				case EditorRibbonItems.HtmlDesigner:
 					m_wndButtonDesignView.Checked = state.Check;
 					break;
-				case EditorRibbonItems.eEditorSourceViewMode:
+				case EditorRibbonItems.HtmlSource:
 					m_wndButtonSourceView.Checked = state.Check;
 					break;
 			}

@@ -24,7 +24,6 @@ using C2HtmlEditor.UI.QRCode;
 using C2HtmlEditor.HTML.Properties;
 
 using ER.Shared.Placeholders;
-using ER.Shared.Common;
 
  
 
@@ -474,7 +473,7 @@ namespace C2HtmlEditor.HTML
                 if (DialogResult.Cancel == dlg.DialogResult) return false;
 
                 (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).QRCodeMarkup = dlg.Data.QRCodeMarkup;
-                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).QRCodeTemplate = dlg.Data.QRCodeTemplate;
+                (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).TemplateContent = dlg.Data.QRCodeTemplate;
                 (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).Version = dlg.Data.Version;
                 (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).Scale = dlg.Data.Scale;
                 (insCmd.PlaceholderDescPrototype as PlaceholderQRCode).PhisicalSize = dlg.Data.Size;

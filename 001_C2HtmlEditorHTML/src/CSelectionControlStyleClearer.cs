@@ -1,6 +1,5 @@
 using System;
 using C2HtmlEditor.HTML.Commands;
-using TXTextControl.DocumentServer.Fields;
 using mshtml;
 
 namespace C2HtmlEditor.HTML
@@ -27,7 +26,7 @@ namespace C2HtmlEditor.HTML
             switch (command.CommandName.ToLower().Trim())
             {
                 case "bold":
-                    return ClearStyle(s => s.removeAttribute("bold", 0));
+                    return ClearStyle(s => s.removeAttribute("fontWeight", 0));
 
                 case "italic":
                     return ClearStyle(s => s.removeAttribute("fontStyle", 0));

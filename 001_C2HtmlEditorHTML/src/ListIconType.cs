@@ -1,4 +1,3 @@
-using ER.Shared.Common.Helpers.Validators;
 using System.Windows.Forms;
 
 namespace C2HtmlEditor.HTML

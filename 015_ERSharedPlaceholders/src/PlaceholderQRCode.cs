@@ -23,6 +23,13 @@ namespace ER.Shared.Placeholders
         [DataMember]
         public string TemplateContent { get; set; }
 
+        /// <summary>
+        /// The template as the editor's QR code dialog edits it: its text and fields as RTF.
+        /// </summary>
+        [DataMember]
+        [Browsable(false)]
+        public string QRCodeMarkup { get; set; }
+
         [DataMember]
         public int Scale
         {
@@ -72,6 +79,7 @@ namespace ER.Shared.Placeholders
         {
             PlaceholderQRCode cln = new PlaceholderQRCode();
             cln.TemplateContent = TemplateContent;
+            cln.QRCodeMarkup = QRCodeMarkup;
             cln.Scale = this.Scale;
             cln.Version = this.Version;
             cln.PhisicalSize = this.PhisicalSize;

@@ -8,7 +8,8 @@ namespace C2HtmlEditor.Common
 {
     /// <summary>
     /// Edits a placeholder's properties in a property grid. The grid edits a copy; OK writes the
-    /// properties the grid shows back, Cancel leaves the placeholder as it was.
+    /// properties the grid shows back, Cancel leaves the placeholder as it was. A field's description
+    /// (ISelectedObjectDesc) is edited as it is: it writes each change to its field itself.
     /// </summary>
     public class CDlgFieldProperties : Form
     {
@@ -19,15 +20,25 @@ namespace C2HtmlEditor.Common
         private readonly Button m_wndButtonCancel = new Button();
 
         public CDlgFieldProperties(IPlaceholderDesc placeholder)
+            : this(placeholder.Clone(), placeholder.DisplayName)
         {
             m_placeholder = placeholder;
-            m_copy = placeholder.Clone();
+            m_copy = (IPlaceholderDesc)m_wndProperties.SelectedObject;
+        }
+
+        public CDlgFieldProperties(ISelectedObjectDesc description)
+            : this(description, TypeDescriptor.GetClassName(description))
+        {
+        }
+
+        private CDlgFieldProperties(object edited, string strName)
+        {
 
             m_wndProperties.Name = "m_wndProperties";
             m_wndProperties.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             m_wndProperties.Bounds = new Rectangle(8, 8, 316, 240);
             m_wndProperties.ToolbarVisible = false;
-            m_wndProperties.SelectedObject = m_copy;
+            m_wndProperties.SelectedObject = edited;
 
             m_wndButtonOK.Name = "m_wndButtonOK";
             m_wndButtonOK.Text = "OK";
@@ -51,12 +62,12 @@ namespace C2HtmlEditor.Common
             MaximizeBox = false;
             ShowInTaskbar = false;
             StartPosition = FormStartPosition.CenterParent;
-            Text = "Field properties: " + placeholder.DisplayName;
+            Text = "Field properties: " + strName;
         }
 
         private void OnButtonOK_Click(object sender, EventArgs e)
         {
-            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(m_placeholder, new Attribute[] { BrowsableAttribute.Yes }))
+            foreach (PropertyDescriptor property in m_placeholder == null ? new PropertyDescriptorCollection(null) : TypeDescriptor.GetProperties(m_placeholder, new Attribute[] { BrowsableAttribute.Yes }))
             {
                 if (!property.IsReadOnly)
                 {

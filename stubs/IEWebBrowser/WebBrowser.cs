@@ -8,7 +8,6 @@ using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using HtmlAgilityPack;
-using HtmlDocument = HtmlAgilityPack.HtmlDocument;
 
 namespace IEWebBrowser
 {
@@ -16,7 +15,7 @@ namespace IEWebBrowser
     /// Shows a document's text with headings, bold, italic, underlined links, list bullets and line
     /// breaks, as RTF in a read-only RichTextBox.
     /// </summary>
-    public class WebBrowser : RichTextBox
+    public partial class WebBrowser : RichTextBox
     {
         private string m_documentText = string.Empty;
 
@@ -38,11 +37,12 @@ namespace IEWebBrowser
 
         public string DocumentText
         {
-            get { return m_documentText; }
+            get { return m_document != null ? m_document.Html : m_documentText; }
             set
             {
                 m_documentText = value ?? string.Empty;
                 Rtf = ToRtf(m_documentText);
+                LoadDocument(m_documentText);
             }
         }
 
@@ -52,7 +52,7 @@ namespace IEWebBrowser
         /// </summary>
         public static string ToRtf(string strHtml)
         {
-            HtmlDocument document = new HtmlDocument();
+            HtmlAgilityPack.HtmlDocument document = new HtmlAgilityPack.HtmlDocument();
             document.LoadHtml(strHtml);
             StringBuilder rtf = new StringBuilder(@"{\rtf1\ansi\deff0{\fonttbl{\f0\fswiss Arial;}}{\colortbl;\red0\green0\blue0;\red0\green0\blue204;}\f0\fs20 ");
             Append(rtf, document.DocumentNode);

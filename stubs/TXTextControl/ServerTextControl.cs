@@ -1,21 +1,8 @@
 // Stands in for TX Text Control's windowless text control (TXTextControl.ServerTextControl) with its
-// InputPosition and FindOptions: the stand-in's text control, never shown, used to load plain text or RTF,
+// FindOptions: the stand-in's text control, never shown, used to load plain text or RTF,
 // find text, put text fields in and save the result.
 namespace TXTextControl
 {
-    /// <summary>
-    /// Where text and fields are put in: a 0-based position in the text.
-    /// </summary>
-    public class InputPosition
-    {
-        public InputPosition(int textPosition)
-        {
-            TextPosition = textPosition;
-        }
-
-        public int TextPosition { get; private set; }
-    }
-
     public enum FindOptions
     {
         NoMessageBox = 0x10,
@@ -37,12 +24,6 @@ namespace TXTextControl
 
         public void Create()
         {
-        }
-
-        public InputPosition InputPosition
-        {
-            get { return new InputPosition(SelectionStart); }
-            set { Select(value.TextPosition, 0); }
         }
 
         /// <summary>

@@ -12,7 +12,7 @@ namespace TXTextControl
     /// A text editor holding text fields. Formatting is not kept: the RTF it saves holds the text and
     /// the fields.
     /// </summary>
-    public class TextControl : RichTextBox
+    public partial class TextControl : RichTextBox
     {
         private static readonly Color FIELD_COLOR = Color.FromArgb(0, 0, 160);
 
@@ -275,6 +275,10 @@ namespace TXTextControl
                 {
                     InputPositionChanged(this, EventArgs.Empty);
                 }
+            }
+            if (!m_suspendTracking)
+            {
+                UpdateActiveField();
             }
         }
 

@@ -8,7 +8,7 @@ namespace TXTextControl
     /// <summary>
     /// A named run of a text control's text. Start is 1-based, as in TX Text Control.
     /// </summary>
-    public class TextField
+    public partial class TextField
     {
         private string m_text = string.Empty;
 
@@ -39,19 +39,6 @@ namespace TXTextControl
 
         public bool Editable { get; set; } = true;
 
-        /// <summary>
-        /// The caller's number for the field; kept while the field is in the control, not saved.
-        /// </summary>
-        public int ID { get; set; }
-
-        /// <summary>
-        /// How the caret stops at the field's edges and whether it shows active: display settings
-        /// only, which the stand-in keeps without acting on them.
-        /// </summary>
-        public bool DoubledInputPosition { get; set; }
-
-        public bool ShowActivated { get; set; }
-
         public string Text
         {
             get { return Owner != null ? Owner.Text.Substring(StartIndex, Length) : m_text; }
@@ -71,7 +58,7 @@ namespace TXTextControl
     /// <summary>
     /// The fields of a text control, in text order. Add puts a field's text at the input position.
     /// </summary>
-    public class TextFieldCollection : IEnumerable<TextField>
+    public partial class TextFieldCollection : IEnumerable<TextField>
     {
         private readonly TextControl m_owner;
         private readonly List<TextField> m_fields = new List<TextField>();

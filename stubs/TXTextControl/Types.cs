@@ -39,7 +39,7 @@ namespace TXTextControl
     /// <summary>
     /// The selected part of a text control's text, 0-based; setting Text replaces it.
     /// </summary>
-    public class Selection
+    public partial class Selection
     {
         private readonly TextControl m_owner;
 

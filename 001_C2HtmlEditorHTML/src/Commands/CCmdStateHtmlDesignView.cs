@@ -170,8 +170,8 @@ namespace C2HtmlEditor.HTML.Commands
             else return null;
 
             // Every insert action shares one rule: all of them are disabled inside the tags listed
-            // in CanInsertSectionBeEnabled.
-            bool enable = CanInsertSectionBeEnabled(element.tagName); 
+            // in CanInsertSectionBeEnabled and inside a field.
+            bool enable = CanInsertSectionBeEnabled(element.tagName) && !CanInsertRemoveTextTag(element);
             EnableInsertPicture =  enable;
             EnableInsertTable =  enable;
             EnableInsertHyperlink =  enable;
@@ -180,8 +180,8 @@ namespace C2HtmlEditor.HTML.Commands
             EnableInsertRemoveTextTag = enable;
             EnableInsertDynamicFields = enable;
 
-            // Inside an input, remove-text-tag can still be enabled when it is the field input
-            // tested below.
+            // Inside a field, remove-text-tag can still be enabled when it is the field span tested
+            // below.
             if (!EnableInsertRemoveTextTag)
             {
                 EnableInsertRemoveTextTag = CanInsertRemoveTextTag(element);
@@ -218,11 +218,11 @@ namespace C2HtmlEditor.HTML.Commands
         }
 
         /// <summary>
-        /// True only for an input element whose id is "C2Field", both compared without case.
+        /// True only for a span element whose id is "C2Field", both compared without case.
         /// </summary>
         private bool CanInsertRemoveTextTag(IHTMLElement element)
         {
-            if (string.Compare(element.tagName, "input", true) != 0)
+            if (string.Compare(element.tagName, "span", true) != 0)
             {
                 return false;
             }

@@ -28,7 +28,7 @@ namespace C2HtmlEditor.HTML.Commands
 
         #region Properties
 
-        private System.Windows.Forms.HtmlDocument HtmlDocument { get; set; }
+        private IEWebBrowser.HtmlDocument HtmlDocument { get; set; }
         public bool CanUndo { get; set; }
         public bool CanRedo { get; set; }
         public bool EnableInsertDynamicFields { get; set; }
@@ -43,7 +43,7 @@ namespace C2HtmlEditor.HTML.Commands
             string text, 
             Selection selection,
             TextField textFieldSelected,
-            System.Windows.Forms.HtmlDocument htmlDocument, 
+            IEWebBrowser.HtmlDocument htmlDocument, 
             SignaturePart placement
             )
         {
@@ -78,7 +78,7 @@ namespace C2HtmlEditor.HTML.Commands
         #region Private methods
 
         /// <summary>
-        /// Only a selected field whose text is "{RT}" or "{\RT}", compared without case, blocks the
+        /// Only a selected field whose text is "{RT}" or "{/RT}", compared without case, blocks the
         /// action; no field allows it.
         /// </summary>
         private bool CanInsertRemoveTextTag(Selection selection, TextField textFieldSelected)
@@ -89,7 +89,7 @@ namespace C2HtmlEditor.HTML.Commands
             }
 
             if ( string.Compare(textFieldSelected.Text, "{RT}", true) == 0 ||
-                 string.Compare(textFieldSelected.Text, "{\\RT}", true) == 0)
+                 string.Compare(textFieldSelected.Text, "{/RT}", true) == 0)
             {
                 return false;
             }

@@ -15,6 +15,11 @@ namespace C2HtmlEditor.HTML.SourceView
             {
                 return false;
             }
+            // Empty text holds no tag.
+            if (text.Length == 0)
+            {
+                return true;
+            }
             caretPosition++;
             if (caretPosition >= text.Length)
         {

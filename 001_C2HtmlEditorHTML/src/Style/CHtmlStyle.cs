@@ -184,7 +184,7 @@ namespace C2HtmlEditor.HTML.Style
             pageBreakAfter = RegexMatchString(s, "page-break-after");
             pageBreakBefore = RegexMatchString(s, "page-break-before");
             position = RegexMatchString(s, "position");
-            styleFloat = RegexMatchString(s, "style-float");
+            styleFloat = RegexMatchString(s, "float");
             textAlign = RegexMatchString(s, "text-align");
             textDecoration = RegexMatchString(s, "text-decoration");
             // All five flags come from the same text-decoration value, so "underline overline"
@@ -455,7 +455,8 @@ namespace C2HtmlEditor.HTML.Style
             if (paddingTop != null           && paddingTop          .Trim() != String.Empty) b.Append(string.Format("padding-top: {0};"         , paddingTop          )); ;
             if (pageBreakAfter != null       && pageBreakAfter      .Trim() != String.Empty) b.Append(string.Format("page-break-after: {0};"    , pageBreakAfter      )); ;
             if (pageBreakBefore != null      && pageBreakBefore     .Trim() != String.Empty) b.Append(string.Format("page-break-before: {0};"   , pageBreakBefore     )); ;
-            if (styleFloat != null           && styleFloat          .Trim() != String.Empty) b.Append(string.Format("style-float: {0};"         , styleFloat          )); ;
+            if (position != null             && position            .Trim() != String.Empty) b.Append(string.Format("position: {0};"            , position            )); ;
+            if (styleFloat != null           && styleFloat          .Trim() != String.Empty) b.Append(string.Format("float: {0};"               , styleFloat          )); ;
             if (textAlign != null            && textAlign           .Trim() != String.Empty) b.Append(string.Format("text-align: {0};"          , textAlign           )); ;
 
             // The text-decoration string is rebuilt from the five flags, overwriting whatever was

@@ -31,9 +31,9 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
                 // no matching enum member throws.
                 if( m_element.align != null ) this.m_align = (HorizontalAlign)Enum.Parse(typeof(HorizontalAlign), m_element.align, true );
                 if( m_element.size != null ) m_size = int.Parse( m_element.size.ToString() );
-                // A percentage width such as "50%" makes int.Parse throw, because only plain
-                // integers parse.
-                if( m_element.width != null ) m_width = int.Parse( m_element.width.ToString() );
+                // A percentage width such as "50%" is not read, because only plain integers parse:
+                // the width stays 0.
+                if( m_element.width != null ) int.TryParse( m_element.width.ToString(), out m_width );
 
                 // The style comes from the common element interface, because the HR interface
                 // exposes no style.

@@ -20,7 +20,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
         {
             m_placeholderQRCode = placeholder;
             m_data = new CQRCodeData();
-            m_data.QRCodeTemplate = placeholder.QRCodeTemplate;
+            m_data.QRCodeTemplate = placeholder.TemplateContent;
             m_data.QRCodeMarkup = placeholder.QRCodeMarkup;
             m_data.Scale = placeholder.Scale;
             m_data.Version = placeholder.Version;
@@ -44,7 +44,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
                 m_data = data;
 
                 m_placeholderQRCode.QRCodeMarkup = m_data.QRCodeMarkup;
-                m_placeholderQRCode.QRCodeTemplate = m_data.QRCodeTemplate;
+                m_placeholderQRCode.TemplateContent = m_data.QRCodeTemplate;
                 m_placeholderQRCode.Scale = m_data.Scale;
                 m_placeholderQRCode.Version = m_data.Version;
                 m_placeholderQRCode.PhisicalSize = m_data.Size;

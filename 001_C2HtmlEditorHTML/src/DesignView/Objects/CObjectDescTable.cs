@@ -36,10 +36,10 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
                 // Ignores case. An unknown align value throws because Parse has no matching
                 // member.
                 if( table.align != null ) this.m_align = (HorizontalAlign)Enum.Parse(typeof(HorizontalAlign), table.align, true );
-                // A percentage such as "100%" makes int.Parse throw, so such tables cannot be
-                // described. This applies to height too.
-                if( table.width != null ) this.m_width = int.Parse( table.width.ToString() );
-                if( table.height != null ) this.m_height = int.Parse( table.height.ToString() );
+                // A percentage such as "100%" is not read: the size stays 0. This applies to height
+                // too.
+                if( table.width != null ) int.TryParse( table.width.ToString(), out this.m_width );
+                if( table.height != null ) int.TryParse( table.height.ToString(), out this.m_height );
                 if( table.cellSpacing != null ) this.m_cellspacing = int.Parse( table.cellSpacing.ToString() );
                 if( table.cellPadding != null ) this.m_cellpadding = int.Parse( table.cellPadding.ToString() );
                 // A missing border keeps 0. Setting 0 also writes border="0" rather than removing

@@ -45,12 +45,11 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
             if (cell == null)
                 return;
 
-            // int.Parse throws on a non-integer width such as "50%", so percentage widths cannot
-            // be loaded here.
+            // A non-integer width such as "50%" is not read: the size stays 0.
             if (cell.width != null)
-                m_width = int.Parse(cell.width.ToString());
+                int.TryParse(cell.width.ToString(), out m_width);
             if (cell.height != null)
-                m_height = int.Parse(cell.height.ToString());
+                int.TryParse(cell.height.ToString(), out m_height);
             // Enum.Parse is case-insensitive here, so "Center" and "center" both map; an unknown
             // value throws.
             if (cell.align != null)

@@ -6,7 +6,6 @@ using System.ComponentModel;
 using System.Drawing.Imaging;
 using System.Drawing.Design;
 using C2HtmlEditor.UI.QRCode;
-using ER.Shared.Placeholders.Sources;
 using Common;
 
 namespace C2HtmlEditor.HTML.SourceView.Objects {
@@ -35,7 +34,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
 
             // Copies the four values that the QR editor works on. The Format setter copies them
             // back in the same set.
-            m_data.QRCodeTemplate = placeholder.QRCodeTemplate;
+            m_data.QRCodeTemplate = placeholder.TemplateContent;
             m_data.QRCodeMarkup = placeholder.QRCodeMarkup;
             m_data.Scale = placeholder.Scale;
             m_data.Version = placeholder.Version;
@@ -65,7 +64,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
                 }
                 m_data = data;
                 m_placeholderQRCode.QRCodeMarkup = m_data.QRCodeMarkup;
-                m_placeholderQRCode.QRCodeTemplate = m_data.QRCodeTemplate;
+                m_placeholderQRCode.TemplateContent = m_data.QRCodeTemplate;
                 m_placeholderQRCode.Scale = m_data.Scale;
                 m_placeholderQRCode.Version = m_data.Version;
                 // All four values are copied before the write-back, so the stored definition never
