@@ -99,11 +99,11 @@ namespace ER.Engine
                 host.Close();
             }
             m_hosts.Clear();
+            CEngineState.Instance.ShutDown();
             if (!CNetworkConfigLoader.Load().StandAloneMode)
             {
                 new CEnginesTopology(CServiceDescription.DescriptionEngine).UnpublishServer(new ServiceMachineDesc());
             }
-            CEngineState.Instance.ShutDown();
         }
     }
 
