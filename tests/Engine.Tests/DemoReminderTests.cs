@@ -11,27 +11,23 @@ using Xunit;
 namespace ER.Engine.Tests
 {
     /// <summary>
-    /// The engine on a demo that started 25 days ago (a tenant's rules file that old), with an
-    /// administrator to notify and no reminder sent yet.
+    /// The engine on a demo that started 25 days ago, with an administrator to notify and no
+    /// reminder sent yet.
     /// </summary>
-    public class DemoReminderFixture : EngineFixture, IDisposable
+    public class DemoReminderFixture : DemoFixture
     {
-        static readonly string s_strTenant = "demo-reminder-" + Guid.NewGuid();
+        protected override int DemoAgeDays
+        {
+            get { return 25; }
+        }
 
         protected override void Prepare()
         {
-            new CSettingsLoaderT<RulesSettings>("ExchangeRules.3.xml", s_strTenant).Store(new RulesSettings());
-            File.SetLastWriteTimeUtc(Path.Combine(CSettingsRootFolderPath.Value, s_strTenant, "ExchangeRules.3.xml"), DateTime.UtcNow.AddDays(-25));
+            base.Prepare();
             File.Delete(Path.Combine(CSettingsRootFolderPath.Value, "DemoReminder.xml"));
             var advanced = new AdvancedSettings { NotificationSenderAddress = "engine@er.test" };
             advanced.NotificationsRecipients.Add(new NotifRecipient { EmailAddress = "admin@er.test" });
             new CSettingsLoaderT<AdvancedSettings>("AdvancedSettings.xml").Store(advanced);
-        }
-
-        public new void Dispose()
-        {
-            base.Dispose();
-            Directory.Delete(Path.Combine(CSettingsRootFolderPath.Value, s_strTenant), true);
         }
     }
 

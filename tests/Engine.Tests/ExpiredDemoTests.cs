@@ -10,22 +10,35 @@ using Xunit;
 namespace ER.Engine.Tests
 {
     /// <summary>
-    /// The engine started on a demo whose 30 days ran out: a tenant's rules file 40 days old.
+    /// The engine on a demo that started DemoAgeDays ago: a tenant's rules file that old.
     /// </summary>
-    public class ExpiredDemoFixture : EngineFixture, IDisposable
+    public abstract class DemoFixture : EngineFixture, IDisposable
     {
-        static readonly string s_strTenant = "expired-demo-" + Guid.NewGuid();
+        readonly string m_strTenant = "demo-" + Guid.NewGuid();
+
+        protected abstract int DemoAgeDays { get; }
 
         protected override void Prepare()
         {
-            new CSettingsLoaderT<RulesSettings>("ExchangeRules.3.xml", s_strTenant).Store(new RulesSettings());
-            File.SetLastWriteTimeUtc(Path.Combine(CSettingsRootFolderPath.Value, s_strTenant, "ExchangeRules.3.xml"), DateTime.UtcNow.AddDays(-40));
+            new CSettingsLoaderT<RulesSettings>("ExchangeRules.3.xml", m_strTenant).Store(new RulesSettings());
+            File.SetLastWriteTimeUtc(Path.Combine(CSettingsRootFolderPath.Value, m_strTenant, "ExchangeRules.3.xml"), DateTime.UtcNow.AddDays(-DemoAgeDays));
         }
 
         public new void Dispose()
         {
             base.Dispose();
-            Directory.Delete(Path.Combine(CSettingsRootFolderPath.Value, s_strTenant), true);
+            Directory.Delete(Path.Combine(CSettingsRootFolderPath.Value, m_strTenant), true);
+        }
+    }
+
+    /// <summary>
+    /// The engine started on a demo whose 30 days ran out.
+    /// </summary>
+    public class ExpiredDemoFixture : DemoFixture
+    {
+        protected override int DemoAgeDays
+        {
+            get { return 40; }
         }
     }
 

@@ -190,7 +190,7 @@ namespace MigrationTool.Tests
             using (CDlgMain main = Open())
                 Copy(main);
 
-            using (new CEngineRun())
+            using (new EngineFixture())
             using (var unit = new Caller<IMailsProcessingUnit>("MailsProcessingUnit"))
             {
                 // Called off the window's thread, whose synchronization context the client's replies would wait for.
