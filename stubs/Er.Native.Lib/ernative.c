@@ -3,7 +3,8 @@
  * which can't be had. Built by 016's project as libEr.Native.Lib.x64.so for this machine.
  * Licensing: it stands in for the licence server and never grants a licence. Every activation is
  * refused; queries answer a demo licence with no key and no seats whose 30 days run from the
- * creation of the verification file. Zip: real work through libzip. Logon: always refused.
+ * creation of the verification file, or from the earliest demo start seen before. Zip: real work
+ * through libzip. Logon: always refused.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -16,6 +17,8 @@
 #define ERROR_INFO_MAX 1024
 #define DEMO_PERIOD_DAYS 30
 #define ERROR_LOGON_FAILURE 1326
+/* Kept under the settings root (Mono's CommonApplicationData and the product's folder). */
+#define DEMO_START_FILE "/usr/share/CalneLia Exchange Rules/DemoStart.txt"
 
 typedef struct { uint32_t length; uint16_t message[ERROR_INFO_MAX]; } ErrorInfo;
 typedef struct { char *key; int32_t keyLength; uint32_t type; uint32_t seats; int32_t demoRelativePeriod; } LicenseInfo;
@@ -56,6 +59,26 @@ static time_t creation_time(const char *path)
     return st.st_mtime < st.st_ctime ? st.st_mtime : st.st_ctime;
 }
 
+/* The demo's start only ever moves earlier: the earliest start seen (the verification file's,
+ * else now) is remembered, since rewriting that file in place renews its times. */
+static time_t demo_start(time_t seen)
+{
+    long long remembered;
+    FILE *f = fopen(DEMO_START_FILE, "r");
+    int known = f && fscanf(f, "%lld", &remembered) == 1;
+    if (f)
+        fclose(f);
+    if (known && (seen == (time_t)-1 || (time_t)remembered <= seen))
+        return (time_t)remembered;
+    if (seen == (time_t)-1)
+        seen = time(NULL);
+    if ((f = fopen(DEMO_START_FILE, "w"))) {
+        fprintf(f, "%lld\n", (long long)seen);
+        fclose(f);
+    }
+    return seen;
+}
+
 static void demo_licence(const uint16_t *settingsFilePath, LicenseInfo *lic, ErrorInfo *err)
 {
     char path[4096];
@@ -65,14 +88,15 @@ static void demo_licence(const uint16_t *settingsFilePath, LicenseInfo *lic, Err
     lic->type = 0; /* LICENSE_TYPE_DEMO */
     lic->seats = 0;
     lic->demoRelativePeriod = -DEMO_PERIOD_DAYS;
+    time_t created = (time_t)-1;
     if (path[0]) {
-        time_t created = creation_time(path);
+        created = creation_time(path);
         if (created == (time_t)-1) {
             set_error(err, "The licence verification file cannot be read.");
             return;
         }
-        lic->demoRelativePeriod = (int32_t)((time(NULL) - created) / 86400) - DEMO_PERIOD_DAYS;
     }
+    lic->demoRelativePeriod = (int32_t)((time(NULL) - demo_start(created)) / 86400) - DEMO_PERIOD_DAYS;
     set_ok(err);
 }
 

@@ -53,6 +53,8 @@ namespace ER.Licensing.Console.Tests
         public void InfoReportsTheDemoCountedFromTheOldestSettingsFile()
         {
             string folder = Path.Combine(CSettingsRootFolderPath.Value, "licensing-test-" + Guid.NewGuid());
+            string demoStart = Path.Combine(CSettingsRootFolderPath.Value, "DemoStart.txt");
+            string remembered = File.Exists(demoStart) ? File.ReadAllText(demoStart) : null;
             Directory.CreateDirectory(folder);
             try
             {
@@ -69,6 +71,10 @@ namespace ER.Licensing.Console.Tests
             finally
             {
                 Directory.Delete(folder, true);
+                if (remembered == null)
+                    File.Delete(demoStart);
+                else
+                    File.WriteAllText(demoStart, remembered);
             }
         }
 

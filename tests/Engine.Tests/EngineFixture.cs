@@ -32,7 +32,7 @@ namespace ER.Engine.Tests
     /// </summary>
     public class EngineFixture : IDisposable
     {
-        static readonly string[] s_rootFiles = { "AdvancedSettings.xml", "PhrasesDatabase.xml", "TransportAgentSettings.xml", "BlacklistsCache.xml", "DemoReminder.xml" };
+        static readonly string[] s_rootFiles = { "AdvancedSettings.xml", "PhrasesDatabase.xml", "TransportAgentSettings.xml", "BlacklistsCache.xml", "DemoReminder.xml", "DemoStart.txt" };
         readonly List<string> m_locks = new List<string>();
         readonly List<string> m_copies = new List<string>();
         readonly string m_strBackup = Path.Combine(Path.GetTempPath(), "engine-tests-" + Guid.NewGuid());
@@ -130,7 +130,10 @@ namespace ER.Engine.Tests
             Process.Start(new ProcessStartInfo(strCommand, strArguments) { UseShellExecute = false }).WaitForExit();
         }
 
-        public void Dispose()
+        /// <summary>
+        /// Stops the engines started so far.
+        /// </summary>
+        protected void Stop()
         {
             foreach (string strLock in Enumerable.Reverse(m_locks).Where(File.Exists))
             {
@@ -138,6 +141,11 @@ namespace ER.Engine.Tests
                 for (int i = 0; i < 40 && File.Exists(strLock); i++)
                     Thread.Sleep(250);
             }
+        }
+
+        public void Dispose()
+        {
+            Stop();
             foreach (string strCopy in m_copies)
                 Directory.Delete(strCopy, true);
             foreach (string strFile in s_rootFiles)

@@ -14,20 +14,20 @@ namespace ER.Engine.Tests
     /// </summary>
     public abstract class DemoFixture : EngineFixture, IDisposable
     {
-        readonly string m_strTenant = "demo-" + Guid.NewGuid();
+        public readonly string Tenant = "demo-" + Guid.NewGuid();
 
         protected abstract int DemoAgeDays { get; }
 
         protected override void Prepare()
         {
-            new CSettingsLoaderT<RulesSettings>("ExchangeRules.3.xml", m_strTenant).Store(new RulesSettings());
-            File.SetLastWriteTimeUtc(Path.Combine(CSettingsRootFolderPath.Value, m_strTenant, "ExchangeRules.3.xml"), DateTime.UtcNow.AddDays(-DemoAgeDays));
+            new CSettingsLoaderT<RulesSettings>("ExchangeRules.3.xml", Tenant).Store(new RulesSettings());
+            File.SetLastWriteTimeUtc(Path.Combine(CSettingsRootFolderPath.Value, Tenant, "ExchangeRules.3.xml"), DateTime.UtcNow.AddDays(-DemoAgeDays));
         }
 
         public new void Dispose()
         {
             base.Dispose();
-            Directory.Delete(Path.Combine(CSettingsRootFolderPath.Value, m_strTenant), true);
+            Directory.Delete(Path.Combine(CSettingsRootFolderPath.Value, Tenant), true);
         }
     }
 
@@ -40,12 +40,38 @@ namespace ER.Engine.Tests
         {
             get { return 40; }
         }
+
+        public void Restart()
+        {
+            Stop();
+            Start();
+        }
     }
 
     public class ExpiredDemoTests : IClassFixture<ExpiredDemoFixture>
     {
+        readonly ExpiredDemoFixture m_fixture;
+
+        public ExpiredDemoTests(ExpiredDemoFixture fixture)
+        {
+            m_fixture = fixture;
+        }
+
         [Fact]
-        public void AnExpiredDemoRunsNoRule()
+        public void AnExpiredDemoRunsNoRule_AlsoAfterARulesChangeAndARestart()
+        {
+            AssertTheDemoIsExpiredAndRunsNoRule();
+            var rule = new RuleDesc("Block", true);
+            rule.Actions.Add(new ActionBlockMessage());
+            using (var storage = new Caller<ISettingsStorage>("SettingsStorage"))
+                storage.Service.AddRule(m_fixture.Tenant, rule);
+
+            m_fixture.Restart();
+
+            AssertTheDemoIsExpiredAndRunsNoRule();
+        }
+
+        static void AssertTheDemoIsExpiredAndRunsNoRule()
         {
             var rule = new RuleDesc("Block", true);
             rule.Actions.Add(new ActionBlockMessage());
