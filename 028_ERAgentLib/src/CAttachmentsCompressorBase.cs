@@ -54,7 +54,7 @@ namespace ER.Agent.Lib
             AddCompressedAttachments(tempFilesList);
 
             //clean-up
-            Directory.Delete(strTempFolderPath);
+            Directory.Delete(strTempFolderPath, true);
         }
 
         private List<T> GetAttachments(EmailAttachment[] attachmentsToCompress)
@@ -125,8 +125,6 @@ namespace ER.Agent.Lib
                 byte[] uncompressedData = GetBytes(attachment);
                 byte[] compressedData = callerCompressor.Service.CompressData(uncompressedData);
 
-                // Two attachments whose names differ only by extension map to the same .zip name,
-                // and the later one overwrites the earlier file.
                 File.WriteAllBytes(tempFilepath, compressedData);
 
                 result.Add(tempFilepath);
@@ -137,6 +135,9 @@ namespace ER.Agent.Lib
 
         private static string GetTempFilePath(string strTempFolderPath, string filename)
         {
+            // Each attachment gets a folder of its own, so two whose names differ only by extension
+            // don't map to the same .zip file.
+            strTempFolderPath = Directory.CreateDirectory(Path.Combine(strTempFolderPath, Guid.NewGuid().ToString())).FullName;
             string folder = Path.GetFullPath(strTempFolderPath).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
             // GetFileName strips any directory part of the attachment name, so "..\x.txt" becomes
             // "x.txt" inside the temp folder.

@@ -58,6 +58,8 @@ namespace ServiceControlManager
             var info = new ProcessStartInfo("mono-service",
                 String.Format("-l:{0}.lock -d:{1} {2}", GetFileBase(), Path.GetDirectoryName(strExe), strExe));
             info.UseShellExecute = false;
+            // As the README starts the services: paths written with '\' resolve under MONO_IOMAP.
+            info.EnvironmentVariables["MONO_IOMAP"] = "all";
             // The script sends mono-service to the background and returns at once.
             using (Process script = Process.Start(info))
             {

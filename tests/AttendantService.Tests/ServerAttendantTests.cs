@@ -67,7 +67,10 @@ namespace AttendantService.Tests
             Environment.SetEnvironmentVariable("SERVICE_MANAGER_DIR", m_strFolder);
             string name = new CServiceInstaller(strFileName).ServiceName;
             File.WriteAllText(Path.Combine(m_strFolder, name.Replace(' ', '_') + ".service"), exe);
+            LockFilePath = Path.Combine(m_strFolder, name.Replace(' ', '_') + ".lock");
         }
+
+        public string LockFilePath { get; private set; }
 
         public void Dispose()
         {
@@ -108,6 +111,33 @@ namespace AttendantService.Tests
         {
             using (new TestInstalledService(CDefs.EngineServiceFileName))
                 StartsAndStops(m_attendant.EngineStartService, m_attendant.EngineStopService, m_attendant.EngineServiceIsRunning);
+        }
+
+        [Fact]
+        public void TheEngineRunsWithThePathMappingOfTheReadmesStart()
+        {
+            string strMapping = Environment.GetEnvironmentVariable("MONO_IOMAP");
+            Environment.SetEnvironmentVariable("MONO_IOMAP", null);
+            try
+            {
+                using (var service = new TestInstalledService(CDefs.EngineServiceFileName))
+                {
+                    m_attendant.EngineStartService();
+                    try
+                    {
+                        string strEnvironment = File.ReadAllText("/proc/" + File.ReadAllText(service.LockFilePath).Trim() + "/environ");
+                        Assert.Contains("MONO_IOMAP=all", strEnvironment.Split('\0'));
+                    }
+                    finally
+                    {
+                        m_attendant.EngineStopService();
+                    }
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_IOMAP", strMapping);
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
+using System.ServiceModel;
 using System.Text;
 using C2Common;
 using ER.Configuration;
@@ -108,6 +109,13 @@ namespace ER.Engine.Tests
             using (var archive = new ZipArchive(new MemoryStream(zip)))
             using (var reader = new StreamReader(archive.Entries.Single().Open()))
                 Assert.Equal("attachment body", reader.ReadToEnd());
+        }
+
+        [Fact]
+        public void TheEnginesFaultsReachItsClientsWithTheirMessages()
+        {
+            Assert.StartsWith("The value must not be empty.", Assert.ThrowsAny<FaultException>(() => m_storage.Service.UploadTestRules(new RuleDesc[0], "")).Message);
+            Assert.StartsWith("Failure to create temporary file", Assert.ThrowsAny<FaultException>(() => new Caller<IFileCompressor>("FileCompressor").Service.CompressFile("/nonexistent/missing.txt")).Message);
         }
     }
 }

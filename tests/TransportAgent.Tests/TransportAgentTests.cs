@@ -63,8 +63,9 @@ namespace TransportAgent.Tests
         [Theory]
         [InlineData("localhost")] // the engine reads the saved file by path
         [InlineData("127.0.0.1")] // the attachment travels as bytes
-        public void Compressor_PutsTheEnginesZipsInPlaceOfTheAttachments(string strHost)
+        public void Compressor_PutsTheEnginesZipsInPlaceOfTheAttachments_WhoseNamesMayDifferOnlyByExtension(string strHost)
         {
+            var mail = Mail(File.ReadAllText(Path.Combine(s_strBin, "..", "examples", "TransportAgentExample", "sample.eml")).Replace("data.csv", "report.csv"));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int nPort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -74,20 +75,24 @@ namespace TransportAgent.Tests
             host.Open();
             try
             {
-                new CMailItemAttachmentsCompressor(m_log, m_mailItem, string.Format("http://{0}:{1}/FileCompressor/", strHost, nPort))
-                    .Proceed(new[] { new EmailAttachment("report.txt", 860, 0), new EmailAttachment("data.csv", 30, 1) });
+                new CMailItemAttachmentsCompressor(m_log, mail, string.Format("http://{0}:{1}/FileCompressor/", strHost, nPort))
+                    .Proceed(new[] { new EmailAttachment("report.txt", 860, 0), new EmailAttachment("report.csv", 30, 1) });
             }
             finally
             {
                 host.Close();
             }
 
-            Assert.Equal(new[] { "report.zip", "data.zip" }, AttachmentNames());
-            using (var zip = new ZipArchive(m_mailItem.Message.Attachments[1].GetContentReadStream()))
-            using (var reader = new StreamReader(zip.Entries.Single().Open()))
+            var attachments = mail.Message.Attachments;
+            var contents = Enumerable.Range(0, attachments.Count).Select(i =>
             {
-                Assert.Equal("name,amount\r\nalpha,1\r\nbeta,2\r\n", reader.ReadToEnd());
-            }
+                using (var zip = new ZipArchive(attachments[i].GetContentReadStream()))
+                using (var reader = new StreamReader(zip.Entries.Single().Open()))
+                    return attachments[i].FileName + ":" + reader.ReadToEnd();
+            }).ToArray();
+            Assert.Equal(2, contents.Length);
+            Assert.StartsWith("report.zip:Quarterly report", contents[0]);
+            Assert.Equal("report.zip:name,amount\r\nalpha,1\r\nbeta,2\r\n", contents[1]);
         }
 
         [Fact]
