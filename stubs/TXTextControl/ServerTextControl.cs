@@ -32,7 +32,7 @@ namespace TXTextControl
         /// </summary>
         public int Find(string text, int start, FindOptions options)
         {
-            string content = Text;
+            string content = PositionText;
             if (string.IsNullOrEmpty(text) || start < 0 || start >= content.Length)
             {
                 return -1;

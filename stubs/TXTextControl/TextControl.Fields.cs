@@ -128,7 +128,7 @@ namespace TXTextControl
         /// </summary>
         internal string SaveRange(int start, int length, StringStreamType type)
         {
-            string text = Text.Substring(start, length);
+            string text = PositionText.Substring(start, length);
             if (type == StringStreamType.PlainText)
             {
                 return text;
@@ -282,7 +282,7 @@ namespace TXTextControl
         public Color ForeColor
         {
             get { return m_owner.SelectionColor; }
-            set { m_owner.SelectionColor = value; }
+            set { m_owner.ColorSelection(value); }
         }
 
         public Color TextBackColor

@@ -94,6 +94,28 @@ namespace TXTextControl
         }
 
         /// <summary>
+        /// The text with each line break as "\r\n", as TX Text Control gives it; its positions, as
+        /// TextLength, count a line break as one character.
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text.Replace("\n", "\r\n"); }
+        }
+
+        public override int TextLength
+        {
+            get { return base.Text.Length; }
+        }
+
+        /// <summary>
+        /// The text as the positions count it.
+        /// </summary>
+        internal string PositionText
+        {
+            get { return base.Text; }
+        }
+
+        /// <summary>
         /// Replaces the text and fields with the document given.
         /// </summary>
         public void Load(string data, StringStreamType type)
@@ -121,7 +143,7 @@ namespace TXTextControl
 
         public void Save(out string data, StringStreamType type)
         {
-            data = type == StringStreamType.RichTextFormat ? CRtf.Write(Text, m_fields.Items, Font) : Text;
+            data = type == StringStreamType.RichTextFormat ? CRtf.Write(PositionText, m_fields.Items, Font) : Text;
         }
 
         /// <summary>
@@ -254,14 +276,15 @@ namespace TXTextControl
         }
 
         /// <summary>
-        /// Fields loaded before the control is shown get their colour once it shows.
+        /// Fields loaded before the control is shown get their colour once it shows; the rest of the
+        /// text keeps the colours it was given.
         /// </summary>
         protected override void OnVisibleChanged(EventArgs e)
         {
             base.OnVisibleChanged(e);
             if (Visible && m_fields.Count > 0)
             {
-                PaintFields();
+                PaintFields(true);
             }
         }
 
@@ -283,25 +306,44 @@ namespace TXTextControl
         }
 
         /// <summary>
-        /// Shows the fields in their own colour and leaves the caret where it was.
+        /// Shows the fields in their own colour, and unless bFieldsOnly the rest of the text in the
+        /// control's; leaves the caret where it was.
         /// </summary>
-        private void PaintFields()
+        private void PaintFields(bool bFieldsOnly = false)
         {
             bool bSuspended = m_suspendTracking;
             m_suspendTracking = true;
             int start = SelectionStart;
             int length = SelectionLength;
-            Select(0, TextLength);
-            SelectionColor = ForeColor;
+            if (!bFieldsOnly)
+            {
+                Select(0, TextLength);
+                ColorSelection(ForeColor);
+            }
             foreach (TextField field in m_fields.Items)
             {
                 Select(field.StartIndex, field.FieldLength);
-                SelectionColor = FIELD_COLOR;
+                ColorSelection(FIELD_COLOR);
             }
             Select(start, length);
-            SelectionColor = ForeColor;
+            ColorSelection(ForeColor);
             m_lastText = base.Text;
             m_suspendTracking = bSuspended;
+        }
+
+        /// <summary>
+        /// Colours the selection. Mono's RichTextBox mixes up the runs of a wrapped line whose colour
+        /// changes, and its next layout then loops for good joining the lines; so the lines are
+        /// unwrapped while colours go on, and wrap again once the control is idle.
+        /// </summary>
+        internal void ColorSelection(Color color)
+        {
+            if (WordWrap && IsHandleCreated)
+            {
+                WordWrap = false;
+                BeginInvoke((MethodInvoker)delegate { WordWrap = true; });
+            }
+            SelectionColor = color;
         }
     }
 }

@@ -41,7 +41,7 @@ namespace TXTextControl
 
         public string Text
         {
-            get { return Owner != null ? Owner.Text.Substring(StartIndex, Length) : m_text; }
+            get { return Owner != null ? Owner.PositionText.Substring(StartIndex, Length) : m_text; }
             set
             {
                 m_text = value ?? string.Empty;

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading;
 using C2HtmlEditor.Common;
 using C2HtmlEditor.Common.Commands;
+using C2HtmlEditor.HTML;
 using C2HtmlEditor.HTML.Commands;
 using C2HtmlEditor.HTML.Controls;
 using C2HtmlEditor.HTML.SourceView;
@@ -123,6 +125,29 @@ namespace HtmlEditorHtml.Tests
             IHTMLElement field = m_form.DesignDocument.all.Cast<IHTMLElement>().Single(e => e.id == "C2Field");
             Assert.Equal("{Name}", field.innerText);
             Assert.Equal("Kind regards", field.parentElement.innerText.Substring(0, 12));
+        }
+
+        [Fact]
+        public void TheSourceViewShowsNestedFormattingAroundAFieldAtOnce()
+        {
+            string strHtml = "<html><head></head><body><p><b><font color=\"Black\"><font color=\"Red\"><span id=\"C2Field\" alt=\""
+                + CPlaceholderHelper.PlaceholderToBlob(new PlaceholderMessageSubject()) + "\" atomicselection=\"true\">{Message Subject}</span></font></font></b></p></body></html>";
+            string strSource = null;
+            Thread thread = new Thread(delegate()
+            {
+                using (IEWebBrowser.WebBrowser browser = new IEWebBrowser.WebBrowser())
+                using (CControlHtmlSourceView view = new CControlHtmlSourceView())
+                {
+                    browser.DocumentText = strHtml;
+                    view.Sync(browser);
+                    strSource = view.Text;
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
+
+            Assert.True(thread.Join(TimeSpan.FromSeconds(20)), "Sync still runs after 20 s");
+            Assert.Contains("<font color=\"Red\">{Message Subject}</font>", strSource);
         }
 
         [Fact]

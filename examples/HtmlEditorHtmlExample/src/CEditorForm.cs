@@ -42,6 +42,7 @@ namespace HtmlEditorHtmlExample
         private readonly TextBox m_wndLog = new TextBox();
         private CHtmlControlsHighlighter m_highlighter;
         private ISelectedObjectDesc m_highlighted;
+        private List<IHTMLElement> m_unstyled;
 
         public CEditorForm(IEditorStartupConfig config, string strHtml)
         {
@@ -201,6 +202,8 @@ namespace HtmlEditorHtmlExample
             }
             else if (IsDesignCommand(cmd))
             {
+                // The highlighter puts the styles back by source index, which the command may shift.
+                ClearHighlight();
                 using (new CMarkupService(cmd, document))
                 {
                     RunDesignCommand(document, cmd);
@@ -365,18 +368,34 @@ namespace HtmlEditorHtmlExample
             m_highlighted = (ISelectedObjectDesc)m_wndProperties.SelectedObject;
             if (m_highlighted != null)
             {
+                m_unstyled = new List<IHTMLElement>();
+                foreach (IHTMLElement element in DesignDocument.all)
+                {
+                    if (element.getAttribute("style", 0) == null)
+                    {
+                        m_unstyled.Add(element);
+                    }
+                }
                 m_highlighter.On(m_highlighted);
             }
         }
 
         /// <summary>
-        /// Takes the highlight off the element chosen, so its own style is what the HTML holds.
+        /// Takes the highlight off the element chosen, so its own style is what the HTML holds: the
+        /// elements that had no style attribute lose the empty one Off leaves.
         /// </summary>
         private void ClearHighlight()
         {
             if (m_highlighted != null)
             {
                 m_highlighter.Off(m_highlighted);
+                foreach (IHTMLElement element in m_unstyled)
+                {
+                    if ((string)element.getAttribute("style", 0) == string.Empty)
+                    {
+                        element.removeAttribute("style", 0);
+                    }
+                }
                 m_highlighted = null;
             }
         }
@@ -386,6 +405,8 @@ namespace HtmlEditorHtmlExample
         /// </summary>
         private void FillElements()
         {
+            // While an element is highlighted only its styles change: a design command takes the
+            // highlight off before it edits.
             if (m_highlighted != null)
             {
                 return;
