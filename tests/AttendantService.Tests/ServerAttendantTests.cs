@@ -66,8 +66,9 @@ namespace AttendantService.Tests
             Directory.CreateDirectory(m_strFolder);
             Environment.SetEnvironmentVariable("SERVICE_MANAGER_DIR", m_strFolder);
             string name = new CServiceInstaller(strFileName).ServiceName;
-            File.WriteAllText(Path.Combine(m_strFolder, name.Replace(' ', '_') + ".service"), exe);
-            LockFilePath = Path.Combine(m_strFolder, name.Replace(' ', '_') + ".lock");
+            string strFileBase = Path.Combine(m_strFolder, name.Replace(' ', '_'));
+            File.WriteAllText(strFileBase + ".service", exe);
+            LockFilePath = strFileBase + ".lock";
         }
 
         public string LockFilePath { get; private set; }
