@@ -341,9 +341,23 @@ namespace TXTextControl
             if (WordWrap && IsHandleCreated)
             {
                 WordWrap = false;
-                BeginInvoke((MethodInvoker)delegate { WordWrap = true; });
+                BeginInvoke((MethodInvoker)WrapAgain);
             }
             SelectionColor = color;
+        }
+
+        /// <summary>
+        /// Wraps the lines again. A caret past the view's right edge while they were unwrapped scrolled
+        /// the view sideways, which wrapping doesn't undo; moving the caret to its line's start brings
+        /// the view back to the lines' first character.
+        /// </summary>
+        private void WrapAgain()
+        {
+            int start = SelectionStart;
+            int length = SelectionLength;
+            WordWrap = true;
+            Select(GetFirstCharIndexOfCurrentLine(), 0);
+            Select(start, length);
         }
     }
 }

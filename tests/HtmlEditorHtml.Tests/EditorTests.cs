@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using C2HtmlEditor.Common;
 using C2HtmlEditor.Common.Commands;
 using C2HtmlEditor.HTML;
@@ -151,6 +152,19 @@ namespace HtmlEditorHtml.Tests
         }
 
         [Fact]
+        public void TheSourceViewOpensWithEachLineFromItsFirstCharacter()
+        {
+            using (CEditorForm form = new CEditorForm(new CExampleStartupConfig(), "<html><head></head><body>\n<p>Best regards from the Sales team</p>\n<p>Visit us</p>\n</body></html>"))
+            {
+                form.Show();
+                Item<RibbonButton>(form.HtmlTab, "Source").PerformClick();
+                Application.DoEvents();
+
+                Assert.True(form.SourceView.GetPositionFromCharIndex(0).X >= 0, "the first character is left of the view");
+            }
+        }
+
+        [Fact]
         public void TheFieldMenusDeleteRemovesTheFieldWhole()
         {
             Item<RibbonButton>(m_form.HtmlTab, "Source").PerformClick();
@@ -249,6 +263,14 @@ namespace HtmlEditorHtml.Tests
         public void EmptyTextIsOutsideAnyTag()
         {
             Assert.True(CHtmlTagsHelper.IsOutsideHtmlTag(string.Empty, 0));
+        }
+
+        [Fact]
+        public void TheCaretAtTheEndOfAMultiLineTextIsOutsideAnyTag()
+        {
+            string text = "<p>Best regards</p>\r\n<p>Visit us</p>\r\nSales team";
+
+            Assert.True(CHtmlTagsHelper.IsOutsideHtmlTag(text, text.Replace("\r\n", "\n").Length));
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace C2HtmlEditor.HTML.SourceView
                 caretPosition = 0;  
             }
             // Skips the "\n" of a "\r\n" pair so the index lands past the break.
-            if (text[caretPosition] == '\n')    
+            if (caretPosition < text.Length && text[caretPosition] == '\n')    
             {
                 caretPosition++;
             }
