@@ -43,8 +43,9 @@ namespace ServiceControlManager
                 if (pid <= 0 || !Directory.Exists("/proc/" + pid))
                     return ServiceControllerStatus.Stopped;
                 // mono-service writes the lock before it starts the service and handles SIGTERM
-                // (stopping cleanly, removing the lock) only once the service has started.
-                return HandlesSigTerm(pid) ? ServiceControllerStatus.Running : ServiceControllerStatus.StartPending;
+                // (stopping cleanly, removing the lock) only once the service has started and its
+                // main thread polls for signals; a SIGTERM caught before that poll is not acted on.
+                return HandlesSigTerm(pid) && PollsForSignals(pid) ? ServiceControllerStatus.Running : ServiceControllerStatus.StartPending;
             }
         }
 
@@ -115,6 +116,11 @@ namespace ServiceControlManager
         {
             string line = File.ReadLines("/proc/" + pid + "/status").FirstOrDefault(l => l.StartsWith("SigCgt:"));
             return line != null && (Convert.ToUInt64(line.Substring(7).Trim(), 16) & (1UL << (SIGTERM - 1))) != 0;
+        }
+
+        private static bool PollsForSignals(int pid)
+        {
+            return File.ReadAllText("/proc/" + pid + "/wchan").Contains("poll");
         }
 
         [DllImport("libc")]
