@@ -467,7 +467,7 @@ namespace C2HtmlEditor.HTML
             txField.Text = string.Format("{{{0}}}", placeholder.DisplayName);
 
             TextFields.Add(txField);
-            iStartIndex = Text.Length;
+            iStartIndex = txField.Start - 1 + txField.Length;
 
             if (string.IsNullOrEmpty(strClosingHtmlCode) == false)
             {
@@ -809,9 +809,9 @@ namespace C2HtmlEditor.HTML
             else
             {
                 int selectionStart = Selection.Start;
-                // The close tag goes after the selection plus four positions, which allows for the
-                // open tag field and the space inserted after it.
-                int closeTagIndex = Selection.Start + Selection.Length + 4;
+                // The close tag goes after the selection plus five positions, which allows for the
+                // four-character open tag field and the space inserted after it.
+                int closeTagIndex = Selection.Start + Selection.Length + 5;
                 AddTextField(selectionStart, "", open_tag, " ");
                 AddTextField(closeTagIndex, "", close_tag, "");
             }

@@ -165,6 +165,18 @@ namespace HtmlEditorHtml.Tests
         }
 
         [Fact]
+        public void RemoveTextTagOnAWordInTheMiddleClosesRightAfterIt()
+        {
+            Item<RibbonButton>(m_form.HtmlTab, "Source").PerformClick();
+            m_form.SourceView.Selection.Start = m_form.SourceView.Text.IndexOf("regards");
+            m_form.SourceView.Selection.Length = "regards".Length;
+
+            new CControlHtmlSourceViewDriver(m_form.SourceView).Command(new CCmdInsertRemoveTextTag());
+
+            Assert.Contains("<p>Kind {RT} regards{/RT}</p>", m_form.SourceView.Text);
+        }
+
+        [Fact]
         public void TheFieldMenusDeleteRemovesTheFieldWhole()
         {
             Item<RibbonButton>(m_form.HtmlTab, "Source").PerformClick();
