@@ -114,7 +114,7 @@ namespace C2HtmlEditor.HTML
         public CRibbonHtmlTab(IEditorStartupConfig startupConfig)
         {
             // Subscribes to the shared editor dispatcher for the lifetime of the tab. Dispose
-            // removes only the ActiveChanged handler, not this one.
+            // removes this handler together with the ActiveChanged handler.
             CCommandDispatchers.Instance.Editor.OnCommandReceived += new C2Common.Action<object, ICmd>(ProcessCommand);
             this.m_startupConfig = startupConfig;
 
@@ -131,6 +131,7 @@ namespace C2HtmlEditor.HTML
         protected override void Dispose(bool disposing)
         {
             this.ActiveChanged -= new EventHandler(OnActiveChanged);
+            CCommandDispatchers.Instance.Editor.OnCommandReceived -= new C2Common.Action<object, ICmd>(ProcessCommand);
             base.Dispose(disposing);
         }
 
