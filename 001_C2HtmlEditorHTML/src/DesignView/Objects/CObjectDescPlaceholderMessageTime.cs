@@ -7,8 +7,8 @@ using mshtml;
 namespace C2HtmlEditor.HTML.DesignView.Objects
 {
 	/// <summary>
-	/// Property-grid view of the message sent time; Format is marked ReadOnly(true), so the grid
-	/// shows it but does not let the user edit it.
+	/// Property-grid view of the message sent time; its Format is edited with the date and time
+	/// format editor.
 	/// </summary>
 	class CObjectDescPlaceholderMessageTime : CObjectDescPlaceholderTextual
 	{
@@ -22,7 +22,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 
 		[Editor(typeof(CTypeEditorDateTimeFormat), typeof(UITypeEditor))]
 		[Category("Content")]
-		[ReadOnly(true)]
+		[ReadOnly(false)]
 		[DisplayName("Format")]
 		public string Format
 		{

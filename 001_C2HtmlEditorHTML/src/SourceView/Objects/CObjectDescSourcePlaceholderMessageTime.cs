@@ -21,7 +21,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         [Category("Content")]
         [DisplayName("Format")]
         [Editor(typeof(Common.CTypeEditorDateTimeFormat), typeof(UITypeEditor))]
-        [ReadOnly(true)]
+        [ReadOnly(false)]
         public string Format {
             get {
                 return m_placeholderMessageTime.Format;
