@@ -32,9 +32,9 @@ namespace C2WinControls.Controls
                      ControlStyles.DoubleBuffer, true);
 
             m_iconBarWidth = 25;
-            // This replaces the container made by InitializeComponent, so Dispose will dispose the
-            // caller's container.
-            this.components = container;
+            // Adding the menu to the caller's container lets the owner dispose it along with its
+            // other components.
+            container.Add(this);
         }
 
         /// <param name="e"></param>
