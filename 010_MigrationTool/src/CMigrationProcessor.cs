@@ -437,6 +437,12 @@ namespace MigrationTool
 			{
 				imagePath = tempBuffer.ToString();
 			}
+			else
+			{
+				Uri remoteUri;
+				if (Uri.TryCreate(imagePath, UriKind.Absolute, out remoteUri) && !remoteUri.IsFile)
+					return match.Value;
+			}
 
 			imagePath = imagePath.Replace('/', '\\');
 
