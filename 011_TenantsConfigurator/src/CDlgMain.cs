@@ -52,6 +52,7 @@ namespace TenantsConfigurator
             // The download runs off the UI thread, so every control access in LoadDataFromServer
             // goes through InvokeEx.
             m_threadDownloader = new C2WorkerThreadSimple(LoadDataFromServer);
+            m_wndOK.Enabled = false;
             m_threadDownloader.Start();
         }
 
@@ -107,6 +108,7 @@ namespace TenantsConfigurator
             {
                 // The status label is hidden whether the download succeeded or failed.
                 m_wndLabelStatus.InvokeEx(x => x.Visible = false);
+                m_wndOK.InvokeEx(x => x.Enabled = true);
             }
         }
 
