@@ -60,9 +60,8 @@ namespace ER.Configuration
 		}
 
 		/// <summary>
-		/// The DNS name is written only when it is non-empty. Keywords are added to the stored
-		/// values without clearing them, whereas binding information is cleared and rewritten from
-		/// the list. Empty strings are skipped in both.
+		/// The DNS name is written only when it is non-empty. Keywords and binding information are
+		/// both cleared and rewritten from their lists. Empty strings are skipped in both.
 		/// </summary>
 		public bool CommitChanges()
 		{
@@ -72,6 +71,7 @@ namespace ER.Configuration
 			}
 
 			PropertyValueCollection keywords = m_directoryEntry.Properties["keywords"];
+			keywords.Clear();
 			foreach (string f in m_keywords)
 			{
 				if (f != string.Empty)
