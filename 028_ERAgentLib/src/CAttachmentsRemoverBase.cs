@@ -21,6 +21,7 @@ namespace ER.Agent.Lib
 
         private readonly Common.IAgentLogFile m_log;
         private readonly Regex m_regex = new Regex(@"[\/:*?""<>|]");
+        private readonly HashSet<EmailAttachment> m_failedSaves = new HashSet<EmailAttachment>();
 
         protected CAttachmentsRemoverBase(Common.IAgentLogFile log)
         {
@@ -57,9 +58,10 @@ namespace ER.Agent.Lib
 
             // Saving runs before removing, so an attachment flagged for both is still on the
             // message when it is written out.
+            m_failedSaves.Clear();
             Save(attachmentsToSave, ifFileExists);
 
-            var attachmentsToRemove = attachmentsToProcess.Where(attachment => attachment.Remove);
+            var attachmentsToRemove = attachmentsToProcess.Where(attachment => attachment.Remove && !m_failedSaves.Contains(attachment.Attachment));
 
             RemoveAttachmentsFromMessage(attachmentsToRemove);
         }
@@ -111,6 +113,7 @@ namespace ER.Agent.Lib
                 }
                 catch (Exception e)
                 {
+                    m_failedSaves.Add(entry.Attachment);
                     m_log.LogException(e, string.Format("Failed to save attachment to disk: {0}", entry.TargetFilePath));
                 }
             }
@@ -174,9 +177,9 @@ namespace ER.Agent.Lib
                     //else shorten the filename itself, but add the unique part also
                     else
                     {
-                        // Only base names shorter than 9 plus the counter length are trimmed;
-                        // longer ones keep the over-long name.
-                        if (shortenedFileName.Length < 9 + uniqueCounter.Length)
+                        // Only base names of at least 9 plus the counter length are trimmed;
+                        // shorter ones keep the over-long name.
+                        if (shortenedFileName.Length >= 9 + uniqueCounter.Length)
                         {
                             // Overwrites the last counter-length characters of the base name, so
                             // the length stays the same.
