@@ -55,9 +55,9 @@ namespace ER.Engine
 
 
                 case EnumMailFormat.PlainText:
-                    // Plain text is wrapped without HTML-escaping, so characters such as < and &
-                    // in it are read as markup.
-                    string text = string.Format("<html><body>{0}</body></html>", messageBody.Text);
+                    // Plain text is HTML-escaped before it is wrapped, so characters such as < and &
+                    // in it are shown as text.
+                    string text = string.Format("<html><body>{0}</body></html>", System.Net.WebUtility.HtmlEncode(messageBody.Text));
                     return new CBody(new MemoryStream(messageBody.EncodingFormat.GetBytes(text)), messageBody.EncodingFormat, EnumMailFormat.HighlyFormatted);
                     
                 case EnumMailFormat.RichText:
