@@ -92,9 +92,9 @@ namespace ER.Engine.MessageModel
 
         public string Text
         {
-            // Unlike ToString, this has no null check and throws when the payload is null, which
-            // can happen through the byte-array constructor.
-            get { return m_encoding.GetString(m_payload); }
+            // Like ToString, this returns empty text when the payload is null, which can happen
+            // through the byte-array constructor.
+            get { return m_payload == null ? "" : m_encoding.GetString(m_payload); }
         }
 
         internal Stream GetContentReadStream()
