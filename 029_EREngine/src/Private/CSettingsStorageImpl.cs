@@ -433,6 +433,7 @@ namespace ER.Engine.Private
             catch ( PrincipalOperationException ex )
             {
                 ((IC2LogFile2)CEngineState.Instance.LogFile).LogException(ex, "Error obtaining sender permissions.");
+                throw new System.ServiceModel.FaultException<ER.Engine.Common.SecurityFault>(new ER.Engine.Common.SecurityFault(ex));
             }
         }
 
