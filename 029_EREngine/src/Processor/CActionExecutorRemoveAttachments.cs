@@ -339,7 +339,7 @@ namespace ER.Engine.Processor
 		private string CalculateTargetFilePath(ActionRemoveAttachments action, string strTargetPath, EmailAttachment attachmentToProcess)
 		{
 			string resolvedFileName = ResolveDumpFileName(attachmentToProcess.FileName, action.FilenameTemplate);
-			string extension = Path.GetExtension(attachmentToProcess.FileName);
+			string extension = Path.GetExtension(attachmentToProcess.FileName) ?? string.Empty;
 
 			resolvedFileName = Normalize(resolvedFileName);
 			extension = Normalize(extension);
@@ -385,8 +385,8 @@ namespace ER.Engine.Processor
 				{
 					// The folder already takes 243 to 254 characters, so the stem is cut to 8
 					// characters. The full path can still go past 255, and a stem shorter than 8
-					// characters makes Substring throw.
-					resolvedFileName = resolvedFileName.Substring(0, 8);
+					// characters is kept whole.
+					resolvedFileName = resolvedFileName.Substring(0, Math.Min(8, resolvedFileName.Length));
 				}
 
 				var message = string.Format("Filename converted to: {0}{1}", resolvedFileName, extension);
@@ -441,15 +441,15 @@ namespace ER.Engine.Processor
 				int maxPathLength = 255;
 
 				// If the suffix makes the path too long, stems shorter than 9 characters are
-				// replaced by the suffix alone, and middling stems lose as many characters as the
-				// suffix adds. Stems of 9 + suffix length or more keep the long name.
+				// replaced by the suffix alone, and stems of 9 + suffix length or more lose as many
+				// characters as the suffix adds. Middling stems keep the long name.
 				if (Path.Combine(strDirectory, strCurrentFilename + strExtension).Length > maxPathLength)
 				{
 					if(strFilenameNoExt.Length < 9)
 					{
 						strCurrentFilename = String.Format("{0}", strCounter.Replace("-", String.Empty));
 					}
-					else if (strFilenameNoExt.Length < 9 + strCounter.Length)
+					else if (strFilenameNoExt.Length >= 9 + strCounter.Length)
 					{
 						strCurrentFilename = String.Format("{0}{1}", strFilenameNoExt.Substring(0, strFilenameNoExt.Length - strCounter.Length), strCounter);
 					}
