@@ -213,9 +213,13 @@ namespace ER.Engine.Processor
 
 			string regexString = regexOr.ToString();
 			// After escaping, '*' becomes "\*" and is replaced by a run of characters other than
-			// '$', whitespace, ',' or ';'. The pattern is unanchored, so "*.doc" also matches
-			// "a.docx".
+			// '$', whitespace, ',' or ';'. The pattern is anchored to the whole file name, so
+			// "*.doc" does not match "a.docx".
 			regexString = regexString.Replace("\\*", "[^$\\s,;]*");
+			if (regexString.Length > 0)
+			{
+				regexString = "^(?:" + regexString + ")$";
+			}
 
 			// With every mask empty the pattern is "", which matches any file name.
 			Regex regex = new Regex(regexString, RegexOptions.IgnoreCase);
