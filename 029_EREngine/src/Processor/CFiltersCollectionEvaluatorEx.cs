@@ -147,9 +147,9 @@ namespace ER.Engine.Processor
             m_trace.Add(thisCondition);
             string subject = Message.Subject;
 
-            // Both subject and pattern are lowercased before matching, so the pattern's own letter
-            // case (including escapes such as \S or \W) is changed too.
-            Match match = System.Text.RegularExpressions.Regex.Match(subject.Trim().ToLower(), filter.Pattern.Trim().ToLower());
+            // Matching ignores letter case; the pattern itself is left as written so escapes such
+            // as \S or \W keep their meaning.
+            Match match = System.Text.RegularExpressions.Regex.Match(subject.Trim().ToLower(), filter.Pattern.Trim(), RegexOptions.IgnoreCase);
             m_bResult = match.Success;
 
             thisCondition.ReportResult(m_bResult);
