@@ -37,7 +37,7 @@ namespace ER.Engine.Processor
                 condition.ReportResult(m_bResult);
                 return;
             }
-            BlacklistedAddress exatctMatch = blacklist.Items.Where(e => e.Address == m_addressToCheck.SmtpAddress).FirstOrDefault();
+            BlacklistedAddress exatctMatch = blacklist.Items.Where(e => string.Equals(e.Address, m_addressToCheck.SmtpAddress, StringComparison.OrdinalIgnoreCase)).FirstOrDefault();
 
             if (exatctMatch != null)
             {
@@ -51,7 +51,7 @@ namespace ER.Engine.Processor
             foreach (var wildcardItem in wildcardItems)
             {
                 string strPattern = Regex.Escape(wildcardItem.Address);
-                strPattern = strPattern.Replace("\\*", "[^$\\s,;]*");
+                strPattern = "^" + strPattern.Replace("\\*", "[^$\\s,;]*") + "$";
 
                 Match match = Regex.Match(m_addressToCheck.SmtpAddress, strPattern, RegexOptions.IgnoreCase);
 
