@@ -16,9 +16,11 @@ namespace ER.Engine.Settings
             // values being checked for change.
             var adGroup = GroupPrincipal.FindByIdentity(context, IdentityType.Sid, this.Sid);
 
-            // No changes
+            // No changes, or the group is no longer found
+            if (adGroup == null)
+                return null;
             var email = ((DirectoryEntry)adGroup.GetUnderlyingObject()).Properties["mail"].Value as string;
-            if (this.Email.Equals(email) && this.DN.Value.Equals(adGroup.DistinguishedName))
+            if (string.Equals(this.Email, email) && this.DN.Value.Equals(adGroup.DistinguishedName))
                 return null;
 
             // The returned object can hold a null email when the group's "mail" attribute has been
