@@ -15,8 +15,8 @@ namespace ER.Engine.Settings
             // The SID is the lookup key, so a rename or move is still found as the same object.
             var adUser = UserPrincipal.FindByIdentity(context, IdentityType.Sid, this.Sid);
 
-            // No changes
-            if (this.Email.Equals(adUser.EmailAddress) && this.DN.Value.Equals(adUser.DistinguishedName))
+            // No changes, or the user is no longer found
+            if (adUser == null || (string.Equals(this.Email, adUser.EmailAddress) && this.DN.Value.Equals(adUser.DistinguishedName)))
                 return null;
 
             // The SID is kept and only DN and email are refreshed, so callers can match the result
