@@ -70,6 +70,7 @@ namespace ER.Engine
 							CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Found advanced settings at {0}.", strServerUrl));
 							
 							objLoaderAdvanced.Store(objAdvancedSettingsServer);
+							objAdvancedSettingsLocal = objAdvancedSettingsServer;
 							
 							CSingletonT<CEngineState>.Instance.ChangeSettings(null, null, objAdvancedSettingsServer, null);
 						}
@@ -97,6 +98,7 @@ namespace ER.Engine
 							CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Found transport agent settings at {0}.", strServerUrl));
 							
 							objLoaderAdvanced.Store(objTransportAgentSettingsServer);
+							objTransportAgentSettingsLocal = objTransportAgentSettingsServer;
 						}
 					}
 				}
