@@ -223,7 +223,7 @@ namespace Settings
                 return;
             CItem item = m_items[indexSource];
             m_items.RemoveAt(indexSource);
-            m_items.Insert(indexDestination, item);
+            m_items.Insert(Math.Min(indexDestination, m_items.Count), item);
             if (m_dirtyIndicator != null)
                 m_dirtyIndicator.IsDirty = true;
         }
