@@ -192,10 +192,9 @@ namespace Legacy
                 // These names are read through SafeDeserializeString, so a missing entry gives an
                 // empty string instead of an exception.
                 m_strDataDirPath = SafeDeserializeString(info, "DataDirPath");
-                // The HTML template path is read from "HtmlTemplatePath", but
-                // SerializeToBinaryData writes it as "HtmlTemplatePathTop". A round trip through
-                // this class therefore gives an empty path here.
-                m_templateHtml.TemplateFilePath = SafeDeserializeString(info, "HtmlTemplatePath");
+                // The HTML template path is read from "HtmlTemplatePathTop", the name
+                // SerializeToBinaryData writes it under.
+                m_templateHtml.TemplateFilePath = SafeDeserializeString(info, "HtmlTemplatePathTop");
             }
             #endregion
         }
@@ -630,9 +629,10 @@ namespace Legacy
         /// <param name="newID">The new identifier.</param>
         public void SetNewIDAfterClone(string newID)
         {
-            // Only the ID changes. DataDirName still holds the old ID, so a clone keeps using the
-            // source's data directory name.
+            // The data directory name is rebuilt from the new ID, so a clone gets its own data
+            // directory.
             m_strID = newID;
+            m_strDataDirName = String.Format("AutoResponder-{0}", m_strID);
         }
 
         #region Classes
