@@ -32,10 +32,10 @@ namespace SentItemsUpdater.Service
 
         private static void Proceed()
         {
-            // Any exception ends the loop, and nothing restarts it.
-            try
+            // An exception ends only the current cycle; the loop then continues.
+            while (true)
             {
-                while (true)
+                try
                 {
                     // reset log file if necessary
                     GlobalObjects.Instance.LogFile.ResetIfNecessary();
@@ -58,10 +58,11 @@ namespace SentItemsUpdater.Service
                     // Sleeps every cycle, whether or not mails were found.
                     Thread.Sleep(CDefs.CycleSleepTime);
                 }
-            }
-            catch (Exception ex)
-            {
-                GlobalObjects.Instance.LogFile.LogException(ex, "Error on CEmailQueueProcesingThread.Proceed function.");
+                catch (Exception ex)
+                {
+                    GlobalObjects.Instance.LogFile.LogException(ex, "Error on CEmailQueueProcesingThread.Proceed function.");
+                    Thread.Sleep(CDefs.CycleSleepTime);
+                }
             }
         }
     }
