@@ -81,8 +81,10 @@ namespace ER.Engine.Tests
             yield return new object[] { new FilterSecureMessageType { Type = EnumMessageType.Type_OpenPGP_Encrypted }, With(Mail(), x => x.MessageType = EnumMessageType.Type_OpenPGP_Encrypted), mail };
             yield return new object[] { new FilterSubjectEquals(" HELLO "), mail, Mail("Hello there") };
             yield return new object[] { new FilterSubjectRegex("^hel+o$"), mail, Mail("Help") };
+            yield return new object[] { new FilterSubjectRegex(@"^\S+$"), mail, Mail("Hello there") };
             yield return new object[] { new FilterFindKeyword { Keywords = new[] { new FilterFindKeyword.Keyword("invoice", false) } }, Mail(strBody: "<p>The invoice</p>"), mail };
             yield return new object[] { new FilterAttachments { AtachmentFilterType = FilterAttachments.EnumAttachmentFilter.ByFileType, FilenameCollection = types }, WithAttachment("offer.PDF", 10), WithAttachment("notes.txt", 10) };
+            yield return new object[] { new FilterAttachments { AtachmentFilterType = FilterAttachments.EnumAttachmentFilter.ByFileType, FilenameCollection = types }, WithAttachment("notes.doc", 10), WithAttachment("notes.docx", 10) };
             yield return new object[] { new FilterAttachments { AtachmentFilterType = FilterAttachments.EnumAttachmentFilter.ByFileSize, SizeDesc = size }, WithAttachment("big.zip", 2 << 20), WithAttachment("small.zip", 10) };
             yield return new object[] { new FilterAttachments { AtachmentFilterType = FilterAttachments.EnumAttachmentFilter.SpecificCount, Count = 1 }, WithAttachment("one.txt", 10), mail };
             yield return new object[] { new FilterDiagnostic { Value = true }, mail, null };
@@ -95,6 +97,7 @@ namespace ER.Engine.Tests
             yield return new object[] { new FilterUserDisabled { PersonType = EnumPersonType.Sender }, From(Piotr, Anna), From(Jan, Anna) };
             yield return new object[] { new FilterUserAdProperty(department, EnumPersonType.Sender), From(Anna, Jan), From(Jan, Anna) };
             yield return new object[] { new FilterUserBelongsToBlacklist { PersonType = EnumPersonType.Recipient, Blacklist = new BlacklistDesc { ID = "unsubscribed", Name = "Unsubscribed" } }, From(Anna, "ex@gone.example.com"), From(Anna, "client@example.com") };
+            yield return new object[] { new FilterUserBelongsToBlacklist { PersonType = EnumPersonType.Recipient, Blacklist = new BlacklistDesc { ID = "unsubscribed", Name = "Unsubscribed" } }, From(Anna, "ex@gone.example.com"), From(Anna, "ex@gone.example.com.other.test") };
         }
 
         [Theory]
@@ -131,6 +134,15 @@ namespace ER.Engine.Tests
 
             Assert.Equal("sender@example.com", Process(Mail(), Rule(respond)).Actions.OfType<MailActionAutoRespond>().Single().Recipients.Single().Address);
             Assert.Empty(Process(Mail(), Rule(respond)).Actions.OfType<MailActionAutoRespond>().Single().Recipients);
+        }
+
+        [Fact]
+        public void AnAutoReplyInHtmlQuotesAPlainTextOriginalAsText()
+        {
+            var respond = new ActionAutoRespond { OriginalMessageAction = EnumOriginalMessageAction.InsertAsTextInBody };
+            Email mail = Mail(strBody: "Is 1 < 2? <b>Yes</b>", format: EnumMailFormat.PlainText);
+
+            Assert.Contains("Is 1 &lt; 2? &lt;b&gt;Yes&lt;/b&gt;", Process(mail, Rule(respond)).Actions.OfType<MailActionAutoRespond>().Single().Body.Text);
         }
 
         [Fact]

@@ -132,6 +132,20 @@ namespace TenantsConfigurator.Tests
         }
 
         [Fact]
+        public void OkWaitsForTheDownload()
+        {
+            UploadTenants(NewTenant("Sales", "department", "Sales"));
+            using (var main = new CDlgMain())
+            {
+                main.Show();
+                Assert.False(Get<Button>(main, "m_wndOK").Enabled);
+
+                WaitUntil(() => Get<Button>(main, "m_wndOK").Enabled);
+                Assert.Equal(1, List(main).Items.Count);
+            }
+        }
+
+        [Fact]
         public void AddEditRemoveThenOkReplacesOnlyTheTenants()
         {
             UploadTenants(NewTenant("Sales", "department", "Sales"), NewTenant("Legal", "company", "Legal"));

@@ -109,6 +109,18 @@ namespace TransportAgent.Tests
         }
 
         [Fact]
+        public void Remover_KeepsAnAttachmentThatCouldNotBeSaved()
+        {
+            File.WriteAllText(Path.Combine(m_strFolder, "reports"), "a file, not a folder");
+            EmailAttachmentProcessed[] entries = SaveAll(true);
+            entries[0].TargetFilePath = Path.Combine(m_strFolder, "reports", "report.txt");
+
+            new CMailItemAttachmentsRemover(m_log, m_mailItem).Proceed(entries, ActionRemoveAttachments.EnumIfFileExists.AddUniqueNumber);
+
+            Assert.Equal(new[] { "report.txt" }, AttachmentNames());
+        }
+
+        [Fact]
         public void Remover_LeavesATakenName_WhenTheActionSaysDoNothing()
         {
             File.WriteAllText(Path.Combine(m_strFolder, "report.txt"), "taken");
