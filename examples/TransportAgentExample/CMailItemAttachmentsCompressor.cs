@@ -8,7 +8,7 @@ using Microsoft.Exchange.Data.Transport.Email;
 namespace TransportAgentExample
 {
     /// <summary>
-    /// 028's compressor for the attachments of one transport MailItem.
+    /// ER.Agent.Lib's compressor for the attachments of one transport MailItem.
     /// </summary>
     public class CMailItemAttachmentsCompressor : CAttachmentsCompressorBase<Attachment>
     {

@@ -8,7 +8,7 @@ using Microsoft.Exchange.Data.Transport.Email;
 namespace TransportAgentExample
 {
     /// <summary>
-    /// 028's attachment saver and remover for one transport MailItem.
+    /// ER.Agent.Lib's attachment saver and remover for one transport MailItem.
     /// </summary>
     public class CMailItemAttachmentsRemover : CAttachmentsRemoverBase<Attachment>
     {

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's Windows unzip library ConversionLibs\CalneLia.Zip.dll, which can't be
- * had. Built by 026's project as ConversionLibs/libCalneLia.Zip.so; 026's assembly config maps the
+ * had. Built by SettingsConverter.Common's project as ConversionLibs/libCalneLia.Zip.so; SettingsConverter.Common's assembly config maps the
  * import to it. C2UncompressDirectory unpacks an archive into a folder for real, through libzip.
  * Returns 0 on success, non-zero on failure.
  */

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's native library Er.Native.Lib.x64/x86.dll (licensing, zip, logon),
- * which can't be had. Built by 016's project as libEr.Native.Lib.x64.so for this machine.
+ * which can't be had. Built by ER.Native.Lib.Interop's project as libEr.Native.Lib.x64.so for this machine.
  * Licensing: it stands in for the licence server and never grants a licence. Every activation is
  * refused; queries answer a demo licence with no key and no seats whose 30 days run from the
  * creation of the verification file, or from the earliest demo start seen before. Zip: real work

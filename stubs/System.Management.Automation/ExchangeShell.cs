@@ -11,7 +11,7 @@ using System.Xml.Linq;
 namespace System.Management.Automation
 {
     /// <summary>
-    /// Runs one command line or command: the Exchange cmdlets 013's script and 024 use, and
+    /// Runs one command line or command: the Exchange cmdlets ER.Attendant.Service's script and AgentInstaller use, and
     /// Out-String, which turns the output so far into one text in list form.
     /// </summary>
     internal static class ExchangeShell

@@ -1,4 +1,4 @@
-// Stands in for PowerShell's System.Management.Automation types that 013 and 024 call.
+// Stands in for PowerShell's System.Management.Automation types that ER.Attendant.Service and AgentInstaller call.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -1,4 +1,4 @@
-// Stands in for PowerShell's System.Management.Automation.Runspaces types that 013 and 024 call.
+// Stands in for PowerShell's System.Management.Automation.Runspaces types that ER.Attendant.Service and AgentInstaller call.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 

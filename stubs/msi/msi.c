@@ -1,6 +1,6 @@
 /*
  * Stand-in for Windows Installer's msi.dll (MsiLocateComponent), which this machine lacks. Built by
- * 010's project as libmsi.so; the migration tool's config maps msi.dll to it. An installed component
+ * MigrationTool's project as libmsi.so; the migration tool's config maps msi.dll to it. An installed component
  * is a file named by its component code (e.g. "{D6998E6E-94C1-267F-EA4F-523533C44EF7}") in
  * $MSI_COMPONENTS_DIR (default /var/lib/msi-components) whose first line is the component's key path.
  * Without that file the component is not installed: the answer is an empty path and

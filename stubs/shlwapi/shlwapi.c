@@ -1,5 +1,5 @@
 /*
- * Stand-in for the shell's shlwapi.dll (PathCreateFromUrl), which this machine lacks. Built by 010's
+ * Stand-in for the shell's shlwapi.dll (PathCreateFromUrl), which this machine lacks. Built by MigrationTool's
  * project as libshlwapi.so; the migration tool's config maps shlwapi.dll to it. A file: URL becomes
  * this machine's path: "file:///a/b%20c.png" and "file://localhost/a/b c.png" give "/a/b c.png",
  * "file://host/share/x" gives "//host/share/x". Anything else is not a file URL: E_INVALIDARG. The

@@ -5,7 +5,7 @@ using Xunit;
 namespace CloudStorage.Tests
 {
     /// <summary>
-    /// The AES codec and 005's address codec over it.
+    /// The AES codec and ER.CloudStorage.Common's address codec over it.
     /// </summary>
     public class CodecTests
     {

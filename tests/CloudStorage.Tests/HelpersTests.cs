@@ -9,7 +9,7 @@ using Xunit;
 namespace CloudStorage.Tests
 {
     /// <summary>
-    /// 005's helpers that run without the cloud service.
+    /// ER.CloudStorage.Common's helpers that run without the cloud service.
     /// </summary>
     public class HelpersTests
     {

@@ -23,7 +23,7 @@ using Xunit;
 namespace TransportAgent.Tests
 {
     /// <summary>
-    /// The transport-agent libraries (028, 022 with 025, 014's CMailData) on the example's mail,
+    /// The transport-agent libraries (ER.Agent.Lib, ER.Shared.ExchangeServerProvider with ER.Shared.TypeLib, SentItemsUpdater.Interface's CMailData) on the example's mail,
     /// sample.eml: report.txt and data.csv, and a TNEF part with a search key.
     /// </summary>
     public class TransportAgentTests : IDisposable

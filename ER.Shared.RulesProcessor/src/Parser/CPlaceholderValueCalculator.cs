@@ -13,7 +13,7 @@ using QRCoder;
 namespace ER.Shared.RulesProcessor.Parser
 {
     /// <summary>
-    /// Gives each placeholder of 015 its value from the parser context: the sender's directory
+    /// Gives each placeholder of ER.Shared.Placeholders its value from the parser context: the sender's directory
     /// properties, the message, the time, files, counters and generated images. Subclasses add or
     /// replace methods in m_multimethods and set m_result.
     /// </summary>
