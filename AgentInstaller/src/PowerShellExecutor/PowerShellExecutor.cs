@@ -5,7 +5,6 @@ using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Text;
 
-using IxroNia;
 using AgentInstaller.Common;
 
 namespace AgentInstaller.PowerShellExecutor
@@ -32,7 +31,7 @@ namespace AgentInstaller.PowerShellExecutor
     /// <param name="bLogAsError">If log errors as error or as info.</param>
     /// <param name="actionBeforeErrors">Action to be performed directly before reporting any errors.</param>
     /// <returns>True if the command reported no errors.</returns>
-    public override bool Execute(string strCommand, Dictionary<string, object> paramsDict, bool bLogAsError, IxroNia.Action actionBeforeErrors = null)
+    public override bool Execute(string strCommand, Dictionary<string, object> paramsDict, bool bLogAsError, Action actionBeforeErrors = null)
     {
       StringBuilder sbCommand = new StringBuilder(strCommand);
 
@@ -122,7 +121,7 @@ namespace AgentInstaller.PowerShellExecutor
     /// <param name="bLogAsError">If log errors as error or as info.</param>
     /// <param name="actionBeforeErrors">Action to be performed directly before reporting any errors.</param>
     /// <returns>True if the command reported no errors.</returns>
-    public override bool Execute(string strCommand, Dictionary<string, object> paramsDict, bool bLogAsError, IxroNia.Action actionBeforeErrors = null)
+    public override bool Execute(string strCommand, Dictionary<string, object> paramsDict, bool bLogAsError, Action actionBeforeErrors = null)
     {
       using (PowerShell psExecutor = PowerShell.Create())
       {
