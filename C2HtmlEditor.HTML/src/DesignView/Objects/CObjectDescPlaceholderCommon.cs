@@ -16,13 +16,13 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 	{
 		protected int m_iID ;
 		protected mshtml.IHTMLElement m_element ;
-		protected global::Common.IPlaceholderDesc k ;
+		protected global::Common.IPlaceholderDesc m_placeholderDesc ;
 		
 
 		public CObjectDescPlaceholderCommon(mshtml.IHTMLElement element , global::Common.IPlaceholderDesc placeholder)
 		{
 			m_element = element ;
-			k = placeholder ;
+			m_placeholderDesc = placeholder ;
 
 			m_iID = element.sourceIndex ;
 		}
@@ -33,7 +33,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
         /// </summary>
         protected void SavePlaceholderDataInHtmlElement()
         {
-            string sFormat = ER.Shared.Placeholders.Utils.CPlaceholderHelper.PlaceholderToBlob(k);
+            string sFormat = ER.Shared.Placeholders.Utils.CPlaceholderHelper.PlaceholderToBlob(m_placeholderDesc);
 
             IPropertyChangeAction action = new PlaceholderPropertyChangeActions.CChangePropertyCommon("alt", sFormat);
             action.Proceed(m_element);
@@ -41,7 +41,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
         [Browsable(false)]
         public global::Common.IPlaceholderDesc Placeholder
         {
-            get { return k ; }
+            get { return m_placeholderDesc ; }
         }   
         [Browsable(false)]
         public mshtml.IHTMLElement HtmlElement

@@ -24,7 +24,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 		[ReadOnly(false)]
 		public override string DisplayName
 		{
-            get { return k.DisplayName; }
+            get { return m_placeholderDesc.DisplayName; }
 		}
 		[TypeConverter(typeof(CEnumPropertyGridConverter))]
 		[Category("Content")]

@@ -6,17 +6,16 @@ using mshtml;
 namespace C2HtmlEditor.HTML.DesignView.Objects
 {
 	/// <summary>
-	/// Property-grid view of a sender web page link placeholder; the field keeps the name
-	/// m_placeholderEmailAsLink but holds the web page placeholder.
+	/// Property-grid view of a sender web page link placeholder.
 	/// </summary>
 	class CObjectDescPlaceholderWebPageAsLink : CObjectDescPlaceholderTextual
 	{
-		private PlaceholderSenderWebPageAsLink m_placeholderEmailAsLink;
+		private PlaceholderSenderWebPageAsLink m_placeholderWebPageAsLink;
 
 		public CObjectDescPlaceholderWebPageAsLink(IHTMLElement element, PlaceholderSenderWebPageAsLink placeholder)
 			: base(element, placeholder)
 		{
-            m_placeholderEmailAsLink = placeholder;
+            m_placeholderWebPageAsLink = placeholder;
 		}
 
 		[DisplayName("Field Name")]
@@ -35,10 +34,10 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 		[ReadOnly(false)]
         public EnumTextualPlaceholderFormatting Formatting
 		{
-			get { return m_placeholderEmailAsLink.Formatting; }
+			get { return m_placeholderWebPageAsLink.Formatting; }
 			set
 			{
-				m_placeholderEmailAsLink.Formatting = value;
+				m_placeholderWebPageAsLink.Formatting = value;
 				SavePlaceholderDataInHtmlElement();
 			}
 		}

@@ -31,7 +31,7 @@ namespace C2HtmlEditor.HTML.DesignView.Objects
 		{
 			get
 			{
-				return k.DisplayName;
+				return m_placeholderDesc.DisplayName;
 			}
 		}
     }

@@ -15,11 +15,11 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
     class CObjectDescSourcePlaceholderRecipientAddress : 
         CObjectDescSourcePlaceholderTextual {
 
-        PlaceholderRecipientAddress m_placeholderAttachments = null;
+        PlaceholderRecipientAddress m_placeholderRecipientAddress = null;
 
         public CObjectDescSourcePlaceholderRecipientAddress(TextField field, PlaceholderRecipientAddress placeholder) :
             base(field,placeholder) {
-            m_placeholderAttachments = placeholder;
+            m_placeholderRecipientAddress = placeholder;
         }
 
         [Category("Content")]
@@ -29,7 +29,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         public override string DisplayName {
             get {
                 // The name comes from the placeholder, so it follows the stored definition.
-                return m_placeholderAttachments.DisplayName;
+                return m_placeholderRecipientAddress.DisplayName;
             }
         }
 
@@ -40,10 +40,10 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         [Description("Change text to UPPERCASE, lowercase or other common capitalizations.")]
         public EnumTextualPlaceholderFormatting Formatting {
             get {
-                return m_placeholderAttachments.Formatting;
+                return m_placeholderRecipientAddress.Formatting;
             }
             set {
-                m_placeholderAttachments.Formatting = value;
+                m_placeholderRecipientAddress.Formatting = value;
                 // Reserialize so the casing choice is kept in the field's Name.
                 this.UpdateRtfFieldAfterPlaceholderPropertyChange();
             }

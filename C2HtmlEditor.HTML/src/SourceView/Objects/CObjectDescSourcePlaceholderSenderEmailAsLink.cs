@@ -13,13 +13,13 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         CObjectDescSourcePlaceholderTextual {
 
         /// <summary>
-        /// Refers to the sender email placeholder despite the field's name. Both the base class and
-        /// this class share the same instance.
+        /// Refers to the sender email placeholder. Both the base class and this class share the
+        /// same instance.
         /// </summary>
-        ER.Shared.Placeholders.PlaceholderSenderEmailAsLink m_placeholderMessageID;
+        ER.Shared.Placeholders.PlaceholderSenderEmailAsLink m_placeholderEmailAsLink;
         public CObjectDescSourcePlaceholderSenderEmailAsLink(TextField field, ER.Shared.Placeholders.PlaceholderSenderEmailAsLink  placeholder)
             : base(field, placeholder) {
-            m_placeholderMessageID = placeholder;
+            m_placeholderEmailAsLink = placeholder;
         }
 
         [Category("Content")]
@@ -29,7 +29,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         public override string DisplayName {
 
             get {
-                return m_placeholderMessageID.DisplayName;
+                return m_placeholderEmailAsLink.DisplayName;
             }
         }
 
@@ -40,10 +40,10 @@ namespace C2HtmlEditor.HTML.SourceView.Objects {
         [Category("Content")]
         public  EnumTextualPlaceholderFormatting Formatting {
             get {
-                return m_placeholderMessageID.Formatting;
+                return m_placeholderEmailAsLink.Formatting;
             }
             set {
-                m_placeholderMessageID.Formatting = value;
+                m_placeholderEmailAsLink.Formatting = value;
                 // Reserialize so the new casing survives reloading the field from its Name.
                 this.UpdateRtfFieldAfterPlaceholderPropertyChange();
             }

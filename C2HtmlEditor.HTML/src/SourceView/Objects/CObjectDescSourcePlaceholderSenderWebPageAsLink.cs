@@ -15,7 +15,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// <summary>
 		/// Holds the web-page-link placeholder, the same instance given to the base.
 		/// </summary>
-		private PlaceholderSenderWebPageAsLink m_placeholderMessageID;	
+		private PlaceholderSenderWebPageAsLink m_placeholderWebPageAsLink;	
 		#endregion	//private attributes
 		
 		
@@ -23,7 +23,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		public CObjectDescSourcePlaceholderSenderWebPageAsLink(TextField field,PlaceholderSenderWebPageAsLink placeholder)
 			:base(field,placeholder)
 		{
-			m_placeholderMessageID = placeholder;
+			m_placeholderWebPageAsLink = placeholder;
 		}
 		#endregion//ctors
 	
@@ -39,7 +39,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 			{
 				// Taken from the placeholder itself, unlike the fixed labels used for rotating
 				// content.
-				return m_placeholderMessageID.DisplayName;
+				return m_placeholderWebPageAsLink.DisplayName;
 			}						
 		}
 		
@@ -52,11 +52,11 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		{
 			get
 			{
-				return m_placeholderMessageID.Formatting;
+				return m_placeholderWebPageAsLink.Formatting;
 			}
 			set
 			{
-				m_placeholderMessageID.Formatting = value;
+				m_placeholderWebPageAsLink.Formatting = value;
 				// Runs after the assignment so the updated field reflects the chosen case.
 				UpdateRtfFieldAfterPlaceholderPropertyChange();
 			}

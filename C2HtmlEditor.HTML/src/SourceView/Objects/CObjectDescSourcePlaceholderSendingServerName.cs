@@ -16,7 +16,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		/// <summary>
 		/// Holds the sending-server-name placeholder, the same instance passed to the base.
 		/// </summary>
-		private PlaceholderSendingServerName m_placeholderSubject;	
+		private PlaceholderSendingServerName m_placeholderServerName;	
 		#endregion	//private attributes
 		
 		
@@ -24,7 +24,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		public CObjectDescSourcePlaceholderSendingServerName(TextField field,PlaceholderSendingServerName placeholder)
 			:base(field,placeholder)
 		{
-			m_placeholderSubject = placeholder;
+			m_placeholderServerName = placeholder;
 		}
 		#endregion//ctors
 	
@@ -38,7 +38,7 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		{
 			get
 			{
-				return m_placeholderSubject.DisplayName;
+				return m_placeholderServerName.DisplayName;
 			}						
 		}
 		
@@ -55,11 +55,11 @@ namespace C2HtmlEditor.HTML.SourceView.Objects
 		{
 			get
 			{
-				return m_placeholderSubject.Formatting;
+				return m_placeholderServerName.Formatting;
 			}
 			set
 			{
-				m_placeholderSubject.Formatting = value;
+				m_placeholderServerName.Formatting = value;
 				// The field is refreshed only after the placeholder holds the new formatting.
 				UpdateRtfFieldAfterPlaceholderPropertyChange();
 			}
