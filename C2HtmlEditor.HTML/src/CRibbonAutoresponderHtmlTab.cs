@@ -246,7 +246,7 @@ namespace C2HtmlEditor.HTML
 
 					// The dialog's tooltip and colour are set on the description after
 					// construction because the constructor takes only the text and the URL.
-					IHyperlinkDesc desc = new CHyperlinkDesc(dlg.HyperlinkText, dlg.Url) as IHyperlinkDesc;
+					IHyperlinkDesc desc = new CHyperlinkDesc(dlg.HyperlinkText, dlg.Url);
 					desc.Toolip = dlg.Tooltip;
 					desc.Color = dlg.Color;
 
@@ -266,7 +266,7 @@ namespace C2HtmlEditor.HTML
 					if (dlg.ShowDialog() != DialogResult.OK)
 						return;
 
-					ITableDesc desc = new TableDesc(dlg.Columns, dlg.Rows) as ITableDesc;
+					ITableDesc desc = new TableDesc(dlg.Columns, dlg.Rows);
 					desc.Align = dlg.Align;
 					desc.BackgroundColor = dlg.BackgroundColor;
 					desc.BackgroundPicturePath = dlg.BackgroundPicturePath;
@@ -293,7 +293,7 @@ namespace C2HtmlEditor.HTML
 					if (dlg.ShowDialog() != DialogResult.OK)
 						return;
 
-					IPictureDesc desc = new CPictureDesc(dlg.Url) as IPictureDesc;
+					IPictureDesc desc = new CPictureDesc(dlg.Url);
 					desc.Tooltip = dlg.Tooltip;
 					desc.Hyperlink = dlg.Hyperlink;
 					desc.Border = dlg.Border;
@@ -409,7 +409,7 @@ namespace C2HtmlEditor.HTML
 				// A table picked from the grid gets fixed defaults: no border, no padding or
 				// spacing, and a fixed width of 150 per column that is not a percentage. For
 				// example, 4 columns gives a width of "600".
-				ITableDesc desc = new TableDesc(m_wndButtonInsertTable.SelectedColumnsCount, m_wndButtonInsertTable.SelectedRowsCount) as ITableDesc;
+				ITableDesc desc = new TableDesc(m_wndButtonInsertTable.SelectedColumnsCount, m_wndButtonInsertTable.SelectedRowsCount);
 				desc.BorderSize = "0";
 				desc.Width = new KeyValuePair<string, bool>(string.Format("{0}", m_wndButtonInsertTable.SelectedColumnsCount * 150), false);
 				desc.CellPadding = "0";
