@@ -31,12 +31,12 @@ namespace C2HtmlEditor.HTML.Controls
         /// <summary>
         /// Returns the stored item and removes it from the container.
         /// </summary>
-        public CHtmlControlsHighlighterItem Get(int p)
+        public CHtmlControlsHighlighterItem Get(int id)
         {
             CHtmlControlsHighlighterItem item;
-            if (m_items.TryGetValue(p, out item))
+            if (m_items.TryGetValue(id, out item))
             {
-                Remove(p);
+                Remove(id);
                 return item;
             }
 

@@ -45,13 +45,13 @@ namespace C2HtmlEditor.HTML.Controls
             }
             // The text selection is tried only when the control range fails, for example on an
             // element that cannot be added to a control range.
-            if (!Highlight1(found))
+            if (!SelectAsControlRange(found))
             {
-                Highlight2(found);
+                SelectAsTextRange(found);
             }
         }
 
-        private bool Highlight1(IHTMLElement domHtmlElement)
+        private bool SelectAsControlRange(IHTMLElement domHtmlElement)
         {
             if (domHtmlElement == null)
             {
@@ -72,7 +72,7 @@ namespace C2HtmlEditor.HTML.Controls
             return false;
         }
 
-        private bool Highlight2(IHTMLElement domHtmlElement)
+        private bool SelectAsTextRange(IHTMLElement domHtmlElement)
         {
             if (domHtmlElement == null)
             {

@@ -50,14 +50,14 @@ namespace C2HtmlEditor.HTML.Properties.Commands
             {
                 Type type = typeof(IHTMLStyle);
 
-                PropertyInfo[] p = type.GetProperties();
+                PropertyInfo[] properties = type.GetProperties();
                 // The comparison ignores case, so "textDecorationUnderline" matches the interface
                 // property whatever its casing; only the first match is set.
-                foreach (PropertyInfo pp in p)
+                foreach (PropertyInfo property in properties)
                 {
-                    if (pp.Name.ToLower() == PropertyName.ToLower())
+                    if (property.Name.ToLower() == PropertyName.ToLower())
                     {
-                        pp.SetValue(style, Value, null);
+                        property.SetValue(style, Value, null);
                         return;
                     }
                 }

@@ -185,21 +185,21 @@ namespace C2HtmlEditor.HTML.SourceView.ContextMenu
 
         private bool CanPaste()
         {
-            // isInHtmlTag holds the result of IsOutsideHtmlTag. When that is false and the
-            // clipboard holds "TxField" data, paste is refused. Otherwise paste is allowed if the
-            // TextControl can paste or field data is on the clipboard.
-            bool isInHtmlTag = CHtmlTagsHelper.IsOutsideHtmlTag(m_textControl.Text, m_textControl.InputPosition.TextPosition);
-            bool isInHtmlText = m_textControl.CanPaste;
-            bool isInHtmlField = Clipboard.ContainsData("TxField");
-            if (isInHtmlTag == false)
+            // Inside an HTML tag, paste is refused when the clipboard holds "TxField" data.
+            // Otherwise paste is allowed if the TextControl can paste or field data is on the
+            // clipboard.
+            bool isOutsideHtmlTag = CHtmlTagsHelper.IsOutsideHtmlTag(m_textControl.Text, m_textControl.InputPosition.TextPosition);
+            bool canPasteText = m_textControl.CanPaste;
+            bool isFieldOnClipboard = Clipboard.ContainsData("TxField");
+            if (isOutsideHtmlTag == false)
             {
-                if (isInHtmlField)
+                if (isFieldOnClipboard)
                 {
                     return false;
                 }
             }
 
-            if (isInHtmlText || isInHtmlField)
+            if (canPasteText || isFieldOnClipboard)
             {
                 return true;
             }
