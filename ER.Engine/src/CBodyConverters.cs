@@ -22,8 +22,7 @@ namespace ER.Engine
         public IMessageBody Proceed(IMessageBody messageBody, EnumMailFormat resultFormat)
         {
             IBodyConverter converter = GetConverter(resultFormat);
-            IMessageBody result = converter.Proceed(messageBody);
-            return result;
+            return converter.Proceed(messageBody);
         }
 
         private IBodyConverter GetConverter(EnumMailFormat converterFormat)

@@ -80,7 +80,7 @@ namespace ER.Engine
                     if (users != null)
                     {
                         Patterns.CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("Searching for user rights.");
-                        if (users.FirstOrDefault(x => 0 == string.Compare(strCallerSid, ((SecurityUser)x).Sid, true)) != null)
+                        if (users.FirstOrDefault(x => 0 == string.Compare(strCallerSid, x.Sid, true)) != null)
                         {
                             Patterns.CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("User rights found.");
                             retRoles.Add(role);
@@ -175,7 +175,7 @@ namespace ER.Engine
                 foreach (CADUserForwardMessage address in action.Addresses.Where(a => a is CADUserForwardMessage))
                 {
                     //only for ADUserFowardMessage and derived classes
-                    var serviceObject = observableCollections.FirstOrDefault(d => d.Sid.Equals((address as CADUserForwardMessage).Sid));
+                    var serviceObject = observableCollections.FirstOrDefault(d => d.Sid.Equals(address.Sid));
                     if (serviceObject != null)
                     {
                         Patterns.CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Actualize data for sid {0}. New email: '{1}', new DistinguishedName: '{2}'",
@@ -221,7 +221,7 @@ namespace ER.Engine
 
         internal List<Settings.CADObjectToObeservate> CollectDataToObservateInRule(global::Settings.RuleDesc rule)
         {
-            var advSettings = new List<Settings.CADObjectToObeservate>();
+            var listObservedObjects = new List<Settings.CADObjectToObeservate>();
             var actions = rule.Actions.Where(act => act is global::Settings.Actions.ActionForwardMessage2).Select(act => act as ActionForwardMessage2);
             foreach (var action in actions)
             {
@@ -229,12 +229,12 @@ namespace ER.Engine
                 foreach (var address in addresses)
                 {
                     if (address is CADGroupForwardMessage)
-                        advSettings.Add(new CADGroupToObservate(address.Sid, address.DistinguishedName, address.Address));
+                        listObservedObjects.Add(new CADGroupToObservate(address.Sid, address.DistinguishedName, address.Address));
                     else
-                        advSettings.Add(new CADUserToObservate(address.Sid, address.DistinguishedName, address.Address));
+                        listObservedObjects.Add(new CADUserToObservate(address.Sid, address.DistinguishedName, address.Address));
                 }
             }
-            return advSettings;
+            return listObservedObjects;
         }
 
         internal class AuthorizationGroups

@@ -50,7 +50,7 @@ namespace ER.Engine
                             var users = role.Members.OfType<SecurityExternalUser>();
                             if (users != null)
                             {
-                                if (users.FirstOrDefault(x => 0 == string.Compare(strUserName, ((SecurityExternalUser)x).UserName, true)) != null)
+                                if (users.FirstOrDefault(x => 0 == string.Compare(strUserName, x.UserName, true)) != null)
                                 {
                                     retRoles.Add(role);
                                 }

@@ -86,8 +86,8 @@ namespace ER.Engine
 				{
 					CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage("Searching transport agent settings.");
 
-					CSettingsLoaderT<global::Settings.Agent.TransportAgentSettings> objLoaderAdvanced = new CSettingsLoaderT<global::Settings.Agent.TransportAgentSettings>(m_config.SettingsFileNameTransportAgent);
-					global::Settings.Agent.TransportAgentSettings objTransportAgentSettingsLocal = objLoaderAdvanced.Load();
+					CSettingsLoaderT<global::Settings.Agent.TransportAgentSettings> objLoaderTransportAgent = new CSettingsLoaderT<global::Settings.Agent.TransportAgentSettings>(m_config.SettingsFileNameTransportAgent);
+					global::Settings.Agent.TransportAgentSettings objTransportAgentSettingsLocal = objLoaderTransportAgent.Load();
 					
 					foreach (string strServerUrl in enumOtherServers)
 					{
@@ -97,7 +97,7 @@ namespace ER.Engine
 						{
 							CSingletonT<CEngineState>.Instance.LogFile.LogInfoMessage(string.Format("Found transport agent settings at {0}.", strServerUrl));
 							
-							objLoaderAdvanced.Store(objTransportAgentSettingsServer);
+							objLoaderTransportAgent.Store(objTransportAgentSettingsServer);
 							objTransportAgentSettingsLocal = objTransportAgentSettingsServer;
 						}
 					}

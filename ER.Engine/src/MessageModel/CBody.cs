@@ -59,20 +59,19 @@ namespace ER.Engine.MessageModel
 			// Reads from the start whatever the current position is; the stream must be seekable,
 			// and lengths beyond int range overflow the cast.
 			stream.Seek(0, SeekOrigin.Begin);
-			long structLen = stream.Length;
-			m_payload = new byte[structLen];
+			long lStreamLength = stream.Length;
+			m_payload = new byte[lStreamLength];
 
 			// A single Read may return fewer bytes than asked for, which would leave the tail of
 			// the buffer as zeros.
-			stream.Read(m_payload, 0, (int)structLen);
+			stream.Read(m_payload, 0, (int)lStreamLength);
 		}
         public override string ToString()
 		{
 			if (m_payload == null || m_payload.Length < 1)
 				return "";
 
-			string s = m_encoding.GetString(m_payload);
-			return s;
+			return m_encoding.GetString(m_payload);
 		}
 
         public byte[] Payload
@@ -99,8 +98,7 @@ namespace ER.Engine.MessageModel
 
         internal Stream GetContentReadStream()
         {
-            MemoryStream stream = new MemoryStream(m_payload);
-            return stream;
+            return new MemoryStream(m_payload);
         }
 	}
 }

@@ -90,9 +90,7 @@ namespace ER.Engine.Private
                 CSettingsLoaderT<PhrasesSettings> contSettingsLoader =
                     new CSettingsLoaderT<PhrasesSettings>( m_config.SettingsFileNamePhrases );
 
-                PhrasesSettings settings = contSettingsLoader.Load();
-
-                return settings;
+                return contSettingsLoader.Load();
             }
             catch ( Exception ex )
             {
@@ -142,9 +140,7 @@ namespace ER.Engine.Private
                 CSettingsLoaderT<AdvancedSettings> contSettingsLoader =
                     new CSettingsLoaderT<AdvancedSettings>( m_config.SettingsFileNameAdvanced );
 
-                AdvancedSettings settings = contSettingsLoader.Load();
-
-                return settings;
+                return contSettingsLoader.Load();
             }
             catch ( Exception ex )
             {
@@ -221,9 +217,7 @@ namespace ER.Engine.Private
                 CSettingsLoaderT<TransportAgentSettings> contSettingsLoader =
                     new CSettingsLoaderT<TransportAgentSettings>( m_config.SettingsFileNameTransportAgent );
 
-                TransportAgentSettings settings = contSettingsLoader.Load();
-
-                return settings;
+                return contSettingsLoader.Load();
             }
             catch ( Exception ex )
             {

@@ -87,12 +87,12 @@ namespace ER.Engine.Processor
             {
                 case global::Settings.Actions.EnumDisplayNameChange.rewritten:
 
-                    var af = new UserFinder();
+                    var userFinder = new UserFinder();
                     // If no user is found for the new address, the configured display name is used
                     // instead.
-                    if (af.CreateFromEmailAddress(rewrite.Address))
+                    if (userFinder.CreateFromEmailAddress(rewrite.Address))
                     {
-                        return af.UserDisplayName;
+                        return userFinder.UserDisplayName;
                     }
                     else
                     {

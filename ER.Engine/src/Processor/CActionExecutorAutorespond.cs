@@ -437,8 +437,7 @@ namespace ER.Engine.Processor
 			DataContractSerializer serializer = new DataContractSerializer(typeof(CompositionLayoutsContainer));
 			using (XmlReader reader = XmlReader.Create(strCompositionLayoutPath))
 			{
-				CompositionLayoutsContainer compositionLayout = serializer.ReadObject(reader) as CompositionLayoutsContainer;
-				return compositionLayout;
+				return serializer.ReadObject(reader) as CompositionLayoutsContainer;
 			}
 		}
 
@@ -458,9 +457,7 @@ namespace ER.Engine.Processor
 				// HTML to Text or Text to HTML;
 				CBodyConverter converter = new CBodyConverter();
 				IMessageBody convertedBody = converter.Proceed(m_message.Body, format);
-				IMessageProperties convertedMessage = new CMessageReplacedBody(m_message, convertedBody);
-
-				return convertedMessage;
+				return new CMessageReplacedBody(m_message, convertedBody);
 			}
 		}
 

@@ -422,11 +422,11 @@ namespace ER.Engine.Processor
 			{
 				string strCounter = string.Empty;
 
-				DateTime os = DateTime.Now;
+				DateTime timeNow = DateTime.Now;
 				// Each pass draws a new random value for the suffix, seeded from the current
 				// ticks. Two passes in the same tick can draw the same value, and the loop simply
 				// tries again until the name is free.
-				strCounter = CUniqueCounterGenerator.Proceed((new Random((int)os.Ticks)).Next());
+				strCounter = CUniqueCounterGenerator.Proceed((new Random((int)timeNow.Ticks)).Next());
 
 				// Falls back to a plain random number whenever the generator returns nothing.
 				if (string.IsNullOrEmpty(strCounter) == true)
@@ -648,19 +648,19 @@ namespace ER.Engine.Processor
 		{
 			decimal fromValue = GetSizeInBytes(sizeDesc.From);
 			decimal toValue = GetSizeInBytes(sizeDesc.To);
-			bool check1 = false;
-			bool check2 = false;
+			bool fromCheckResult = false;
+			bool toCheckResult = false;
 			// Each bound applies only when it is enabled, and both bounds are inclusive. With
 			// neither bound enabled, every size passes.
 			if (!sizeDesc.From.Enabled || attachSize >= fromValue)
 			{
-				check1 = true;
+				fromCheckResult = true;
 			}
 			if (!sizeDesc.To.Enabled || attachSize <= toValue)
 			{
-				check2 = true;
+				toCheckResult = true;
 			}
-			return (check1 && check2);
+			return (fromCheckResult && toCheckResult);
 		}
 
 		private decimal GetSizeInBytes(AttachmentsSizeDesc.SizeDesc sizeDesc)

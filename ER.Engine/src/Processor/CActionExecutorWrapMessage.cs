@@ -231,8 +231,7 @@ namespace ER.Engine.Processor
             {
                 // ReadObject cast with "as" gives null if the file holds a different root type;
                 // callers dereference the result without a check.
-                CompositionLayoutsContainer compositionLayout = dcs.ReadObject(reader) as CompositionLayoutsContainer;
-                return compositionLayout;
+                return dcs.ReadObject(reader) as CompositionLayoutsContainer;
             }
 		}
 	}

@@ -29,9 +29,7 @@ namespace ER.Engine.Processor
             // body keeps the same charset.
             byte[] arBodyData = bodyToEntitize.EncodingFormat.GetBytes(strBodyWithEntities);
 
-            CBody encodedBody = new CBody(arBodyData, bodyToEntitize.Format, bodyToEntitize.EncodingFormat);
-
-            return encodedBody;
+            return new CBody(arBodyData, bodyToEntitize.Format, bodyToEntitize.EncodingFormat);
         }
     }
 }

@@ -39,8 +39,7 @@ namespace ER.Engine.Settings
         {
             lock (m_syncRoot)
             {
-                List<T> items = new List<T>(m_data.Values);
-                return items;
+                return new List<T>(m_data.Values);
             }
         }
 

@@ -99,9 +99,7 @@ namespace ER.Engine.Settings
                     }
                 }
             }
-		    string fullFilePath = Path.Combine(strFolderPath, m_strSettingsFileName);
-
-            return fullFilePath;
+		    return Path.Combine(strFolderPath, m_strSettingsFileName);
         }
     }
 }

@@ -203,8 +203,8 @@ namespace ER.Engine.Processor.Text
             {
                builder.Append(ptf.Value);
             }
-            string newH = builder.ToString();
-            m_newBody = new CBody( newH, global::Common.EnumMailFormat.HighlyFormatted, Encoding.Unicode);
+            string strNewHtml = builder.ToString();
+            m_newBody = new CBody( strNewHtml, global::Common.EnumMailFormat.HighlyFormatted, Encoding.Unicode);
             message.BodyEx = m_newBody;
          }
       }
@@ -361,9 +361,9 @@ namespace ER.Engine.Processor.Text
 
          if (normalizedResultBody.Count() > 0) // Body
          {
-            string newM = RemoveFromText(message.Body.Text, CTextSearcherResultNormalizer.Proceed(bodyResults.Cast<KeywordsSearcherResult>(), logFile), action.Options);
+            string strNewText = RemoveFromText(message.Body.Text, CTextSearcherResultNormalizer.Proceed(bodyResults.Cast<KeywordsSearcherResult>(), logFile), action.Options);
             // The body is rewritten as Unicode text whatever its original encoding.
-            m_newBody = new CBody(newM, global::Common.EnumMailFormat.PlainText, Encoding.Unicode);
+            m_newBody = new CBody(strNewText, global::Common.EnumMailFormat.PlainText, Encoding.Unicode);
             message.BodyEx = m_newBody;
          }
       }
