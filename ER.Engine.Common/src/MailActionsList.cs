@@ -41,9 +41,7 @@ namespace ER.Engine.Common
 		/// </summary>
 		public IEnumerable<T> GetActions<T>() where T : class
 		{
-			var mailActions =	Items.Where(x => x is T).Select(x => x as T);
-
-			return mailActions;
+			return Items.Where(x => x is T).Select(x => x as T);
 		}
 
 		/// <summary>
@@ -51,9 +49,7 @@ namespace ER.Engine.Common
 		/// </summary>
 		public T GetActionAt<T>(int iIndex) where T : class
 		{
-			var mailAction = Items[iIndex] as T;
-
-			return mailAction;
+			return Items[iIndex] as T;
 		}
 
 		/// <summary>

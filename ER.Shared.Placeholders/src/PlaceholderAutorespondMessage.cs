@@ -25,9 +25,7 @@ namespace ER.Shared.Placeholders
         /// </summary>
         public override IPlaceholderDesc Clone()
         {
-            PlaceholderAutorespondMessage cln = new PlaceholderAutorespondMessage();
-            
-            return cln;
+            return new PlaceholderAutorespondMessage();
         }
 
 

@@ -22,7 +22,7 @@ namespace Legacy
         /// </summary>
         public CRuleActionAutoRespond()
         {
-            // The ID is set before line 48 because the data directory name is built from it, e.g.
+            // The ID is set first because the data directory name at the end is built from it, e.g.
             // "AutoResponder-" followed by the new GUID string.
             m_strID = System.Guid.NewGuid().ToString();
             m_dirtyIndicator = new CDirtyIndicator();
@@ -41,12 +41,11 @@ namespace Legacy
             m_options = new CRuleActionAutoRespondOptions();
             m_recipients = new CRecipientDescList();
             // A new action replies to the original sender by default, and it sends as the original
-            // recipient (line 46).
+            // recipient.
             m_recipients.Add(new CRecipientDescOriginalSender());
             m_sender = new CSenderDescOriginalRecipient();
 
-            // Replaces the empty name from line 31, so each new action gets its own data
-            // directory.
+            // Replaces the empty name set above, so each new action gets its own data directory.
             m_strDataDirName = String.Format("AutoResponder-{0}", ID);
         }
 
@@ -148,7 +147,7 @@ namespace Legacy
         {
             // The version sets which optional fields are present. Version 2 adds
             // OriginalMessageAction. Version 3 adds DataDirPath and the HTML template path.
-            long nVersion = (int)info.GetInt32("version");
+            long nVersion = info.GetInt32("version");
 
             m_strID = info.GetString("ID");
             m_strDataDirName = info.GetString("DataDirName");
@@ -219,7 +218,7 @@ namespace Legacy
         {
             // Subject markup and templates are not in the SerializationInfo in this format. They
             // are read from files in the data directory after the fields.
-            long nVersion = (int)info.GetInt32("version");
+            long nVersion = info.GetInt32("version");
 
             m_strID = info.GetString("ID");
             m_strDataDirName = info.GetString("DataDirName");

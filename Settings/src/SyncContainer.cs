@@ -270,8 +270,7 @@ namespace Settings
 
         public IEnumerator<T> GetEnumerator() 
         {
-            var ee = m_items.Select( x => x.ItemDesc);
-            return ee.GetEnumerator();
+            return m_items.Select( x => x.ItemDesc).GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() 

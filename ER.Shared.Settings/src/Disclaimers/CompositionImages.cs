@@ -44,9 +44,9 @@ namespace ER.Shared.Settings.Disclaimers
             // nothing.
             byte[] payload = File.ReadAllBytes(strFilePath);
             
-            CompositionImage items = new CompositionImage(fileName, payload);
-            m_items.Add(items);
-            return items;
+            CompositionImage image = new CompositionImage(fileName, payload);
+            m_items.Add(image);
+            return image;
         }
 
         /// <summary>
@@ -80,8 +80,7 @@ namespace ER.Shared.Settings.Disclaimers
         /// </summary>
         protected CompositionImage Find(string strFileName)
         {
-            CompositionImage result = m_items.FirstOrDefault(x => 0 == string.Compare(x.FileName, strFileName, true));
-            return result;
+            return m_items.FirstOrDefault(x => 0 == string.Compare(x.FileName, strFileName, true));
         }
 
         private List<CompositionImage> m_items = new List<CompositionImage>();

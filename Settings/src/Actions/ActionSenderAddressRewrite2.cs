@@ -17,7 +17,7 @@ namespace Settings.Actions
 	[DataContract(Namespace = "http://www.calnelia.com")]
 	public class ActionSenderAddressRewrite2 : IRuleActionDesc, IDirtyIndicatorHost
 	{
-		private bool m_bUseAlternativeAddress;
+		private bool m_bUseDefaultAddress;
 		[NonSerialized()]
 		protected CDirtyIndicator m_dirtyIndicator = new CDirtyIndicator();
 
@@ -26,7 +26,7 @@ namespace Settings.Actions
 		/// does not share the source ID.
 		/// </summary>
 		private string m_strID = Guid.NewGuid().ToString();
-		private RewriteMapped m_strDefaultRewrite = new RewriteMapped();
+		private RewriteMapped m_defaultRewrite = new RewriteMapped();
         private RewriteAddresses2 m_addresses = new RewriteAddresses2();
 
         public ActionSenderAddressRewrite2()
@@ -49,16 +49,15 @@ namespace Settings.Actions
         }
   
 		/// <summary>
-		/// The public name UseDefaultAddress maps onto m_bUseAlternativeAddress; the serialized
-		/// name follows the property, so renaming the property breaks stored data.
+		/// The serialized name follows the property, so renaming the property breaks stored data.
 		/// </summary>
 		[DataMember]
 		public bool UseDefaultAddress
 		{
-			get { return m_bUseAlternativeAddress; }			
+			get { return m_bUseDefaultAddress; }			
 			set 
 			{
-                m_bUseAlternativeAddress = value;
+                m_bUseDefaultAddress = value;
 
 				// The indicator can be null after deserialization since the field is not a data
 				// member, so every setter checks before marking dirty.
@@ -70,10 +69,10 @@ namespace Settings.Actions
 		[DataMember]
 		public RewriteMapped DefaultRewrite
 		{
-			get { return m_strDefaultRewrite; }
+			get { return m_defaultRewrite; }
 			set 
 			{
-				m_strDefaultRewrite = value;
+				m_defaultRewrite = value;
 
 				if (m_dirtyIndicator != null)
 					m_dirtyIndicator.IsDirty = true;

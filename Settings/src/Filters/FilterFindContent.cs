@@ -12,19 +12,18 @@ namespace Settings.Filters
     public class FilterFindContent : Filter
 	{
 		/// <summary>
-		/// Serialized as Categories but backed by m_conditions; the member name in the stream
-		/// follows the property.
+		/// Serialized as Categories; the member name in the stream follows the property.
 		/// </summary>
 		[System.Runtime.Serialization.DataMemberAttribute()]
 		public ContentCategoryDescContainer Categories
 		{
 			get
 			{
-				return this.m_conditions;
+				return this.m_categories;
 			}
 			set
 			{
-				this.m_conditions = value;
+				this.m_categories = value;
 			}
 		}
 		
@@ -56,7 +55,7 @@ namespace Settings.Filters
 		/// Initializers do not run on deserialization, so a stream without Categories leaves this
 		/// null.
 		/// </summary>
-		private ContentCategoryDescContainer m_conditions = new ContentCategoryDescContainer();
+		private ContentCategoryDescContainer m_categories = new ContentCategoryDescContainer();
 		private EnumTextSearchLocation m_location = EnumTextSearchLocation.locationBody;
 
 		#endregion
