@@ -92,16 +92,16 @@ namespace C2HtmlEditor.Settings
                     {
                         if (inStream.Length > 0)
                         {
-                            BinaryFormatter b = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.File));
-                            b.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+                            BinaryFormatter formatter = new BinaryFormatter(null, new StreamingContext(StreamingContextStates.File));
+                            formatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
 
                             //First try to read version using legacy binder
-                            b.Binder = new CSerializationLegacyVersionBinder();
-                            b.Deserialize(inStream);
+                            formatter.Binder = new CSerializationLegacyVersionBinder();
+                            formatter.Deserialize(inStream);
 
                             //And now try to deserialize with real types
-                            b.Binder = new CSerializationLegacyBinder();
-                            m_data = (b.Deserialize(inStream) as List<CLibraryItem>);
+                            formatter.Binder = new CSerializationLegacyBinder();
+                            m_data = (formatter.Deserialize(inStream) as List<CLibraryItem>);
                         }
                     }
                 }

@@ -28,7 +28,7 @@ namespace C2HtmlEditor.UI
 		private C2WinControls.Controls.C2CheckBox m_wndCheckBoxDoNotShow;
 		private IEWebBrowser.WebBrowser m_wndAdvert;
 
-		private string m_strRegistryKey = "DontShowAdPhotosAdvert";
+		private string m_strRegistryValueName = "DontShowAdPhotosAdvert";
 		private string m_strRegistryPath = @"Software\CalneLia\CalneLia Template Editor";
 
 		public CDlgADPhotosAdvert(IEditorStartupConfigUrls configUrls)
@@ -49,9 +49,9 @@ namespace C2HtmlEditor.UI
 				return true;
 			}
 
-			object key = rUserBase.GetValue(m_strRegistryKey, false);
+			object value = rUserBase.GetValue(m_strRegistryValueName, false);
 
-			if (Convert.ToBoolean(key))
+			if (Convert.ToBoolean(value))
 			{
 				return false;
 			}
@@ -72,7 +72,7 @@ namespace C2HtmlEditor.UI
 
 				// Written on every close, so an unchecked box stores 0 and turns the advert back
 				// on. Registry errors are ignored, and the previous setting remains.
-				rUserBase.SetValue(m_strRegistryKey, m_wndCheckBoxDoNotShow.Checked, RegistryValueKind.DWord);
+				rUserBase.SetValue(m_strRegistryValueName, m_wndCheckBoxDoNotShow.Checked, RegistryValueKind.DWord);
 			}
 			catch
 			{

@@ -407,12 +407,12 @@ namespace MigrationTool
 			}
 
 			trimmed = trimmed.Replace('/', '\\');
-			string imagePlainTextFolder = System.IO.Path.GetDirectoryName(m_htmlTemplatePath);
+			string htmlTemplateFolder = System.IO.Path.GetDirectoryName(m_htmlTemplatePath);
 
 			// Relative sources become relative to the HTML template's folder. Example: template
 			// "C:\T\d.htm" and src "img/a.png" give "C:\T\img\a.png". A rooted path is returned
 			// unchanged by Path.Combine.
-			string newFilePath = Path.Combine(imagePlainTextFolder, trimmed);
+			string newFilePath = Path.Combine(htmlTemplateFolder, trimmed);
 
 			string newValue = match.Value.Replace(oldPath, newFilePath);
 
@@ -469,36 +469,36 @@ namespace MigrationTool
 		private void ReplaceRtfRTCloseTag(TXTextControl.ServerTextControl processor)
 		{
 			string strTextField = "{/rt}";
-			int iCommentStart = processor.Find(strTextField, 0, TXTextControl.FindOptions.NoMessageBox);
-			while (iCommentStart != -1)
+			int iTagStart = processor.Find(strTextField, 0, TXTextControl.FindOptions.NoMessageBox);
+			while (iTagStart != -1)
 			{
-				processor.Select(iCommentStart, strTextField.Length);
+				processor.Select(iTagStart, strTextField.Length);
 				processor.Selection.Text = string.Empty;
 
 				var placeholderDesc = new PlaceholderRtCloseTag();
 
-				AddTextField(processor, iCommentStart, placeholderDesc);
+				AddTextField(processor, iTagStart, placeholderDesc);
 
 				// The search restarts one position past the inserted field, so the field's own
 				// "{...}" text is never matched again.
-				iCommentStart = processor.Find(strTextField, iCommentStart + 1, TXTextControl.FindOptions.NoMessageBox);
+				iTagStart = processor.Find(strTextField, iTagStart + 1, TXTextControl.FindOptions.NoMessageBox);
 			}
 		}
 
 		private void ReplaceRtfRTOpenTag(TXTextControl.ServerTextControl processor)
 		{
 			string strTextField = "{rt}";
-			int iCommentStart = processor.Find(strTextField, 0, TXTextControl.FindOptions.NoMessageBox);
-			while (iCommentStart != -1)
+			int iTagStart = processor.Find(strTextField, 0, TXTextControl.FindOptions.NoMessageBox);
+			while (iTagStart != -1)
 			{
-				processor.Select(iCommentStart, strTextField.Length);
+				processor.Select(iTagStart, strTextField.Length);
 				processor.Selection.Text = string.Empty;
 
 				var placeholderDesc = new PlaceholderRtOpenTag();
 
-				AddTextField(processor, iCommentStart, placeholderDesc);
+				AddTextField(processor, iTagStart, placeholderDesc);
 
-				iCommentStart = processor.Find(strTextField, iCommentStart + 1, TXTextControl.FindOptions.NoMessageBox);
+				iTagStart = processor.Find(strTextField, iTagStart + 1, TXTextControl.FindOptions.NoMessageBox);
 			}
 		}
 
@@ -506,19 +506,19 @@ namespace MigrationTool
 		{
 			foreach (string placeholder in m_placeholders)
 			{
-				int iCommentStart = processor.Find(placeholder, 0, TXTextControl.FindOptions.NoMessageBox);
-				while (iCommentStart != -1)
+				int iTagStart = processor.Find(placeholder, 0, TXTextControl.FindOptions.NoMessageBox);
+				while (iTagStart != -1)
 				{
-					processor.Select(iCommentStart, placeholder.Length);
+					processor.Select(iTagStart, placeholder.Length);
 					processor.Selection.Text = string.Empty;
 
 					var placeholderDesc = new PlaceholderSenderProperty(placeholder.Trim('[', ']'));
 
-					AddTextField(processor, iCommentStart, placeholderDesc);
+					AddTextField(processor, iTagStart, placeholderDesc);
 
 					// Starts one character after the new field so the loop advances even if the
 					// field text still contains the search string.
-					iCommentStart = processor.Find(placeholder, iCommentStart + 1, TXTextControl.FindOptions.NoMessageBox);
+					iTagStart = processor.Find(placeholder, iTagStart + 1, TXTextControl.FindOptions.NoMessageBox);
 				}
 			}
 		}
@@ -802,9 +802,7 @@ namespace MigrationTool
 				string strParserReadyPlainText = "";
 				objServerTextControl.Save(out strParserReadyPlainText, TXTextControl.StringStreamType.PlainText);
 
-				string strParserReadyPlainTextContent = strParserReadyPlainText;
-
-				strPlainText = strParserReadyPlainTextContent;
+				strPlainText = strParserReadyPlainText;
 			}
 			return strPlainText;
 		}

@@ -220,9 +220,9 @@ namespace MigrationTool
 			loader.Store(settingsVersionNew);
 		}
 
-		private void AppendRules(CSettingsContainer settings2007, Settings.CRuleDescContainer convertedRules)
+		private void AppendRules(CSettingsContainer settingsVersionNew, Settings.CRuleDescContainer convertedRules)
 		{
-			Settings.CRuleDescContainer availableRules = settings2007.RulesContainer;
+			Settings.CRuleDescContainer availableRules = settingsVersionNew.RulesContainer;
 			foreach (Settings.CRuleDesc rule in convertedRules)
 			{
 				availableRules.Add(rule);
@@ -766,9 +766,7 @@ namespace MigrationTool
 
 				string strTempText = "";
 				processor.Save(out strTempText, StringStreamType.PlainText);
-				string strResultText = strTempText;
-
-				return strResultText;
+				return strTempText;
 			}
 
 		}

@@ -418,7 +418,7 @@ namespace PhrasesEditor
                 Settings.Phrases.Phrase phrase = dlg.Phrase;
                 phrase.Category = container.Name;
 
-                int rowIndex = AddPhraseToList(phrase);
+                int rowId = AddPhraseToList(phrase);
 
                 container.Add(phrase);
 
@@ -432,7 +432,7 @@ namespace PhrasesEditor
                     {
                         DataRowView data = row.DataBoundItem as DataRowView;
 
-                        if ((int)data.Row.ItemArray[0] == rowIndex)
+                        if ((int)data.Row.ItemArray[0] == rowId)
                         {
                             int index = m_wndGridViewPhrases.Rows.IndexOf(row);
                             m_wndGridViewPhrases.Rows[index].Selected = true;
@@ -765,9 +765,9 @@ namespace PhrasesEditor
                     indexSelectElement = m_wndGridViewPhrases.SelectedRows[0].Index;
                 }
 
-                foreach (DataGridViewRow cell in m_wndGridViewPhrases.SelectedRows)
+                foreach (DataGridViewRow row in m_wndGridViewPhrases.SelectedRows)
                 {
-                    DataRowView rowDataSource = cell.DataBoundItem as DataRowView;
+                    DataRowView rowDataSource = row.DataBoundItem as DataRowView;
                     Settings.Phrases.Phrase phrase = null;
 
                     // A row whose object cannot be read ends the whole loop. Rows already removed
@@ -1138,9 +1138,9 @@ namespace PhrasesEditor
                 indexSelectElement = m_wndGridViewPhrases.SelectedRows[0].Index;
             }
 
-            foreach (DataGridViewRow cell in m_wndGridViewPhrases.SelectedRows)
+            foreach (DataGridViewRow row in m_wndGridViewPhrases.SelectedRows)
             {
-                DataRowView rowDataSource = cell.DataBoundItem as DataRowView;
+                DataRowView rowDataSource = row.DataBoundItem as DataRowView;
                 Settings.Phrases.Phrase phrase = null;
 
                 try
@@ -1275,7 +1275,7 @@ namespace PhrasesEditor
         /// Syncs the offensive-language check mark with the selected category each time the menu
         /// opens, before the user can toggle it.
         /// </summary>
-        private void radContextMenu2_DropDownOpening(object sender, CancelEventArgs e)
+        private void m_wndContextMenuCategory_Opening(object sender, CancelEventArgs e)
         {
             ToolStripMenuItem item = (ToolStripMenuItem)m_wndContextMenuCategory.Items[2];
 
@@ -1452,7 +1452,7 @@ namespace PhrasesEditor
             m_wndContextMenuCategory.Items.AddRange(new ToolStripItem[] { m_wndMenuItemEditCategory, m_wndMenuItemDeleteCategory, m_wndMenuItemOffensiveLanguage });
             m_wndContextMenuCategory.Name = "m_wndContextMenuCategory";
             m_wndContextMenuCategory.Size = new System.Drawing.Size(225, 74);
-            m_wndContextMenuCategory.Opening += new System.ComponentModel.CancelEventHandler(this.radContextMenu2_DropDownOpening);
+            m_wndContextMenuCategory.Opening += new System.ComponentModel.CancelEventHandler(this.m_wndContextMenuCategory_Opening);
 
             //
             // Edit Category button

@@ -18,8 +18,8 @@ namespace TenantsConfigurator
         public CEngineCallerSettingsStorageEx()
         {
             Config config = new SettingsLoaderT<Config>(0).Load("CalneLia Exchange Rules\\Config\\Tenants.Configurator.xml", false);
-            NetworkConfig constant = CNetworkConfigLoader.Load();
-            if (config.UseLocalServices || constant.StandAloneMode)
+            NetworkConfig networkConfig = CNetworkConfigLoader.Load();
+            if (config.UseLocalServices || networkConfig.StandAloneMode)
             {
                 m_service = new SettingsStorageClient("SettingsStorageHttpEndpoint", config.AddressEngineLocal.ConcatenateUrl(config.PathSettingsStorage));
                 return;

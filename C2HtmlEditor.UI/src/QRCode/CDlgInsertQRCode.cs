@@ -186,10 +186,10 @@ namespace C2HtmlEditor.UI.QRCode
 
 				{
 					PlaceholderMessageID placeholderMessageID = new PlaceholderMessageID();					
-					ToolStripMenuItem dateAndTime = new ToolStripMenuItem(placeholderMessageID.DisplayName);					
-					dateAndTime.Click += new System.EventHandler(OnMenuItemClicked);					
-					dateAndTime.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder( placeholderMessageID );					
-					menuItem.DropDownItems.Add(dateAndTime);
+					ToolStripMenuItem messageIdMenuItem = new ToolStripMenuItem(placeholderMessageID.DisplayName);					
+					messageIdMenuItem.Click += new System.EventHandler(OnMenuItemClicked);					
+					messageIdMenuItem.Tag = new C2HtmlEditor.Common.Commands.CCmdInsertPlaceholder( placeholderMessageID );					
+					menuItem.DropDownItems.Add(messageIdMenuItem);
 
 				}
 
