@@ -106,21 +106,21 @@ namespace ER.Attendant.Service
             if (IsInstalled())
                 return;
 
-            var className = GetInstallerClass();
+            var installerClass = GetInstallerClass();
             IDictionary stateSaver = new Hashtable();
 
             try
             {
-                var dir = @"/assemblypath=" + m_strServiceFileName;
-                className.Context = new InstallContext(LogFilePath, new string[] { dir });
-                className.Install(stateSaver);
-                className.Commit(stateSaver);
+                var strAssemblyPathArg = @"/assemblypath=" + m_strServiceFileName;
+                installerClass.Context = new InstallContext(LogFilePath, new string[] { strAssemblyPathArg });
+                installerClass.Install(stateSaver);
+                installerClass.Commit(stateSaver);
             }
             catch (Exception e)
             {
                 try
                 {
-                    className.Rollback(stateSaver);
+                    installerClass.Rollback(stateSaver);
                 }
                 catch
                 {
@@ -145,8 +145,8 @@ namespace ER.Attendant.Service
             IDictionary stateSaver = new Hashtable();
             try
             {
-                var dir = @"/assemblypath=" + m_strServiceFileName;
-                installerClass.Context = new InstallContext(LogFilePath, new string[] { dir });
+                var strAssemblyPathArg = @"/assemblypath=" + m_strServiceFileName;
+                installerClass.Context = new InstallContext(LogFilePath, new string[] { strAssemblyPathArg });
                 
                 // Setup account
                 proc.Username = strUserName;
@@ -174,10 +174,10 @@ namespace ER.Attendant.Service
             if (!IsInstalled())
                 return;
 
-            var className = GetInstallerClass();
-            var dir = @"/assemblypath=" + m_strServiceFileName;
-            className.Context = new InstallContext(LogFilePath, new string[] { dir });
-            className.Uninstall(null);
+            var installerClass = GetInstallerClass();
+            var strAssemblyPathArg = @"/assemblypath=" + m_strServiceFileName;
+            installerClass.Context = new InstallContext(LogFilePath, new string[] { strAssemblyPathArg });
+            installerClass.Uninstall(null);
         }
 
         public void StartService(Int32 iTimeoutInSeconds = 10)

@@ -32,13 +32,13 @@ namespace ER.Configuration
         {
             string strFilePath = GetConfFilePath();
 
-            var xmlDeserializer = new DataContractSerializer(typeof(NetworkConfig));
+            var xmlSerializer = new DataContractSerializer(typeof(NetworkConfig));
 
             // XmlWriter.Create overwrites any existing file; the process needs write access to the
             // assembly's directory.
             using (var writer = XmlWriter.Create(strFilePath))
             {
-                xmlDeserializer.WriteObject(writer, config);
+                xmlSerializer.WriteObject(writer, config);
             }
         }
 

@@ -49,7 +49,7 @@ namespace ER.Configuration
                         {
                             // versionNumber is a 32-bit packed value; hex then binary text is used
                             // to slice its bit fields.
-                            var serverVersion = (long)Convert.ToInt64(directoryEntry.Properties["versionNumber"].Value);
+                            var serverVersion = Convert.ToInt64(directoryEntry.Properties["versionNumber"].Value);
                             var serverVersionInHex = serverVersion.ToString("X");
 
                             if (string.IsNullOrEmpty(serverVersionInHex))

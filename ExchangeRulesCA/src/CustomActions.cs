@@ -58,12 +58,12 @@ namespace ExchangeRulesCA
                 // inner text string.
                 foreach (SettingElement setting in appSettingsSection.Settings)
                 {
-                    var valueElement = setting.Value as SettingValueElement;
+                    var valueElement = setting.Value;
 
                     if (valueElement == null)
                         continue;
 
-                    var xmlNode = valueElement.ValueXml as XmlNode;
+                    var xmlNode = valueElement.ValueXml;
 
                     if (xmlNode == null)
                         continue;
@@ -177,11 +177,11 @@ namespace ExchangeRulesCA
 
             if (settingElement != null)
             {
-                var valueElement = settingElement.Value as SettingValueElement;
+                var valueElement = settingElement.Value;
 
                 if (valueElement != null)
                 {
-                    var xmlNode = valueElement.ValueXml as XmlNode;
+                    var xmlNode = valueElement.ValueXml;
 
                     if (xmlNode != null)
                         return (T)Convert.ChangeType(xmlNode.InnerText, typeof(T));

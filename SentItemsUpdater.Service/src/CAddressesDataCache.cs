@@ -46,7 +46,7 @@ namespace SentItemsUpdater.Service
             lock (m_syncRoot)
             {
                 // Purging is lazy: it runs only on reads, at most once per TimeStayItem seconds.
-                IsTimeToDelete();
+                RemoveAddressesDataIfDue();
 
                 if (!m_addressesData.ContainsKey(strItemId))
                     return null;
@@ -58,14 +58,14 @@ namespace SentItemsUpdater.Service
         {
             // Keys are copied first because removing from a Dictionary while enumerating its keys
             // throws.
-            string[] keyValue = new string[m_addressesData.Count];
-            m_addressesData.Keys.CopyTo(keyValue, 0);
-            foreach (string value in keyValue)
+            string[] itemIds = new string[m_addressesData.Count];
+            m_addressesData.Keys.CopyTo(itemIds, 0);
+            foreach (string strItemId in itemIds)
             {
-                CAddressesData tmp = m_addressesData[value];
+                CAddressesData tmp = m_addressesData[strItemId];
                 if (tmp.AddressesList.Count == 0)
                 {
-                    m_addressesData.Remove(value);
+                    m_addressesData.Remove(strItemId);
                     continue;
                 }
 
@@ -73,10 +73,10 @@ namespace SentItemsUpdater.Service
                 // at or after 10:00:05.
                 TimeSpan addressDataLifeTime = DateTime.Now - tmp.CreateDateTime;
                 if (addressDataLifeTime >= TimeSpan.FromSeconds(CDefs.TimeStayItem))
-                    m_addressesData.Remove(value);
+                    m_addressesData.Remove(strItemId);
             }
         }
-        private void IsTimeToDelete()
+        private void RemoveAddressesDataIfDue()
         {
             if ((DateTime.Now - m_lastDeleteTime).TotalSeconds < CDefs.TimeStayItem)
                 return;

@@ -30,7 +30,7 @@ namespace SentItemsUpdater.Service
             {
                 if (connections.ContainsKey(smtpAddress) == true)
                 {
-                    service = (C2EWSProxy)connections[smtpAddress];
+                    service = connections[smtpAddress];
                 }
                 else
                 {

@@ -153,7 +153,7 @@ namespace C2WinControls.Controls.Themes
                 // A 6×4 arrow placed 12 px from the right edge and centred vertically (−2 is half
                 // its height).
                 DrawArrow(pe.Graphics, new Rectangle(btn.ClientRectangle.Width - 12, btn.ClientRectangle.Y + btn.ClientRectangle.Height / 2 - 2,
-                    6, 4), theme.ButtonArrowColor, EnumArrowDirection.Down);
+                    m_arrowSize.Width, m_arrowSize.Height), theme.ButtonArrowColor, EnumArrowDirection.Down);
                 // Restores the caller's smoothing and offset modes so later drawing on this
                 // Graphics is unaffected.
                 pe.Graphics.SmoothingMode = smoothingMode;
@@ -1087,7 +1087,7 @@ namespace C2WinControls.Controls.Themes
         {
             float[] factors = { 0.5f, 0.6f, 0.9f, 0.9f, 0.9f, 0.9f, 0.6f, 0.5f };
             float[] position = { 0f, 0.1f, 0.2f, 0.3f, 0.7f, 0.8f, 0.9f, 1f };
-            using (LinearGradientBrush linerjaks =
+            using (LinearGradientBrush gradientBrush =
                 new LinearGradientBrush(new Rectangle(new Point(r.X, r.Y),
                     new Size(r.Width, r.Height)), theme.TabControlHoverStartTabColor,
                     theme.TabControlHoverEndTabColor, LinearGradientMode.Horizontal))
@@ -1095,8 +1095,8 @@ namespace C2WinControls.Controls.Themes
                 Blend blend = new Blend();//mix colors
                 blend.Factors = factors;//we applied intensities to transit from one color to another
                 blend.Positions = position;
-                linerjaks.Blend = blend;
-                g.FillPath(linerjaks, gpath);
+                gradientBrush.Blend = blend;
+                g.FillPath(gradientBrush, gpath);
             }
         }
 
@@ -1104,7 +1104,7 @@ namespace C2WinControls.Controls.Themes
         {
             float[] factors = { 0.0f, 0.3f, 0.4f, 0.6f, 0.8f, 0.9f, 1.0f };
             float[] position = { 0f, 0.1f, 0.2f, 0.3f, 0.7f, 0.9f, 1f };
-            using (LinearGradientBrush linerjaksHot =
+            using (LinearGradientBrush unselectedBrush =
                 new LinearGradientBrush(new Rectangle(new Point(r.X - 5, r.Y),
                     new Size(r.Width + 15, r.Height)), theme.TabControlUnselectedStartTabColor,
                     theme.TabControlUnselectedEndTabColor, LinearGradientMode.Horizontal))
@@ -1112,8 +1112,8 @@ namespace C2WinControls.Controls.Themes
                 Blend blendHot = new Blend();
                 blendHot.Factors = factors;
                 blendHot.Positions = position;
-                linerjaksHot.Blend = blendHot;
-                g.FillPath(linerjaksHot, gpath);
+                unselectedBrush.Blend = blendHot;
+                g.FillPath(unselectedBrush, gpath);
             }
         }
 
@@ -1242,7 +1242,7 @@ namespace C2WinControls.Controls.Themes
 
         private void DrawLabelBackground(ITheme theme, Rectangle r, Graphics g)
         {
-            using (Brush linerjaks =
+            using (Brush gradientBrush =
                 new LinearGradientBrush(r, theme.LabelBackgroundColorStart,
                 theme.LabelBackgroundColorEnd, LinearGradientMode.Horizontal))
             {
@@ -1252,8 +1252,8 @@ namespace C2WinControls.Controls.Themes
                 blend.Factors = factors;
                 float[] position =    {0f, 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1f};
                 blend.Positions = position;
-                ((LinearGradientBrush)linerjaks).Blend = blend;//e asociem culorilor gradientul
-                g.FillRectangle(linerjaks, r);
+                ((LinearGradientBrush)gradientBrush).Blend = blend;//e asociem culorilor gradientul
+                g.FillRectangle(gradientBrush, r);
             }
         }
         #endregion
@@ -1337,7 +1337,7 @@ namespace C2WinControls.Controls.Themes
                 // Scales the icon width to the title height available while keeping its aspect
                 // ratio. Example: a 32×16 icon with a 30 px bar and 6 px vertical margin gives 32
                 // × 24 / 16 = 48.
-                int tmp = (icon.Width * (titleRect.Height - theme.Dialog_TitleBarTextMargin.Vertical)) / (int)icon.Height;
+                int tmp = (icon.Width * (titleRect.Height - theme.Dialog_TitleBarTextMargin.Vertical)) / icon.Height;
 
                 Rectangle l = new Rectangle(titleRect.X + theme.Dialog_TitleBarTextMargin.Left, titleRect.Y + theme.Dialog_TitleBarTextMargin.Top, tmp, titleRect.Height - theme.Dialog_TitleBarTextMargin.Vertical);
                 // The text starts after the left margin, the icon, and a second left margin.
@@ -2154,8 +2154,8 @@ namespace C2WinControls.Controls.Themes
         #region Focus
         public void DrawFocus(Graphics g, Rectangle r, ITheme theme)
         {
-            using (Brush foreColor = new SolidBrush(Color.Black))
-            using (Pen pen = new Pen((Brush)foreColor))
+            using (Brush brush = new SolidBrush(Color.Black))
+            using (Pen pen = new Pen(brush))
             {
                 pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Dot;
                 pen.DashOffset = 0.3f;
