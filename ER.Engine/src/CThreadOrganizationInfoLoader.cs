@@ -52,7 +52,7 @@ namespace ER.Engine
                 // Keep looping; the next pass retries the lookup.
                 m_log.LogException(ex, "Error occured during OrganizationInfo loading");
                 //looking for OU, searching in AD might take variable amount of time, the thread might not continue
-                //till it is loaded - ticket
+                //till it is loaded
                 return true;
             }
             
