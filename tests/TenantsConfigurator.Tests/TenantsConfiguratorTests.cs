@@ -141,7 +141,7 @@ namespace TenantsConfigurator.Tests
                 Assert.False(Get<Button>(main, "m_wndOK").Enabled);
 
                 WaitUntil(() => Get<Button>(main, "m_wndOK").Enabled);
-                Assert.Equal(1, List(main).Items.Count);
+                Assert.Single(List(main).Items);
             }
         }
 
