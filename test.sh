@@ -6,15 +6,21 @@ cd "$(dirname "$0")"
 export MONO_IOMAP=all
 dotnet build ER.sln -nologo -v quiet || exit 1
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
-rm -f bin/TestResults.xml
+rm -f bin/TestResults*.xml
 # -appdomains denied: Mono 6.8 aborts when it makes the app domain of a second test assembly in bin/.
-xvfb-run -a mono "$RUNNER" bin/*.Tests.dll -noshadow -parallel none -appdomains denied -xml bin/TestResults.xml
+# Each assembly runs in a runner of its own: a finalizer of Mono's LDAP client can wait on a lock for
+# good, and then Mono no longer reaps the child processes that later tests start and wait for.
+for dll in bin/*.Tests.dll; do
+    xvfb-run -a mono "$RUNNER" "$dll" -noshadow -parallel none -appdomains denied -xml "bin/TestResults.$(basename "$dll" .dll).xml"
+done
 python3 - <<'PY'
-import sys, xml.etree.ElementTree as ET
-try:
-    runs = ET.parse('bin/TestResults.xml').getroot().findall('assembly')
-except (OSError, ET.ParseError):
-    print('0 passed, 1 failed'); sys.exit(1)
+import glob, sys, xml.etree.ElementTree as ET
+runs = []
+for dll in glob.glob('bin/*.Tests.dll'):
+    try:
+        runs += ET.parse('bin/TestResults.%s.xml' % dll[4:-4]).getroot().findall('assembly')
+    except (OSError, ET.ParseError):
+        runs.append(ET.Element('assembly', failed='1'))
 passed = sum(int(a.get('passed', 0)) for a in runs)
 failed = sum(int(a.get('failed', 0)) + int(a.get('errors', 0)) for a in runs)
 print(f'{passed} passed, {failed} failed')
