@@ -44,6 +44,12 @@ namespace C2HtmlEditor.Settings
             if (type == null)
             {
                 type = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+
+                // A library holds only its items and their templates: a type of any other assembly is refused
+                if (type == null || (type.Assembly != typeof(CLibraryItem).Assembly && type.Assembly != typeof(ER.Shared.Settings.CDisclaimerTemplatesHtml).Assembly))
+                {
+                    throw new SerializationException(String.Format("A template library cannot hold a {0}.", typeName));
+                }
             }
 
             return type;

@@ -5,7 +5,7 @@ namespace Common
 {
     /// <summary>
     /// Reads a settings file's version object whatever namespace and assembly an older product wrote it
-    /// from: every type named CSettingsVersion binds to this one; other types bind as named.
+    /// from: every type named CSettingsVersion binds to this one; any other type is refused.
     /// </summary>
     public class CSerializationLegacyVersionBinder : SerializationBinder
     {
@@ -15,7 +15,7 @@ namespace Common
             {
                 return typeof(CSettingsVersion);
             }
-            return Type.GetType(String.Format("{0}, {1}", typeName, assemblyName));
+            throw new SerializationException(String.Format("A settings file's version cannot be a {0}.", typeName));
         }
     }
 }

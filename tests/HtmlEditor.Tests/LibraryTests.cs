@@ -1,7 +1,11 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using C2HtmlEditor.Settings;
+using Common;
 using Xunit;
 
 namespace HtmlEditor.Tests
@@ -26,6 +30,29 @@ namespace HtmlEditor.Tests
 
                 Assert.Equal(new[] { "Sales", "Support" }, loaded.GetItemsNameList());
                 Assert.Equal("<p>Regards</p>", loaded.First().HtmlTemplates.Bottom.TemplateText);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void Library_NamingAnotherType_IsRefused(bool bInVersion)
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                using (FileStream stream = File.Create(path))
+                {
+                    BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Serialize(stream, bInVersion ? (object)new ArrayList() : new CSettingsVersion(1));
+                    formatter.Serialize(stream, bInVersion ? (object)new List<CLibraryItem>() : new ArrayList { new DirectoryInfo(".") });
+                }
+
+                Assert.Throws<SerializationException>(() => new CLibraryItems().LoadFromFile(path));
             }
             finally
             {
