@@ -272,6 +272,12 @@ namespace HtmlEditorHtml.Tests
         }
 
         [Fact]
+        public void AStyleReadsAnRgbColour()
+        {
+            Assert.Equal("color: #FF0000;", new CHtmlStyle("color: rgb(255,0,0);").ToString());
+        }
+
+        [Fact]
         public void EmptyTextIsOutsideAnyTag()
         {
             Assert.True(CHtmlTagsHelper.IsOutsideHtmlTag(string.Empty, 0));
@@ -283,6 +289,13 @@ namespace HtmlEditorHtml.Tests
             string text = "<p>Best regards</p>\r\n<p>Visit us</p>\r\nSales team";
 
             Assert.True(CHtmlTagsHelper.IsOutsideHtmlTag(text, text.Replace("\r\n", "\n").Length));
+        }
+
+        [Fact]
+        public void TheCaretAfterAClosingTagAtTheEndIsOutsideIt()
+        {
+            Assert.True(CHtmlTagsHelper.IsOutsideHtmlTag("<p>Sales</p>", 12));
+            Assert.False(CHtmlTagsHelper.IsOutsideHtmlTag("<p>Sales</p>", 10));
         }
 
         [Fact]

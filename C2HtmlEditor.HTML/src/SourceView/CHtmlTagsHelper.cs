@@ -21,9 +21,9 @@ namespace C2HtmlEditor.HTML.SourceView
                 return true;
             }
             caretPosition++;
-            if (caretPosition >= text.Length)
+            if (caretPosition > text.Length)
         {
-                caretPosition = text.Length - 1;
+                caretPosition = text.Length;
             }
             // Each "\r" shifts the index, so the position is adjusted for line breaks: with two
             // breaks before it the position moves up by one.
@@ -41,9 +41,9 @@ namespace C2HtmlEditor.HTML.SourceView
             }
 
             caretPosition++;
-            if (caretPosition >= text.Length)
+            if (caretPosition > text.Length)
             {
-                caretPosition = text.Length - 1;
+                caretPosition = text.Length;
             }
             string sub = text.Substring(0, caretPosition);
             int startIndex = sub.LastIndexOf('<');

@@ -346,7 +346,7 @@ namespace C2HtmlEditor.HTML.Style
 
         /// <summary>
         /// Unlike RegexMatchString, this match requires a ';' after the value. The value text is
-        /// then passed to ColorTranslator.FromHtml, and Color.Empty comes back when there is no
+        /// then passed to ColorTranslate, and Color.Empty comes back when there is no
         /// match.
         /// </summary>
         private Color RegexMatchColor(string input, string keyword)
@@ -357,7 +357,7 @@ namespace C2HtmlEditor.HTML.Style
             if (!m.Success)
                 return Color.Empty;
 
-            return ColorTranslator.FromHtml(m.Value);
+            return ColorTranslate(m.Value);
         }
         /// <summary>
         /// Returns true when the flag word appears anywhere in the declared text-decoration value.
