@@ -141,6 +141,7 @@ namespace HtmlEditor.Tests
                 Assert.Equal(data.QRCodeTemplate, dlg.Data.QRCodeTemplate);
                 Assert.Equal(1, Find<ComboBox>(dlg, "m_wndMaxCharsComboBox").SelectedIndex);
                 Assert.True(Find<C2Button>(dlg, "m_wndOKButton").Enabled);
+                Assert.False(Find<Control>(dlg, "m_wndButtonHelp").Visible);
             }
         }
 

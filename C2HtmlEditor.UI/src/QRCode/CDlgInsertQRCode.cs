@@ -87,6 +87,9 @@ namespace C2HtmlEditor.UI.QRCode
 
 			m_wndPlaceholderPropertiesButton.Enabled = false;
 
+			// No help address is given to this constructor, so there is no help to open.
+			m_wndButtonHelp.Visible = false;
+
 			 //parameters
             LoadPlaceholders();
 			// The settings list must exist before OnLoad and the Data setter look up entries by
