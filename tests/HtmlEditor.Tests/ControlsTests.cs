@@ -37,6 +37,41 @@ namespace HtmlEditor.Tests
         }
 
         [Fact]
+        public void ThemedControls_Paint_KeepTheirImagesTheirOwnSizeAndNoPages()
+        {
+            using (Form form = new Form { ClientSize = new Size(300, 200) })
+            using (Bitmap normal = new Bitmap(16, 16))
+            {
+                C2ImageButton imageButton = new C2ImageButton { Bounds = new Rectangle(0, 0, 16, 16), ImageOnNormal = normal, ImageOnHover = normal, ImageOnPressed = normal, State = System.Windows.Forms.VisualStyles.PushButtonState.Disabled };
+                C2TabControl tabs = new C2TabControl { Bounds = new Rectangle(0, 20, 200, 100) };
+                C2ProgressBar bar = new C2ProgressBar { Bounds = new Rectangle(0, 130, 200, 16), Value = 50 };
+                form.Controls.AddRange(new Control[] { imageButton, tabs, bar });
+                form.Show();
+
+                foreach (Control control in form.Controls)
+                {
+                    using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
+                    {
+                        control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+                    }
+                }
+                Assert.Same(normal, imageButton.ImageOnNormal);
+
+                int[] pixels = new int[2];
+                for (int i = 0; i < 2; i++)
+                {
+                    using (Bitmap bitmap = new Bitmap(bar.Width, bar.Height))
+                    using (Graphics g = Graphics.FromImage(bitmap))
+                    {
+                        C2Renderer.Instance.DrawProgressBar(bar, new PaintEventArgs(g, new Rectangle(0, 0, i == 0 ? 200 : 120, 16)), 50, 100);
+                        pixels[i] = bitmap.GetPixel(80, 8).ToArgb();
+                    }
+                }
+                Assert.Equal(pixels[0], pixels[1]);
+            }
+        }
+
+        [Fact]
         public void DialogHeaderBar_ShowsItsStripOnlyWithAnImage()
         {
             using (Form form = new Form())

@@ -202,10 +202,11 @@ namespace C2WinControls.Controls.Themes
                         DrawImage(pe.Graphics, btn.ClientRectangle, btn.ImageOnPressed);
                         break;
                     case PushButtonState.Disabled:
-                        // This replaces the stored normal image with the greyed copy, so later
-                        // Normal paints also draw the grey copy.
-                        btn.ImageOnNormal = CreateDisabledImage(btn.ImageOnNormal);
-                        DrawImage(pe.Graphics, btn.ClientRectangle, btn.ImageOnNormal);
+                        // A greyed copy is drawn and disposed; the stored normal image stays as it is.
+                        using (Image image = CreateDisabledImage(btn.ImageOnNormal))
+                        {
+                            DrawImage(pe.Graphics, btn.ClientRectangle, image);
+                        }
                         break;
                 }
                 if (btn.DisplayFocuseCues && btn.Focused)
@@ -217,8 +218,10 @@ namespace C2WinControls.Controls.Themes
             {
                 // When the control is not enabled, a new greyed copy is made on every paint and is
                 // not stored on the button.
-                Image image = CreateDisabledImage(btn.ImageOnNormal);
-                DrawImage(pe.Graphics, btn.ClientRectangle, image);
+                using (Image image = CreateDisabledImage(btn.ImageOnNormal))
+                {
+                    DrawImage(pe.Graphics, btn.ClientRectangle, image);
+                }
             }
             pe.Graphics.SmoothingMode = sm;
         }
@@ -984,9 +987,10 @@ namespace C2WinControls.Controls.Themes
 
             Rectangle tb_Rect = new Rectangle();
             int selectedIndex = tb.SelectedIndex;
-            // With no selection the first tab is treated as selected. The tab control must hold at
-            // least one page for the indexing below.
+            // With no selection the first tab is treated as selected. A control with no pages has
+            // no tabs to paint.
             if (selectedIndex == -1) { selectedIndex = 0; }
+            if (tb.TabPages.Count == 0) { return; }
             // Tabs are painted in the order this list gives, and the selected tab comes last so
             // its shape overlaps its neighbours.
             List<int> sortedTabPageOrderByIndex = GetTabPageList(tb.TabPages, selectedIndex);
@@ -1614,12 +1618,11 @@ namespace C2WinControls.Controls.Themes
             DrawTransparentBackground(e, b);
             float[] factors = { 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.8f, 0.9f, 1f };
             float[] positions = { 0f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 1f };
-            // Uses the clip rectangle as the bar's extent, so a partial repaint lays the bar out
-            // in the invalidated area only.
-            DrawProgressBar(e.Graphics, e.ClipRectangle, theme.ProgressBarProgressGradientStart,
+            // The bar is laid out over the whole control, whatever part of it is repainted.
+            DrawProgressBar(e.Graphics, b.ClientRectangle, theme.ProgressBarProgressGradientStart,
                 theme.ProgressBarProgressGradientEnd, theme.ProgressBarBackgroundGradientStart,
                 theme.ProgressBarBackgroundGradientEnd, factors, positions, theme.ProgressBarCorners, value, maximum);
-            DrawBorder(e.Graphics, e.ClipRectangle, theme.ProgressBarBorder, theme.ProgressBarCorners);
+            DrawBorder(e.Graphics, b.ClientRectangle, theme.ProgressBarBorder, theme.ProgressBarCorners);
         }
 
         public void DrawProgressBar(Graphics g, Rectangle r, Color startColor, 
@@ -1982,9 +1985,9 @@ namespace C2WinControls.Controls.Themes
 
         private Control GetPrivateField(Control ctrl, string typeName)
         {
-            // The fields are read from the NumericUpDown type itself, whatever the runtime type of
-            // ctrl is.
-            FieldInfo[] fields = typeof(NumericUpDown).GetFields(BindingFlags.NonPublic |
+            // The fields are read from UpDownBase, which declares the inner controls, whatever the
+            // runtime type of ctrl is.
+            FieldInfo[] fields = typeof(UpDownBase).GetFields(BindingFlags.NonPublic |
                                                BindingFlags.FlattenHierarchy |
                                                BindingFlags.Instance);
             foreach (FieldInfo field in fields)
