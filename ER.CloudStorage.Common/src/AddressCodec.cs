@@ -8,7 +8,7 @@ namespace ER.CloudStorage.Common
         #region Constructors
         public AddressCodec(string strOrganizationID)
         {
-            strOrganizationID = strOrganizationID.ToLower().Remove('}', '{', '-', ' ');
+            strOrganizationID = strOrganizationID.ToLower().RemoveCharacters('}', '{', '-', ' ');
             string strIV = @"<IV_PLACEHOLDER>";
             m_aesCodec = new C2AesCodec(strOrganizationID, strIV);
         }

@@ -8,7 +8,7 @@ namespace ER.CloudStorage.Common
     {
         public static string GenerateHash(string strOrganizationID)
         {
-            strOrganizationID = strOrganizationID.ToLower().Remove('}', '{', '-', ' ');
+            strOrganizationID = strOrganizationID.ToLower().RemoveCharacters('}', '{', '-', ' ');
             using (var hasher = new SHA256Managed())
             {
                 byte[] buffer = new UTF8Encoding().GetBytes(strOrganizationID);

@@ -8,7 +8,7 @@ namespace ER.CloudStorage.Common
         /// <summary>
         /// Returns the same string without the characters given in the parameters
         /// </summary>
-        public static string Remove(this string strInput, params char[] characters)
+        public static string RemoveCharacters(this string strInput, params char[] characters)
         {
             StringBuilder sb = new StringBuilder();
             foreach (char c in strInput)
