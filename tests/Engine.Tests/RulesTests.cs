@@ -127,6 +127,16 @@ namespace ER.Engine.Tests
         }
 
         [Fact]
+        public void KeywordsMarkedForRemovalLeaveTheSubjectAndTheBodyBothSearched()
+        {
+            var filter = new FilterFindKeyword { Location = EnumTextSearchLocation.locationSubject | EnumTextSearchLocation.locationBody, Keywords = new[] { new FilterFindKeyword.Keyword("secret", true) } };
+            MailProcessingResponse response = Process(Mail("The secret plan", "<p>Body text, secret part</p>"), Rule(new ActionBlockMessage(), filter));
+
+            Assert.Equal("The plan", response.Actions.OfType<MailActionSetSubject>().Single().Subject);
+            Assert.DoesNotContain("secret", response.Actions.OfType<MailActionSetBody>().Single().Body.Text);
+        }
+
+        [Fact]
         public void LoopProtectionAnswersASenderNoMoreOftenThanItsFrequency()
         {
             var respond = new ActionAutoRespond();

@@ -85,13 +85,13 @@ namespace ER.Engine.Processor.Text
                  BuildKeywordsList(keywords, allKeywords);
                  if (keywords.Count() > 0)
                  {
-                     // Subject takes precedence: when both locations are set, only the subject
-                     // gets a searcher and the body is left unchanged.
+                     // Each location the conditions search gets a searcher; with both set, the
+                     // keywords are removed from the subject and the body.
                      if ((conditions.Location & EnumTextSearchLocation.locationSubject) != 0)
                      {
                          m_searcherSubject = new KeywordsSearcherRegex(allKeywords);
                      }
-                     else if ((conditions.Location & EnumTextSearchLocation.locationBody) != 0)
+                     if ((conditions.Location & EnumTextSearchLocation.locationBody) != 0)
                      {
                          m_searcherBody = new KeywordsSearcherRegex(allKeywords);
                      }
