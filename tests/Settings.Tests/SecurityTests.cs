@@ -71,5 +71,18 @@ namespace Settings.Tests
             Assert.False(checker.GetEffectiveRuleActionRight(RuleActionRights.Delete, rule, new ActionBlockMessage()));
             Assert.True(checker.GetEffectiveRuleRight(RuleRights.IsVisible, rule));
         }
+
+        [Fact]
+        public void ARulesOwnRightsWidenTheRolesDefaultsInEachCheck()
+        {
+            SecurityRole backOffice = Role(SecurityRolesPredefined.GetPredefinedRolesPRO(), SecurityRolesPredefined.RoleBackOfficeManagersId);
+            var rule = new RuleDesc("Granted", true);
+            backOffice.AddRuleRights(rule.ID, backOffice.ID);
+
+            Assert.False(backOffice.AccessRights.EditNewRules);
+            Assert.True(Checker(backOffice).GetEffectiveRuleRight(RuleRights.Edit, rule));
+            Assert.True(backOffice.AccessRights.GetEffectiveRightRuleEdit(rule.ID));
+            Assert.True(backOffice.AccessRights.GetEffectiveRightRuleDelete(rule.ID));
+        }
     }
 }

@@ -272,7 +272,7 @@ namespace Settings.Security
         //
         public bool GetEffectiveRightRuleVisible( string strRuleId )
         {
-            // Unlike the edit and delete checks, a rule entry overrides ViewNewRules rather than
+            // As in the edit and delete checks, a rule entry overrides ViewNewRules rather than
             // being combined with it.
             SecurityRuleAccessRights roleRights = RulesRights.Find(strRuleId);
             if (null == roleRights)
@@ -290,9 +290,8 @@ namespace Settings.Security
             if (null == roleRights)
                 return EditNewRules;		//no rights defined, return gloabal
 
-            // A rule entry can only narrow EditNewRules; with EditNewRules false, CanEdit true
-            // still gives false.
-            return EditNewRules && roleRights.CanEdit;
+            // A rule entry replaces EditNewRules, as it does in the section checks below.
+            return roleRights.CanEdit;
         }
 
         //
@@ -304,7 +303,7 @@ namespace Settings.Security
             if (null == roleRights)
                 return DeleteNewRules;		//no rights defined, return gloabal
 
-            return DeleteNewRules && roleRights.CanDelete;
+            return roleRights.CanDelete;
         }
 
         //
